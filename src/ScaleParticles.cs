@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ScaleParticles : MonoBehaviour
+{
+    public float ScaleSize = 1;
+    /// <summary>
+    /// Flat list in a fixed order: each system's startSize, then lengthScale and velocityScale if
+    /// it has a renderer. Start reads it back in the same order.
+    /// </summary>
+    List<float> initialSizes = new List<float>();
+
+    void Awake()
+    {
+
+        var systems = gameObject.GetComponentsInChildren<ParticleSystem>();
+        foreach (var system in systems)
+        {
+            initialSizes.Add(system.startSize);
+            var render = system.GetComponent<ParticleSystemRenderer>();
+            if (render)
+            {
+                initialSizes.Add(render.lengthScale);
+                initialSizes.Add(render.velocityScale);
+            }
+        }
+    }
+
+    void Start()
+    {
+        gameObject.transform.localScale = new Vector3(ScaleSize, ScaleSize, ScaleSize);
+        int i = 0;
+        // This relies on GetComponentsInChildren returning the same systems in the same order as
+        // it did in Awake.
+        var systems = gameObject.GetComponentsInChildren<ParticleSystem>();
+        foreach (var system in systems)
+        {
+            // The factor is localScale.magnitude, not ScaleSize. With ScaleSize 1 it is sqrt(3),
+            // about 1.73.
+            system.startSize = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+            var render = system.GetComponent<ParticleSystemRenderer>();
+            if (render)
+            {
+                render.lengthScale = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+                render.velocityScale = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+            }
+        }
+
+    }
+}
