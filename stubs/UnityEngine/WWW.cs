@@ -1,0 +1,83 @@
+// Stand-in for Unity's WWW: `file://` URLs and plain paths read the file; http(s) URLs are fetched for real on a
+// background thread (System.Net); a host that can't be reached ends with WWW.error, as on a phone.
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+
+namespace UnityEngine
+{
+    public class WWW : IDisposable, IWaitable
+    {
+        readonly string urlValue;
+        volatile bool doneValue;
+        byte[] data = new byte[0];
+        string errorValue;
+
+        public WWW(string url) : this(url, null) { }
+        public WWW(string url, byte[] postData)
+        {
+            urlValue = url;
+            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            {
+                var t = new Thread(() => Fetch(postData));
+                t.IsBackground = true;
+                t.Start();
+                return;
+            }
+            string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
+            try { data = File.ReadAllBytes(path); }
+            catch (Exception e) { errorValue = e is FileNotFoundException || e is DirectoryNotFoundException ? "Couldn't open file " + path : e.Message; }
+            doneValue = true;
+        }
+
+        void Fetch(byte[] postData)
+        {
+            try
+            {
+                var request = (HttpWebRequest)WebRequest.Create(urlValue);
+                request.Timeout = 15000;
+                if (postData != null)
+                {
+                    request.Method = "POST";
+                    request.ContentType = "application/x-www-form-urlencoded";
+                    using (Stream s = request.GetRequestStream()) s.Write(postData, 0, postData.Length);
+                }
+                using (var response = (HttpWebResponse)request.GetResponse())
+                using (var ms = new MemoryStream())
+                {
+                    response.GetResponseStream().CopyTo(ms);
+                    data = ms.ToArray();
+                }
+            }
+            catch (WebException e)
+            {
+                if (e.Response is HttpWebResponse r) errorValue = (int)r.StatusCode + " " + r.StatusDescription;
+                else errorValue = e.Status == WebExceptionStatus.NameResolutionFailure ? "Cannot resolve destination host" : e.Message;
+            }
+            catch (Exception e) { errorValue = e.Message; }
+            doneValue = true;
+        }
+
+        public string url { get { return urlValue; } }
+        public bool isDone { get { return doneValue; } }
+        public float progress { get { return doneValue ? 1f : 0f; } }
+        public string error { get { return doneValue ? errorValue : null; } }
+        public byte[] bytes { get { return doneValue ? data : new byte[0]; } }
+        public int bytesDownloaded { get { return bytes.Length; } }
+        public int size { get { return bytes.Length; } }
+        public string text
+        {
+            get
+            {
+                byte[] b = bytes;
+                int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
+                return System.Text.Encoding.UTF8.GetString(b, skip, b.Length - skip);
+            }
+        }
+        public AssetBundle assetBundle { get { return null; } }
+        public void Dispose() { }
+        bool IWaitable.Ready { get { return doneValue; } }
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+    }
+}
