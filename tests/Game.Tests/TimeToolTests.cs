@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-public class TimeToolTests
+public class TimeToolTests : EngineTest
 {
     [Fact]
     public void IsChangeDay_TellsADayChangeAcrossMidnightOnly()
