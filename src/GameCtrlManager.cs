@@ -1350,7 +1350,7 @@ public class GameCtrlManager : MonoBehaviour
         {
             // Back to the lobby stage: members are cleared and spawned again from
             // User.Local.Users, and the camera goes to the overview.
-            case (int)ProtocolEnum.S2C_CHANGE_STAGE://等待阶段，更新大厅人物位置①
+            case (int)ProtocolEnum.S2C_WATCH_ROOM://等待阶段，更新大厅人物位置①
                 isLock = false;
                 UIMgr.GetInstance().uiGame.ShowFrozenState(0);
                 ClearMemberLists(msgID);
@@ -1364,7 +1364,7 @@ public class GameCtrlManager : MonoBehaviour
                 break;
             // Everyone is matched: all local movement and death flags are reset and members
             // cleared. Nothing is spawned until hiding starts.
-            case (int)ProtocolEnum.S2C_ALL_MATCH:
+            case (int)ProtocolEnum.S2C_ROOM_WAIT_USER:
                 isLock = false;
                 isJumping = false;
                 isMoving = false;
@@ -1378,7 +1378,7 @@ public class GameCtrlManager : MonoBehaviour
                 ETCControl.Button_Trap.SetActive(false);
                 ETCControl.Button_BombTips.SetActive(false);
                 break;
-            case (int)ProtocolEnum.S2C_START_HIDE:
+            case (int)ProtocolEnum.S2C_ROLE_ALLOT:
 
                 Debug.Log(" ************** 观察、隐藏 等待    **************" + msgID+" : " + playerRoleType);
                 // New round: full stamina, no bomb and no cooldown, no speed boost.
@@ -1423,7 +1423,7 @@ public class GameCtrlManager : MonoBehaviour
                 GameStartHideEvent.Invoke(null);
                 playerPos = player.transform.position;
                 break;
-            case (int)ProtocolEnum.S2C_START_SEARCH:
+            case (int)ProtocolEnum.S2C_GAME_START:
                 gameState = GameState.GameSearch;
                 GameStartSearchEvent.Invoke(null);
                 ETCUIControl.EnergyValue = 100;
@@ -1481,7 +1481,7 @@ public class GameCtrlManager : MonoBehaviour
             case (int)ProtocolEnum.S2C_PLAYER_ROOM_STATUS://自己信息变化推送
                 ChangePlayerView((int)PlayerView.Wait);
                 break;
-            case (int)ProtocolEnum.S2C_SYNC_POSITION://隐藏角色position变化同步
+            case (int)ProtocolEnum.S2C_Position://隐藏角色position变化同步
                 // Server's position data for hidden characters, passed on to whoever is subscribed
                 // to EventMg.AIMoveChangeMSG.
                 C2SPotionChange potionChange = new C2SPotionChange();

@@ -20,20 +20,20 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
         // Every handler here is keyed by the protocol id cast to Int16, so each id must fit in a
         // short. Removal in RemoveListener uses the same cast and the same method, so the two
         // lists must be kept in step.
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_PING, new MMOGameNetwork.DataEventHandlerFunction(MSG_S2C_Ping));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Ping, new DataEventHandlerFunction(MSG_S2C_Ping));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.C2S_RECV_COMMON, new DataEventHandlerFunction(MSG_C2S_RECV_COMMON));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_WATCH_ROOM, new DataEventHandlerFunction(MSG_S2C_WATCH_ROOM));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_ROOM_WAIT_USER, new DataEventHandlerFunction(MSG_S2C_ROOM_WAIT_USER));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_ROLE_ALLOT, new DataEventHandlerFunction(MSG_S2C_ROLE_ALLOT));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_GAME_START, new DataEventHandlerFunction(MSG_S2C_GAME_START));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_POSITION, new DataEventHandlerFunction(MSG_S2C_Position));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Position, new DataEventHandlerFunction(MSG_S2C_Position));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_HIT_ACTION, new DataEventHandlerFunction(MSG_S2C_HIT_ACTION));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_USER_CHANGE, new DataEventHandlerFunction(MSG_S2C_User_CHANGE));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_User_CHANGE, new DataEventHandlerFunction(MSG_S2C_User_CHANGE));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_DEATH, new DataEventHandlerFunction(MSG_S2C_DEATH));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_HIDE_BEFIND, new DataEventHandlerFunction(MSG_S2C_HIDE_BEFIND));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_USER_ACTION, new DataEventHandlerFunction(MSG_S2C_User_Action));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_CHANGE_COSPLAY, new DataEventHandlerFunction(MSG_S2C_Change_CosPlay));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_ERRORMSG, new DataEventHandlerFunction(MSG_S2C_ErrorMsg));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_User_Action, new DataEventHandlerFunction(MSG_S2C_User_Action));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Change_CosPlay, new DataEventHandlerFunction(MSG_S2C_Change_CosPlay));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_ErrorMsg, new DataEventHandlerFunction(MSG_S2C_ErrorMsg));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_PICK_ACTION, new DataEventHandlerFunction(MSG_S2C_PICK_ACTION));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_BUFF_POSITION, new DataEventHandlerFunction(MSG_S2C_BUFF_POSITION));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_TEAM_WIN, new DataEventHandlerFunction(MSG_S2C_TEAM_WIN));
@@ -45,37 +45,37 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_HIDER_DEATH_BALANCE, new DataEventHandlerFunction(MSG_S2C_HIDER_DEATH_BALANCE));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_EXPLOSION, new DataEventHandlerFunction(MSG_S2C_EXPLOSION));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_NEXT_MAPINFO, new DataEventHandlerFunction(MSG_S2C_NEXT_MAPINFO));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_AI_OWNER_CHANGE, new DataEventHandlerFunction(MSG_S2C_Ai_Owner_Change));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_USER_LEAVE_ROOM, new DataEventHandlerFunction(MSG_S2C_User_Leave_Room));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_BOMB_ACTION, new DataEventHandlerFunction(MSG_S2C_Bomb_Action));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_BOMB_START, new DataEventHandlerFunction(MSG_S2C_Bomb_Start));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_WILL_FORCED_CHANGE, new DataEventHandlerFunction(MSG_S2C_Will_Forced_Change));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_FORCED_CHANGE, new DataEventHandlerFunction(MSG_S2C_Forced_Change));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Ai_Owner_Change, new DataEventHandlerFunction(MSG_S2C_Ai_Owner_Change));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_User_Leave_Room, new DataEventHandlerFunction(MSG_S2C_User_Leave_Room));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Bomb_Action, new DataEventHandlerFunction(MSG_S2C_Bomb_Action));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Bomb_Start, new DataEventHandlerFunction(MSG_S2C_Bomb_Start));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Will_Forced_Change, new DataEventHandlerFunction(MSG_S2C_Will_Forced_Change));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Forced_Change, new DataEventHandlerFunction(MSG_S2C_Forced_Change));
         // S2C_MOVE has no handler of its own. It shares the common receive handler with
         // C2S_RECV_COMMON.
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_MOVE, new DataEventHandlerFunction(MSG_C2S_RECV_COMMON));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_REFRESH_HIDE_RANKING, new DataEventHandlerFunction(MSG_S2C_RefreshHideRanking));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_REFRESH_SEEK_RANKING, new DataEventHandlerFunction(MSG_S2C_RefreshSeekRanking));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_RefreshHideRanking, new DataEventHandlerFunction(MSG_S2C_RefreshHideRanking));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_RefreshSeekRanking, new DataEventHandlerFunction(MSG_S2C_RefreshSeekRanking));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_FIRST_WIN, new DataEventHandlerFunction(MSG_S2C_FIRST_WIN));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_CONTINUE_KILL, new DataEventHandlerFunction(MSG_S2C_CONTINUE_KILL));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Continue_Kill, new DataEventHandlerFunction(MSG_S2C_CONTINUE_KILL));
         // S2C_BREAK_RECONNECTION is registered twice. The common handler and the reconnection
         // handler both receive the same message, in the order the dispatcher keeps.
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_BREAK_RECONNECTION, new DataEventHandlerFunction(MSG_C2S_RECV_COMMON));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_BREAK_RECONNECTION, new DataEventHandlerFunction(MSG_S2C_BREAK_RECONNECTION));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_REFRESH_BUFF, new DataEventHandlerFunction(MSG_S2C_REFRESH_BUFF));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_BUFF_DISAPPEAR, new DataEventHandlerFunction(MSG_S2C_BUFF_DISAPPEAR));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_NEXT_ICE_USER_Msg, new DataEventHandlerFunction(MSG_S2C_Next_IceUser));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_RESCUE_USER_Msg, new DataEventHandlerFunction(MSG_S2C_Rescue_User));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_ICE_GAME_END, new DataEventHandlerFunction(MSG_S2C_IceRoom_CalScore));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_REWARD_UPPERLIMIT, new DataEventHandlerFunction(MSG_S2C_Reward_UpperLimit));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Next_IceUser, new DataEventHandlerFunction(MSG_S2C_Next_IceUser));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Rescue_User, new DataEventHandlerFunction(MSG_S2C_Rescue_User));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_IceRoom_CalScore, new DataEventHandlerFunction(MSG_S2C_IceRoom_CalScore));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Reward_UpperLimit, new DataEventHandlerFunction(MSG_S2C_Reward_UpperLimit));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_JOIN_HALFWAY, new DataEventHandlerFunction(MSG_S2C_JOIN_HALFWAY));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_INVISIBLE_END, new DataEventHandlerFunction(MSG_S2C_INVISIBLE_END));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_ROOM_USERPOS, new DataEventHandlerFunction(MSG_S2C_ROOM_USERPOS));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_USER_SPEED, new DataEventHandlerFunction(MSG_S2C_USER_SPEED));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_HANG_UP_WARNING, new DataEventHandlerFunction(S2C_Hang_Up_Warning));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_Hang_Up_Warning, new DataEventHandlerFunction(S2C_Hang_Up_Warning));
         EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_CLEAR_BOMB_CD, new DataEventHandlerFunction(MSG_S2C_CLEAR_BOMB_CD));
-        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_USER_GETBOX, new DataEventHandlerFunction(MSG_S2C_USER_GETBOX));
-        EventDispatcher.Instance.AddEventListener((short)ProtocolEnum.S2C_COMPLETE_ACHIEVEMENT_GAME, new DataEventHandlerFunction(MSG_S2C_Complete_Achievement_Game));
+        EventDispatcher.Instance.AddEventListener((Int16)ProtocolEnum.S2C_GameBox_Show, new DataEventHandlerFunction(MSG_S2C_USER_GETBOX));
+        EventDispatcher.Instance.AddEventListener((short)ProtocolEnum.S2C_Complete_Achievement, new DataEventHandlerFunction(MSG_S2C_Complete_Achievement_Game));
         EventDispatcher.Instance.AddEventListener((short)ProtocolEnum.S2C_LOGIN_OTHER, new DataEventHandlerFunction(MSG_S2C_LOGIN_OTHER));
     }
 
@@ -86,20 +86,20 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
     {
         // Each removal builds a new delegate for the same instance method. Whether it matches the
         // one added in AddListener depends on how EventDispatcher compares delegates.
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_PING, new DataEventHandlerFunction(MSG_S2C_Ping));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Ping, new DataEventHandlerFunction(MSG_S2C_Ping));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.C2S_RECV_COMMON, new DataEventHandlerFunction(MSG_C2S_RECV_COMMON));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_WATCH_ROOM, new DataEventHandlerFunction(MSG_S2C_WATCH_ROOM));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_ROOM_WAIT_USER, new DataEventHandlerFunction(MSG_S2C_ROOM_WAIT_USER));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_ROLE_ALLOT, new DataEventHandlerFunction(MSG_S2C_ROLE_ALLOT));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_GAME_START, new DataEventHandlerFunction(MSG_S2C_GAME_START));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_POSITION, new DataEventHandlerFunction(MSG_S2C_Position));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Position, new DataEventHandlerFunction(MSG_S2C_Position));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_HIT_ACTION, new DataEventHandlerFunction(MSG_S2C_HIT_ACTION));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_USER_CHANGE, new DataEventHandlerFunction(MSG_S2C_User_CHANGE));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_User_CHANGE, new DataEventHandlerFunction(MSG_S2C_User_CHANGE));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_DEATH, new DataEventHandlerFunction(MSG_S2C_DEATH));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_HIDE_BEFIND, new DataEventHandlerFunction(MSG_S2C_HIDE_BEFIND));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_USER_ACTION, new DataEventHandlerFunction(MSG_S2C_User_Action));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_CHANGE_COSPLAY, new DataEventHandlerFunction(MSG_S2C_Change_CosPlay));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_ERRORMSG, new DataEventHandlerFunction(MSG_S2C_ErrorMsg));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_User_Action, new DataEventHandlerFunction(MSG_S2C_User_Action));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Change_CosPlay, new DataEventHandlerFunction(MSG_S2C_Change_CosPlay));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_ErrorMsg, new DataEventHandlerFunction(MSG_S2C_ErrorMsg));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_PICK_ACTION, new DataEventHandlerFunction(MSG_S2C_PICK_ACTION));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_BUFF_POSITION, new DataEventHandlerFunction(MSG_S2C_BUFF_POSITION));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_TEAM_WIN, new DataEventHandlerFunction(MSG_S2C_TEAM_WIN));
@@ -111,32 +111,32 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_HIDER_DEATH_BALANCE, new DataEventHandlerFunction(MSG_S2C_HIDER_DEATH_BALANCE));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_EXPLOSION, new DataEventHandlerFunction(MSG_S2C_EXPLOSION));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_NEXT_MAPINFO, new DataEventHandlerFunction(MSG_S2C_NEXT_MAPINFO));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_USER_LEAVE_ROOM, new DataEventHandlerFunction(MSG_S2C_User_Leave_Room));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_BOMB_ACTION, new DataEventHandlerFunction(MSG_S2C_Bomb_Action));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_BOMB_START, new DataEventHandlerFunction(MSG_S2C_Bomb_Start));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_WILL_FORCED_CHANGE, new DataEventHandlerFunction(MSG_S2C_Will_Forced_Change));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_FORCED_CHANGE, new DataEventHandlerFunction(MSG_S2C_Forced_Change));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_User_Leave_Room, new DataEventHandlerFunction(MSG_S2C_User_Leave_Room));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Bomb_Action, new DataEventHandlerFunction(MSG_S2C_Bomb_Action));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Bomb_Start, new DataEventHandlerFunction(MSG_S2C_Bomb_Start));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Will_Forced_Change, new DataEventHandlerFunction(MSG_S2C_Will_Forced_Change));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Forced_Change, new DataEventHandlerFunction(MSG_S2C_Forced_Change));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_MOVE, new DataEventHandlerFunction(MSG_C2S_RECV_COMMON));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_REFRESH_HIDE_RANKING, new DataEventHandlerFunction(MSG_S2C_RefreshHideRanking));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_REFRESH_SEEK_RANKING, new DataEventHandlerFunction(MSG_S2C_RefreshSeekRanking));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_RefreshHideRanking, new DataEventHandlerFunction(MSG_S2C_RefreshHideRanking));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_RefreshSeekRanking, new DataEventHandlerFunction(MSG_S2C_RefreshSeekRanking));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_FIRST_WIN, new DataEventHandlerFunction(MSG_S2C_FIRST_WIN));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_CONTINUE_KILL, new DataEventHandlerFunction(MSG_S2C_CONTINUE_KILL));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Continue_Kill, new DataEventHandlerFunction(MSG_S2C_CONTINUE_KILL));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_BREAK_RECONNECTION, new DataEventHandlerFunction(MSG_C2S_RECV_COMMON));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_BREAK_RECONNECTION, new DataEventHandlerFunction(MSG_S2C_BREAK_RECONNECTION));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_REFRESH_BUFF, new DataEventHandlerFunction(MSG_S2C_REFRESH_BUFF));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_BUFF_DISAPPEAR, new DataEventHandlerFunction(MSG_S2C_BUFF_DISAPPEAR));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_NEXT_ICE_USER_Msg, new DataEventHandlerFunction(MSG_S2C_Next_IceUser));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_RESCUE_USER_Msg, new DataEventHandlerFunction(MSG_S2C_Rescue_User));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_ICE_GAME_END, new DataEventHandlerFunction(MSG_S2C_IceRoom_CalScore));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_REWARD_UPPERLIMIT, new DataEventHandlerFunction(MSG_S2C_Reward_UpperLimit));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Next_IceUser, new DataEventHandlerFunction(MSG_S2C_Next_IceUser));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Rescue_User, new DataEventHandlerFunction(MSG_S2C_Rescue_User));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_IceRoom_CalScore, new DataEventHandlerFunction(MSG_S2C_IceRoom_CalScore));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Reward_UpperLimit, new DataEventHandlerFunction(MSG_S2C_Reward_UpperLimit));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_JOIN_HALFWAY, new DataEventHandlerFunction(MSG_S2C_JOIN_HALFWAY));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_INVISIBLE_END, new DataEventHandlerFunction(MSG_S2C_INVISIBLE_END));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_ROOM_USERPOS, new DataEventHandlerFunction(MSG_S2C_ROOM_USERPOS));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_USER_SPEED, new DataEventHandlerFunction(MSG_S2C_USER_SPEED));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_HANG_UP_WARNING, new DataEventHandlerFunction(S2C_Hang_Up_Warning));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_Hang_Up_Warning, new DataEventHandlerFunction(S2C_Hang_Up_Warning));
         EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_CLEAR_BOMB_CD, new DataEventHandlerFunction(MSG_S2C_CLEAR_BOMB_CD));
-        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_USER_GETBOX, new DataEventHandlerFunction(MSG_S2C_USER_GETBOX));
-        EventDispatcher.Instance.RemoveEventListener((short)ProtocolEnum.S2C_COMPLETE_ACHIEVEMENT_GAME, new DataEventHandlerFunction(MSG_S2C_Complete_Achievement_Game));
+        EventDispatcher.Instance.RemoveEventListener((Int16)ProtocolEnum.S2C_GameBox_Show, new DataEventHandlerFunction(MSG_S2C_USER_GETBOX));
+        EventDispatcher.Instance.RemoveEventListener((short)ProtocolEnum.S2C_Complete_Achievement, new DataEventHandlerFunction(MSG_S2C_Complete_Achievement_Game));
         EventDispatcher.Instance.RemoveEventListener((short)ProtocolEnum.S2C_LOGIN_OTHER, new DataEventHandlerFunction(MSG_S2C_LOGIN_OTHER));
     }
 
@@ -381,7 +381,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
         {
             // continueKill must be set before MessageChange, because listeners read it from GL
             // during that call.
-            GL.message = (int)ProtocolEnum.S2C_CONTINUE_KILL;
+            GL.message = (int)ProtocolEnum.S2C_Continue_Kill;
             GL.continueKill = rec_Msg.continueKill;
             Debug.Log("MSG_S2C_CONTINUE_KILL 3054 msgID====" + msgID);
             Debug.Log("达成连杀");
@@ -1159,7 +1159,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
     private void MSG_S2C_Will_Forced_Change(Int32 msgID, MemoryStream_LittleEndian ms)
     {
         // This message has no payload. Only the id is published through GL.message.
-        GL.message = (int)ProtocolEnum.S2C_WILL_FORCED_CHANGE;
+        GL.message = (int)ProtocolEnum.S2C_Will_Forced_Change;
         MessageChange();
     }
 

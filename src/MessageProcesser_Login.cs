@@ -959,9 +959,9 @@ public class MessageProcesser_Login : MessageProcesserBase<MessageProcesser_Logi
 
 	public override void Initialize()
 	{
-		// The IP is read from PlayerPrefs with a built-in default, but Connect takes its address
-		// from URLConfig.URL_CFG, indexed by the editor's cloud URL choice.
-		IP = PlayerPrefs.GetString("cloud_config_url_value",URLConfig.DEFAULT_URL);
+		// The IP Connect dials is read from PlayerPrefs; without the setting it is the
+		// URLConfig.URL_CFG entry of the editor's cloud URL choice.
+		IP = PlayerPrefs.GetString("cloud_config_url_value",URLConfig.URL_CFG[(int)MessageManager.Instance.EditorCloudUrl]);
 		// The default login port. Connect may replace it, and the new value stays on this instance
 		// for later connects.
 		Port = 8776;
@@ -983,7 +983,7 @@ public class MessageProcesser_Login : MessageProcesserBase<MessageProcesser_Logi
 		if (MessageManager.Instance.EditorCloudUrl == URLConfig.EditorCloudUrl.TheirsServer_Test) {
 			Port = 6776;
 		}
-		MMOGameSocketManager.Instance.Login.BeginConnectServer(URLConfig.URL_CFG[(int)MessageManager.Instance.EditorCloudUrl], Port);
+		MMOGameSocketManager.Instance.Login.BeginConnectServer(IP, Port);
 
 		MMOGameSocketManager.Instance.Login.Event.registerOut ("onConnectStatus", this, "onConnectStatus");
 	}

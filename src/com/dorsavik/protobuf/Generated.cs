@@ -460,6 +460,15 @@ namespace DorsaVik {
         S2C_Reward_UpperLimit = 3105,
             
         /// <summary>
+        /// The next three are named by the client but had no id: new ids after 3105.
+        /// </summary>
+        C2S_RECV_COMMON = 3106,
+            
+        S2C_MOVE = 3107,
+            
+        S2C_PLAYER_ROOM_STATUS = 3108,
+            
+        /// <summary>
         /// 4000 lies outside every other block.
         /// </summary>
         S2C_LOGIN_OTHER = 4000
