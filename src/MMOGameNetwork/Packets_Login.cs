@@ -159,7 +159,7 @@ public class MsgLogin : LoginMessagePacket
 }
 
 /// <summary>
-/// Asks for a new nickname; the reply says whether it was taken and the name kept.
+/// Asks for a new nickname; the reply says whether it was accepted, and the name.
 /// </summary>
 public class MsgChangeName : LoginMessagePacket
 {
