@@ -1,6 +1,13 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+public class ActiveBoxCfgRowData : RowDataBase
+{
+	public int point;
+	public string reward;
+	public string des;
+}
+
 /// <summary>
 /// Row set comes from the ActiveBox table; each loaded row is also appended to GL.boxList, so
 /// reloading adds duplicates there.

@@ -127,6 +127,29 @@ public class GameSettings : MonoBehaviour
     /// </summary>
     public static ChristmasExchangeCfg DMMChristmasExchangeCfg;
 
+    /// <summary>
+    /// 界面读取的表名，与上面的DMM表是同一份
+    /// </summary>
+    public static SkinCfg TORVATRASkinCfg { get { return DMMSkinCfg; } }
+    public static RankCfg TORVATRARankCfg { get { return DMMRankCfg; } }
+    public static ObjectsCfg TORVATRAObjectsCfg { get { return DMMObjectsCfg; } }
+    public static TrackCfg TORVATRATrackCfg { get { return DMMTrackCfg; } }
+    public static ColorShopCfg TORVATRAColorCfg { get { return DMMColorCfg; } }
+    public static InformationCfg TORVATRAInformationCfg { get { return DMMInformationCfg; } }
+    public static BoxCfg TORVATRABoxCfg { get { return DMMBoxCfg; } }
+    public static ActiveBoxCfg TORVATRAAcitveBoxCfg { get { return DMMAcitveBoxCfg; } }
+    public static GoldShopCfg TORVATRAGoldShopCfg { get { return DMMGoldShopCfg; } }
+    public static PropertyCfg TORVATRAPropertyCfg { get { return DMMPropertyCfg; } }
+
+    /// <summary>
+    /// PropertyCfg中的id：挂机警告倒计时、炸弹冷却时间、每次击杀减少的炸弹冷却
+    /// </summary>
+    public enum DMMPropertyCfgEnum
+    {
+        isShowtime = 26,
+        kilTime = 27,
+        bombMinus = 28,
+    }
     
     #endregion
 
