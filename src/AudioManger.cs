@@ -155,7 +155,7 @@ public class AudioManger : MonoBehaviour
     {
         GeneAudionSwith = state;
     }
-    public void SetPlaySpeed(float num)
+    public void SetPlaySpeed(float num = 1f)
     {
         mBackAudioPlayer.pitch = num;
     }

@@ -834,7 +834,7 @@ public class CharacterBase : MonoBehaviour
 						continue;
 					}
 					Debug.Log("speed   speed    speed     捡起道具消息      PickItemAction"+data.userId+" ： "+data.buffId);
-					if(data.userId.Equals(User.Local.PrimaryKey) && GameCtrlManager.operateMode == OperateMode.phone){
+					if(data.userId.Equals(User.Local.PrimaryKey) && GameCtrlManager.operateMode == GameCtrlManager.OperateMode.FirstPerson_Search){
 						UIMgr.GetInstance().uiEffect.CloneJiaSu(this.transform,buffData.time, 0);
 					}else{
 						UIMgr.GetInstance().uiEffect.CloneJiaSu(this.transform,buffData.time, 1);

@@ -1181,7 +1181,7 @@ public class GameCtrlManager : MonoBehaviour
     /// Destroys every spawned member and pickup and empties the lists. The type argument is not
     /// used. Destroying is deferred to the end of the frame, so the objects still exist until then.
     /// </summary>
-    public void ClearMemberLists(int type) 
+    public void ClearMemberLists(int type = 0) 
     {
         Debug.Log(" 清除所有列表 .ClearMemberLists()" + AllTeamMates.Count);
         foreach (KeyValuePair<string, CharacterBase> pair in AllTeamMates)

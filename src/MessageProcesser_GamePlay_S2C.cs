@@ -668,7 +668,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
                         break;
                     case 1:
                         GL.isOpenChat = false;
-                        GameCtrlManager.SeverMSGListener(3007, null);
+                        GameCtrlManager.SeverMSGListener.Invoke(3007, null);
                         break;
                     case 2:
                         GL.isOpenChat = true;
@@ -676,13 +676,13 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
                         {
                             User.Local.FirstPlayChanged();
                         }
-                        GameCtrlManager.SeverMSGListener(3008, null);
+                        GameCtrlManager.SeverMSGListener.Invoke(3008, null);
                         break;
                     case 3:
                         // Teammates must be generated before the game-start replay. Rampage is
                         // re-raised only if the room had already entered explosion mode.
                         GameCtrlManager.Instance.GenerateSearchTeamMate(rec_msg.users);
-                        GameCtrlManager.SeverMSGListener(3009, null);
+                        GameCtrlManager.SeverMSGListener.Invoke(3009, null);
                         if (User.Local.FirstPlayChanged != null)
                         {
                             User.Local.FirstPlayChanged();
@@ -864,7 +864,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
             }
             GL.buffInfo = rec_msg;
             GameCtrlManager.Instance.ListenerPickAction((ProtocolEnum)msgID, 1);
-            GameCtrlManager.PickItemEvent(rec_msg.userId, rec_msg.buffId);
+            GameCtrlManager.PickItemEvent.Invoke(rec_msg.userId, rec_msg.buffId);
         }
     }
 
@@ -1131,7 +1131,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
     private void MSG_S2C_HIT_ACTION(Int32 msgID, MemoryStream_LittleEndian ms)
     {
         // The hit action is not parsed here; the raw stream is passed on.
-        GameCtrlManager.SeverMSGListener(msgID, ms);
+        GameCtrlManager.SeverMSGListener.Invoke(msgID, ms);
     }
 
     private void MSG_S2C_Position(Int32 msgID, MemoryStream_LittleEndian ms)
@@ -1139,7 +1139,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
         // A null stream is dropped instead of being forwarded.
         if (ms != null)
         {
-            GameCtrlManager.SeverMSGListener(msgID, ms);
+            GameCtrlManager.SeverMSGListener.Invoke(msgID, ms);
         }
     }
 
@@ -1219,7 +1219,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
             User.Local.AllUsers = rec_msg.users;
             User.Local.UsersDict = CommonMethod.CopyListToDict(rec_msg.users);
             User.Local.InfoUsers = rec_msg.users;
-            GameCtrlManager.SeverMSGListener(msgID, ms1);
+            GameCtrlManager.SeverMSGListener.Invoke(msgID, ms1);
         }
 
 
@@ -1263,7 +1263,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
             UIMgr.GetInstance().uiGame.ShowHiderNum(rec_msg.hiderNum);
             UIMgr.GetInstance().uiGame.ShowSeekerNum(rec_msg.seekerNum);
             //发送消息
-            GameCtrlManager.SeverMSGListener(msgID, ms1);
+            GameCtrlManager.SeverMSGListener.Invoke(msgID, ms1);
         }
     }
 
@@ -1277,7 +1277,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
         {
             Debug.Log(KBEngine.Dbg.getHead() + " 3007 等待用户倒计时：data.second=================" + rec_msg.second);
             // Waiting turns chat off. Role allot, game start and watch turn it on.
-            GameCtrlManager.SeverMSGListener(msgID, ms1);
+            GameCtrlManager.SeverMSGListener.Invoke(msgID, ms1);
         }
         ShowTimeLeft(rec_msg.second);
         GL.isOpenChat = false;
@@ -1300,7 +1300,7 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
             User.Local.AllUsers = rec_msg.users;
             User.Local.UsersDict = CommonMethod.CopyListToDict(rec_msg.users);
             User.Local.InfoUsers = rec_msg.users;
-            GameCtrlManager.SeverMSGListener(msgID, ms1);
+            GameCtrlManager.SeverMSGListener.Invoke(msgID, ms1);
             // The dead flag, time and kill count of each watched user are copied by index, so this
             // relies on InfoUsers having the same order as rec_msg.users.
             for (int i = 0; i < rec_msg.users.Count; i++)
