@@ -768,8 +768,7 @@ public sealed class LocalUser : MonoBehaviour {
                         break;
                     case 1://倒计时状态
                         GL.isOpenChat = false;
-                        GameCtrlManager.SeverMSGListener((int)ProtocolEnum.S2C_ROOM_WAIT_USER, null);
-                        GameCtrlManager.SeverMSGListener.Invoke((int)ProtocolEnum.S2C_COUNTDOWN, null);
+                        GameCtrlManager.SeverMSGListener.Invoke((int)ProtocolEnum.S2C_ROOM_WAIT_USER, null);
                         break;
                     case 2://匹配状态
                         GL.isOpenChat = true;
@@ -777,13 +776,11 @@ public sealed class LocalUser : MonoBehaviour {
                         {
                             FirstPlayChanged();
                         }
-                        GameCtrlManager.SeverMSGListener((int)ProtocolEnum.S2C_ROLE_ALLOT, null);
+                        GameCtrlManager.SeverMSGListener.Invoke((int)ProtocolEnum.S2C_ROLE_ALLOT, null);
                         break;
                     case 3://游戏进行状态
                         GameCtrlManager.Instance.GenerateSearchTeamMate(breakReconnectionMsg.RecvData.users);
-                        GameCtrlManager.SeverMSGListener((int)ProtocolEnum.S2C_GAME_START, null);
-                        GameCtrlManager.SeverMSGListener.Invoke((int)ProtocolEnum.S2C_MATCHING_RECONNECT, null);
-                        GameCtrlManager.SeverMSGListener.Invoke((int)ProtocolEnum.S2C_STARTGAME, null);
+                        GameCtrlManager.SeverMSGListener.Invoke((int)ProtocolEnum.S2C_GAME_START, null);
                         // The rampage broadcast is replayed only when an explosion is active and a
                         // listener is attached, so a reconnect without a subscriber skips it.
                         if (breakReconnectionMsg.RecvData.explosion && EventMg.RampageMSG != null)
