@@ -233,6 +233,18 @@ namespace UnityEngine
             return go.transform;
         }
 
+        // A new component: its constructor runs before it is attached (as in Unity, where a constructor may not
+        // touch the engine); an exception there is logged and the component is kept.
+        internal static Component NewComponent(Type t, GameObject owner)
+        {
+            var c = (Component)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+            ConstructorInfo ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            try { ctor?.Invoke(c, null); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            c.go = owner;
+            return c;
+        }
+
         internal static Type ConcreteType(Type t)
         {
             if (t == typeof(Renderer)) return typeof(MeshRenderer);
@@ -280,9 +292,12 @@ namespace UnityEngine
 
         // ---- message methods ----
 
-        internal static MethodInfo FindMethod(Type type, string name, bool withArg)
+        // argMode: ArgNone takes only a method without parameters; ArgValue prefers one with a parameter, else
+        // one without; ArgMaybe prefers one without, else one with a parameter (which gets null/default).
+        internal const int ArgNone = 0, ArgValue = 1, ArgMaybe = 2;
+        internal static MethodInfo FindMethod(Type type, string name, int argMode)
         {
-            string key = type.FullName + "|" + name + "|" + withArg;
+            string key = type.FullName + "|" + name + "|" + argMode;
             MethodInfo found;
             lock (methodCache)
             {
@@ -297,7 +312,7 @@ namespace UnityEngine
                         if (n == 0 && zero == null) zero = m;
                         if (n == 1 && one == null) one = m;
                     }
-                    found = withArg ? (one ?? zero) : (zero ?? one);
+                    found = argMode == ArgNone ? zero : argMode == ArgValue ? (one ?? zero) : (zero ?? one);
                 }
                 methodCache[key] = found;
             }
@@ -305,9 +320,9 @@ namespace UnityEngine
         }
 
         // Calls a message method by name (public or not); an exception is logged and the loop goes on.
-        internal static bool Call(MonoBehaviour mb, string name, object arg = null, bool withArg = false)
+        internal static bool Call(MonoBehaviour mb, string name, object arg = null, int argMode = ArgNone)
         {
-            MethodInfo m = FindMethod(mb.GetType(), name, withArg);
+            MethodInfo m = FindMethod(mb.GetType(), name, argMode);
             if (m == null) return false;
             Invoke(mb, m, arg);
             return true;
@@ -335,7 +350,7 @@ namespace UnityEngine
             if (go.destroyed || !go.activeInHierarchy) return false;
             bool any = false;
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb && !mb.destroyed) any |= Call(mb, name, value, value != null);
+                if (c is MonoBehaviour mb && !mb.destroyed) any |= Call(mb, name, value, value != null ? ArgValue : ArgMaybe);
             return any;
         }
 
@@ -434,7 +449,7 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
         {
-            if (FindMethod(owner.GetType(), method, false) == null)
+            if (FindMethod(owner.GetType(), method, ArgNone) == null)
             {
                 Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + method + " couldn't be called.");
                 return;
@@ -560,7 +575,7 @@ namespace UnityEngine
             Time.levelLoadTime = Time.time;
             try { scenes[name](); }
             catch (Exception e) { Debug.LogException(e); }
-            foreach (MonoBehaviour mb in LiveBehaviours()) Call(mb, "OnLevelWasLoaded", SceneIndex(name), true);
+            foreach (MonoBehaviour mb in LiveBehaviours()) Call(mb, "OnLevelWasLoaded", SceneIndex(name), ArgValue);
         }
 
         // ---- device ----

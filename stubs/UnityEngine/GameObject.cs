@@ -80,8 +80,7 @@ namespace UnityEngine
             foreach (RequireComponent r in concrete.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
                     if (req != null && FindComponent(req) == null) AddComponent(req);
-            var c = (Component)Activator.CreateInstance(concrete, true);
-            c.go = this;
+            Component c = EngineLoop.NewComponent(concrete, this);
             components.Add(c);
             if (isScene) EngineLoop.FillPlaceholders(c);
             if (Live) EngineLoop.Refresh(this, c);

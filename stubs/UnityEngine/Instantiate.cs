@@ -55,8 +55,7 @@ namespace UnityEngine
             foreach (Component c in src.components)
             {
                 if (c is Transform || c.destroyed) continue;
-                var copy = (Component)Activator.CreateInstance(c.GetType(), true);
-                copy.go = g;
+                Component copy = EngineLoop.NewComponent(c.GetType(), g);
                 g.components.Add(copy);
                 map[c] = copy;
                 pairs.Add(new KeyValuePair<Component, Component>(c, copy));
@@ -99,7 +98,8 @@ namespace UnityEngine
         {
             if (v == null) return null;
             Type t = v.GetType();
-            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType) return v;
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string)) return v;
+            if (t.IsValueType && (t.Assembly == typeof(object).Assembly || t.Assembly == typeof(Object).Assembly)) return v;
             object mapped;
             if (map.TryGetValue(v, out mapped)) return mapped;
             if (v is Object) return v;
@@ -123,7 +123,7 @@ namespace UnityEngine
                 return nl;
             }
             object copy = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
-            map[v] = copy;
+            if (!t.IsValueType) map[v] = copy;
             for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 foreach (FieldInfo f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {

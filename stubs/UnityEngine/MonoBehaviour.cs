@@ -18,7 +18,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, value != null);
+            MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, value != null ? EngineLoop.ArgValue : EngineLoop.ArgMaybe);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
