@@ -1,0 +1,108 @@
+// Stand-in for Easy Touch Controls' ETCJoystick, ETCTouchPad and ETCButton. The move joystick's axes
+// follow the `stick` device line and move their direct transform; a button is pressed by a touch on
+// its object (the OnPress message that a `tap` delivers, see the NGUI stand-in) and raises onDown
+// and onUp.
+using UnityEngine;
+using UnityEngine.Events;
+
+public class ETCJoystick : ETCBase
+{
+    public ETCAxis axisX = new ETCAxis("Horizontal");
+    public ETCAxis axisY = new ETCAxis("Vertical");
+
+    Vector2 mStick;
+
+    internal override ETCAxis[] axes { get { return new[] { axisX, axisY }; } }
+
+    // Where the finger holds the stick, each axis from -1 to 1.
+    internal void Hold(Vector2 stick)
+    {
+        mStick = new Vector2(Mathf.Clamp(stick.x, -1f, 1f), Mathf.Clamp(stick.y, -1f, 1f));
+        Apply();
+    }
+
+    void Apply()
+    {
+        axisX.axisValue = activated ? mStick.x : 0f;
+        axisY.axisValue = activated ? mStick.y : 0f;
+        axisX.axisState = axisX.axisValue != 0f ? ETCAxis.AxisState.Press : ETCAxis.AxisState.None;
+        axisY.axisState = axisY.axisValue != 0f ? ETCAxis.AxisState.Press : ETCAxis.AxisState.None;
+    }
+
+    // Each frame the axes move their direct transform at speed units per second: X sideways, Y
+    // forward, through its CharacterController when it has one.
+    void Update()
+    {
+        Apply();
+        Move(axisX, Vector3.right);
+        Move(axisY, Vector3.forward);
+    }
+
+    static void Move(ETCAxis axis, Vector3 localDirection)
+    {
+        if (axis.directTransform == null || axis.axisValue == 0f) return;
+        Vector3 motion = axis.directTransform.TransformDirection(localDirection) * (axis.axisValue * axis.speed * Time.deltaTime);
+        CharacterController[] cc = axis.directTransform.GetComponents<CharacterController>();
+        if (cc.Length > 0)
+        {
+            if (cc[0].enabled) cc[0].Move(motion);
+        }
+        else axis.directTransform.position += motion;
+    }
+}
+
+public class ETCTouchPad : ETCBase
+{
+    public ETCAxis axisX = new ETCAxis("Horizontal");
+    public ETCAxis axisY = new ETCAxis("Vertical");
+
+    internal override ETCAxis[] axes { get { return new[] { axisX, axisY }; } }
+}
+
+public class ETCButton : ETCBase
+{
+    [System.Serializable] public class OnDownHandler : UnityEvent { }
+    [System.Serializable] public class OnUPHandler : UnityEvent { }
+
+    public ETCAxis axis = new ETCAxis("Button");
+    public OnDownHandler onDown = new OnDownHandler();
+    public OnUPHandler onUp = new OnUPHandler();
+
+    bool mPressed;
+    bool mReleased;
+
+    internal override ETCAxis[] axes { get { return new[] { axis }; } }
+
+    // The axis is Down for the frame of the press, Press while held, Up for the frame after the
+    // release, then None; its value is 1 while held.
+    void OnPress(bool pressed)
+    {
+        if (pressed)
+        {
+            if (!enabled || !activated || mPressed) return;
+            mPressed = true;
+            mReleased = false;
+            axis.axisState = ETCAxis.AxisState.Down;
+            axis.axisValue = 1f;
+            onDown.Invoke();
+        }
+        else if (mPressed)
+        {
+            mPressed = false;
+            mReleased = true;
+            axis.axisValue = 0f;
+            onUp.Invoke();
+        }
+    }
+
+    void LateUpdate()
+    {
+        if (axis.axisState == ETCAxis.AxisState.Down)
+            axis.axisState = mReleased ? ETCAxis.AxisState.Up : ETCAxis.AxisState.Press;
+        else if (axis.axisState == ETCAxis.AxisState.Press && mReleased)
+            axis.axisState = ETCAxis.AxisState.Up;
+        else if (axis.axisState == ETCAxis.AxisState.Up)
+            axis.axisState = ETCAxis.AxisState.None;
+        if (axis.axisState != ETCAxis.AxisState.Down && axis.axisState != ETCAxis.AxisState.Press) mReleased = false;
+    }
+}
