@@ -10,7 +10,7 @@ public class ETCJoystick : ETCBase
     public ETCAxis axisX = new ETCAxis("Horizontal");
     public ETCAxis axisY = new ETCAxis("Vertical");
 
-    Vector2 mStick;
+    [System.NonSerialized] Vector2 mStick;
 
     internal override ETCAxis[] axes { get { return new[] { axisX, axisY }; } }
 
@@ -68,8 +68,8 @@ public class ETCButton : ETCBase
     public OnDownHandler onDown = new OnDownHandler();
     public OnUPHandler onUp = new OnUPHandler();
 
-    bool mPressed;
-    bool mReleased;
+    [System.NonSerialized] bool mPressed;
+    [System.NonSerialized] bool mReleased;
 
     internal override ETCAxis[] axes { get { return new[] { axis }; } }
 

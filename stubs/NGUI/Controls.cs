@@ -29,7 +29,7 @@ public class UIEventListener : MonoBehaviour
 // The base of UIButton: whether the button is held down.
 public class UIButtonColor : MonoBehaviour
 {
-    protected bool mPressed;
+    [System.NonSerialized] protected bool mPressed;
 }
 
 public class UIButton : UIButtonColor
@@ -108,8 +108,8 @@ public class UIToggle : MonoBehaviour
     public bool optionCanBeNone;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    bool mIsActive = true;
-    bool mStarted;
+    [System.NonSerialized] bool mIsActive = true;
+    [System.NonSerialized] bool mStarted;
 
     // Before the toggle started, the value is its starting state.
     public bool value

@@ -6,51 +6,33 @@ public class EventDelegate
 {
     public delegate void Callback();
 
-    Callback mCallback;
-
-    public bool oneShot;
+    readonly Callback mCallback;
 
     public EventDelegate(Callback call)
     {
         mCallback = call;
     }
 
-    public bool Execute()
+    public void Execute()
     {
-        if (mCallback == null) return false;
-        mCallback();
-        return true;
+        if (mCallback != null) mCallback();
     }
 
-    // Runs every delegate of the list in order; one-shot delegates are removed after they ran.
+    // Runs the delegates of the list in order (a copy of it, so callbacks may change the list).
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
-        for (int i = 0; i < list.Count;)
-        {
-            EventDelegate del = list[i];
-            if (del == null) { list.RemoveAt(i); continue; }
-            del.Execute();
-            if (i >= list.Count) break;
-            if (list[i] != del) continue;
-            if (del.oneShot) { list.RemoveAt(i); continue; }
-            ++i;
-        }
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-    {
-        return Add(list, callback, false);
+        foreach (EventDelegate del in list.ToArray())
+            if (del != null) del.Execute();
     }
 
     // A callback already in the list is not added twice.
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         if (list == null) return null;
         foreach (EventDelegate d in list)
             if (d != null && d.mCallback == callback) return d;
         EventDelegate del = new EventDelegate(callback);
-        del.oneShot = oneShot;
         list.Add(del);
         return del;
     }

@@ -49,9 +49,9 @@ public class UIGrid : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    bool mStarted;
-    Vector3 mStartPosition;
-    Vector2 mStartOffset;
+    [System.NonSerialized] bool mStarted;
+    [System.NonSerialized] Vector3 mStartPosition;
+    [System.NonSerialized] Vector2 mStartOffset;
 
     void Awake() { Remember(); }
 

@@ -31,7 +31,7 @@ public class UILocalize : MonoBehaviour
 
     public string key;
 
-    bool mStarted;
+    [System.NonSerialized] bool mStarted;
 
     void Show(string text)
     {

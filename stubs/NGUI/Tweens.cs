@@ -15,11 +15,11 @@ public class UITweener : MonoBehaviour
     public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-    bool mStarted;
-    float mStartTime;
-    float mDuration;
-    float mAmountPerDelta = 1000f;
-    float mFactor;
+    [System.NonSerialized] bool mStarted;
+    [System.NonSerialized] float mStartTime;
+    [System.NonSerialized] float mDuration;
+    [System.NonSerialized] float mAmountPerDelta = 1000f;
+    [System.NonSerialized] float mFactor;
 
     float amountPerDelta
     {
@@ -93,7 +93,7 @@ public class UITweener : MonoBehaviour
 
     public void PlayReverse() { Play(false); }
 
-    public void Play(bool forward)
+    void Play(bool forward)
     {
         mAmountPerDelta = Mathf.Abs(amountPerDelta);
         if (!forward) mAmountPerDelta = -mAmountPerDelta;

@@ -142,7 +142,7 @@ public class UIPanel : UIRect
 
     int mDepth;
     Vector2 mClipOffset;
-    UIDrawCall mDrawCall;
+    [System.NonSerialized] UIDrawCall mDrawCall;
 
     public int depth { get { return mDepth; } set { mDepth = value; } }
 
