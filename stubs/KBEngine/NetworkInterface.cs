@@ -98,7 +98,19 @@ namespace KBEngine
             }
         }
 
+        /// <summary>
+        /// Safe to call from two threads (a socket reconnected after a failed connect runs a second
+        /// network thread): one reads at a time.
+        /// </summary>
         public void process()
+        {
+            lock (_recvBuffer)
+            {
+                receive();
+            }
+        }
+
+        private void receive()
         {
             Socket socket;
             lock (this)
