@@ -64,6 +64,9 @@ public class MessageProcesserBase<T> : MonoSingleton<T> where T : MessageProcess
             // coroutine, and null is returned.
             msgPacket.Status = E_Status.Pending;
             C2SMsgWithReplyMsgPaket[msgPacket.RecvMsgID] = msgPacket;
+            // The reply id is listened for once, after the processor's own handlers of that id.
+            EventDispatcher.Instance.RemoveEventListener(msgPacket.RecvMsgID, MSG_C2S_RECV_COMMON);
+            EventDispatcher.Instance.AddEventListener(msgPacket.RecvMsgID, MSG_C2S_RECV_COMMON);
             ret = StartCoroutine(MessagePending(msgPacket));
         }
         SendMessage(msgPacket.SendMsgID, msgPacket.Serialize());
