@@ -226,7 +226,7 @@ public class UIInput : MonoBehaviour
 
     string mValue = "";
 
-    // The typed text; a change raises onChange.
+    // The typed text, shown on the label of the input's object; a change raises onChange.
     public string value
     {
         get { return mValue; }
@@ -235,6 +235,8 @@ public class UIInput : MonoBehaviour
             string v = value ?? "";
             if (mValue == v) return;
             mValue = v;
+            UILabel label = NGUITools.Own<UILabel>(gameObject);
+            if (label != null) label.text = v;
             Notify(onChange);
         }
     }
