@@ -6,32 +6,32 @@ using UnityEngine;
 
 namespace EasyTouchStandIn
 {
-public static class DeviceVerbs
-{
-    public static void RegisterDevice()
+    public static class DeviceVerbs
     {
-        EngineLoop.RegisterVerb("stick", Stick);
-    }
+        public static void RegisterDevice()
+        {
+            EngineLoop.RegisterVerb("stick", Stick);
+        }
 
-    static void Stick(string rest)
-    {
-        string[] xy = rest.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
-        float x, y;
-        if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-            || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+        static void Stick(string rest)
         {
-            Debug.Log("stick: expected `stick <x> <y>`");
-            return;
+            string[] xy = rest.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+            float x, y;
+            if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+            {
+                Debug.Log("stick: expected `stick <x> <y>`");
+                return;
+            }
+            bool any = false;
+            foreach (ETCBase c in ETCInput.Controls().ToArray())
+            {
+                ETCJoystick j = c as ETCJoystick;
+                if (j == null || !j.gameObject.activeInHierarchy) continue;
+                j.Hold(new Vector2(x, y));
+                any = true;
+            }
+            if (!any) Debug.Log("stick: no joystick on screen");
         }
-        bool any = false;
-        foreach (ETCBase c in ETCInput.Controls().ToArray())
-        {
-            ETCJoystick j = c as ETCJoystick;
-            if (j == null || !j.gameObject.activeInHierarchy) continue;
-            j.Hold(new Vector2(x, y));
-            any = true;
-        }
-        if (!any) Debug.Log("stick: no joystick on screen");
     }
-}
 }

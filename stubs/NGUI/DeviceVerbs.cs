@@ -9,143 +9,143 @@ using UnityEngine;
 
 namespace NGUIStandIn
 {
-public static class DeviceVerbs
-{
-    public static void RegisterDevice()
+    public static class DeviceVerbs
     {
-        EngineLoop.RegisterVerb("tap", Tap);
-        EngineLoop.RegisterVerb("press", path => Press(path, true));
-        EngineLoop.RegisterVerb("release", path => Press(path, false));
-        EngineLoop.RegisterVerb("type", Type);
-        EngineLoop.RegisterDescriber(Describe);
-    }
-
-    static void Tap(string path)
-    {
-        GameObject go = Touched("tap", path);
-        if (go == null) return;
-        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-    }
-
-    static void Press(string path, bool pressed)
-    {
-        GameObject go = Touched(pressed ? "press" : "release", path);
-        if (go != null) go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
-    }
-
-    // The text follows the path after a space; the path is matched against the objects that exist,
-    // so both may hold spaces.
-    static void Type(string rest)
-    {
-        int split = PathLength(rest);
-        string path = rest.Substring(0, split);
-        string text = split < rest.Length ? rest.Substring(split + 1) : "";
-        GameObject go = Touched("type", path);
-        if (go == null) return;
-        UIInput input = NGUITools.Own<UIInput>(go);
-        if (input == null)
+        public static void RegisterDevice()
         {
-            Debug.Log("type: no UIInput at " + path);
-            return;
+            EngineLoop.RegisterVerb("tap", Tap);
+            EngineLoop.RegisterVerb("press", path => Press(path, true));
+            EngineLoop.RegisterVerb("release", path => Press(path, false));
+            EngineLoop.RegisterVerb("type", Type);
+            EngineLoop.RegisterDescriber(Describe);
         }
-        input.value = text;
-        input.Submit();
-    }
 
-    // The object a touch at path reaches: an active one, whose buttons take touches.
-    static GameObject Touched(string verb, string path)
-    {
-        GameObject go = Find(path);
-        if (go == null || !go.activeInHierarchy)
+        static void Tap(string path)
         {
-            Debug.Log(verb + ": nothing active at " + path);
-            return null;
+            GameObject go = Touched("tap", path);
+            if (go == null) return;
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         }
-        foreach (UIButton b in go.GetComponents<UIButton>())
+
+        static void Press(string path, bool pressed)
         {
-            if (!b.takesTouches)
+            GameObject go = Touched(pressed ? "press" : "release", path);
+            if (go != null) go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
+        }
+
+        // The text follows the path after a space; the path is matched against the objects that exist,
+        // so both may hold spaces.
+        static void Type(string rest)
+        {
+            int split = PathLength(rest);
+            string path = rest.Substring(0, split);
+            string text = split < rest.Length ? rest.Substring(split + 1) : "";
+            GameObject go = Touched("type", path);
+            if (go == null) return;
+            UIInput input = NGUITools.Own<UIInput>(go);
+            if (input == null)
             {
-                Debug.Log(verb + ": " + path + " is disabled");
+                Debug.Log("type: no UIInput at " + path);
+                return;
+            }
+            input.value = text;
+            input.Submit();
+        }
+
+        // The object a touch at path reaches: an active one, whose buttons take touches.
+        static GameObject Touched(string verb, string path)
+        {
+            GameObject go = Find(path);
+            if (go == null || !go.activeInHierarchy)
+            {
+                Debug.Log(verb + ": nothing active at " + path);
                 return null;
             }
-        }
-        return go;
-    }
-
-    // "Root/a/b": the active root object named Root, then Transform.Find("a/b").
-    static GameObject Find(string path)
-    {
-        int slash = path.IndexOf('/');
-        GameObject root = GameObject.Find("/" + (slash < 0 ? path : path.Substring(0, slash)));
-        if (root == null || slash < 0) return root;
-        Transform t = root.transform.Find(path.Substring(slash + 1));
-        return t != null ? t.gameObject : null;
-    }
-
-    // Length of the path at the start of s: the longest name of an active root that s continues
-    // with, then at each step the longest name of an existing child; a step with no such object ends
-    // at the next '/' or space.
-    static int PathLength(string s)
-    {
-        int pos = 0;
-        Transform match = null;
-        for (int end = 1; end <= s.Length; end++)
-        {
-            if (end < s.Length && s[end] != '/' && s[end] != ' ') continue;
-            GameObject root = GameObject.Find("/" + s.Substring(0, end));
-            if (root != null)
+            foreach (UIButton b in go.GetComponents<UIButton>())
             {
-                match = root.transform;
-                pos = end;
+                if (!b.takesTouches)
+                {
+                    Debug.Log(verb + ": " + path + " is disabled");
+                    return null;
+                }
             }
-            if (end < s.Length && s[end] == '/') break;
+            return go;
         }
-        if (match == null)
-            while (pos < s.Length && s[pos] != '/' && s[pos] != ' ') pos++;
-        while (pos < s.Length && s[pos] == '/')
+
+        // "Root/a/b": the active root object named Root, then Transform.Find("a/b").
+        static GameObject Find(string path)
         {
-            pos++;
-            Transform parent = match;
-            match = null;
-            for (int i = 0; parent != null && i < parent.childCount; ++i)
+            int slash = path.IndexOf('/');
+            GameObject root = GameObject.Find("/" + (slash < 0 ? path : path.Substring(0, slash)));
+            if (root == null || slash < 0) return root;
+            Transform t = root.transform.Find(path.Substring(slash + 1));
+            return t != null ? t.gameObject : null;
+        }
+
+        // Length of the path at the start of s: the longest name of an active root that s continues
+        // with, then at each step the longest name of an existing child; a step with no such object ends
+        // at the next '/' or space.
+        static int PathLength(string s)
+        {
+            int pos = 0;
+            Transform match = null;
+            for (int end = 1; end <= s.Length; end++)
             {
-                Transform t = parent.GetChild(i);
-                string n = t.name;
-                if (string.CompareOrdinal(s, pos, n, 0, n.Length) != 0) continue;
-                int end = pos + n.Length;
                 if (end < s.Length && s[end] != '/' && s[end] != ' ') continue;
-                if (match == null || n.Length > match.name.Length) match = t;
+                GameObject root = GameObject.Find("/" + s.Substring(0, end));
+                if (root != null)
+                {
+                    match = root.transform;
+                    pos = end;
+                }
+                if (end < s.Length && s[end] == '/') break;
             }
-            if (match != null) pos += match.name.Length;
-            else
+            if (match == null)
                 while (pos < s.Length && s[pos] != '/' && s[pos] != ' ') pos++;
-        }
-        return pos;
-    }
-
-    // `screen`: label text, sprite name, toggle, slider, progress bar, input and popup values of the
-    // object's enabled widgets and controls; a button that takes no touches says so.
-    static string Describe(GameObject go)
-    {
-        List<string> parts = new List<string>();
-        foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
-        {
-            if (c == null || !c.enabled) continue;
-            if (c is UILabel) parts.Add("label \"" + ((UILabel)c).text + "\"");
-            else if (c is UISprite) parts.Add("sprite " + ((UISprite)c).spriteName);
-            else if (c is UIToggle) parts.Add("toggle " + (((UIToggle)c).value ? "on" : "off"));
-            else if (c is UIProgressBar)
+            while (pos < s.Length && s[pos] == '/')
             {
-                string kind = c is UIScrollBar ? "scrollbar " : c is UISlider ? "slider " : "progress ";
-                parts.Add(kind + ((UIProgressBar)c).value.ToString("0.##", CultureInfo.InvariantCulture));
+                pos++;
+                Transform parent = match;
+                match = null;
+                for (int i = 0; parent != null && i < parent.childCount; ++i)
+                {
+                    Transform t = parent.GetChild(i);
+                    string n = t.name;
+                    if (string.CompareOrdinal(s, pos, n, 0, n.Length) != 0) continue;
+                    int end = pos + n.Length;
+                    if (end < s.Length && s[end] != '/' && s[end] != ' ') continue;
+                    if (match == null || n.Length > match.name.Length) match = t;
+                }
+                if (match != null) pos += match.name.Length;
+                else
+                    while (pos < s.Length && s[pos] != '/' && s[pos] != ' ') pos++;
             }
-            else if (c is UIInput) parts.Add("input \"" + ((UIInput)c).value + "\"");
-            else if (c is UIPopupList) parts.Add("popup \"" + ((UIPopupList)c).value + "\"");
-            else if (c is UIButton && !((UIButton)c).isEnabled) parts.Add("button disabled");
+            return pos;
         }
-        return parts.Count > 0 ? string.Join(", ", parts.ToArray()) : null;
+
+        // `screen`: label text, sprite name, toggle, slider, progress bar, input and popup values of the
+        // object's enabled widgets and controls; a button that takes no touches says so.
+        static string Describe(GameObject go)
+        {
+            List<string> parts = new List<string>();
+            foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+            {
+                if (c == null || !c.enabled) continue;
+                if (c is UILabel) parts.Add("label \"" + ((UILabel)c).text + "\"");
+                else if (c is UISprite) parts.Add("sprite " + ((UISprite)c).spriteName);
+                else if (c is UIToggle) parts.Add("toggle " + (((UIToggle)c).value ? "on" : "off"));
+                else if (c is UIProgressBar)
+                {
+                    string kind = c is UIScrollBar ? "scrollbar " : c is UISlider ? "slider " : "progress ";
+                    parts.Add(kind + ((UIProgressBar)c).value.ToString("0.##", CultureInfo.InvariantCulture));
+                }
+                else if (c is UIInput) parts.Add("input \"" + ((UIInput)c).value + "\"");
+                else if (c is UIPopupList) parts.Add("popup \"" + ((UIPopupList)c).value + "\"");
+                else if (c is UIButton && !((UIButton)c).isEnabled) parts.Add("button disabled");
+            }
+            return parts.Count > 0 ? string.Join(", ", parts.ToArray()) : null;
+        }
     }
-}
 }
