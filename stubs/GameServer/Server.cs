@@ -26,6 +26,8 @@ namespace GameServerStandIn
         public Server()
         {
             RegisterLobby(lobby);
+            RegisterMatch(match);
+            RegisterGame(game);
         }
 
         public void Start()
@@ -85,6 +87,7 @@ namespace GameServerStandIn
 
         public void Stop()
         {
+            ticker.Dispose();
             foreach (var listener in listeners)
                 listener.Stop();
             listeners.Clear();
@@ -101,6 +104,9 @@ namespace GameServerStandIn
 
         public static void Main(string[] args)
         {
+            // "--fast": short phases for manual runs (see Fast()).
+            if (Array.IndexOf(args, "--fast") >= 0)
+                Fast();
             var server = new Server();
             server.Start();
             Console.WriteLine("GameServer: lobby on 127.0.0.1:" + LobbyPort + ", matchmaking on " + server.MatchPort + ", gameplay on " + server.GamePort);

@@ -1,0 +1,492 @@
+// Stand-in for the game's gameplay server: the rounds of a room. It holds the room's humans and the AI
+// players their clients drive, allots the roles, pushes the phases (waiting, hiding, searching, result)
+// and keeps the deaths, scores and rewards.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using com.dorsavik.protobuf;
+using DorsaVik;
+
+namespace GameServerStandIn
+{
+    public enum Phase { Idle, Waiting, Hiding, Searching, Result }
+
+    /// <summary>A player of a room: a human (User set, on Link; Pb is null while only watching) or an AI.</summary>
+    public class Player
+    {
+        public Round Round;
+        public UserState User;
+        public Link Link;
+        public PBHideUser Pb;
+        public int Gold, Streak, Traps;
+        public DateTime LastKill, LastActive = DateTime.Now, ShieldUntil, IceDeadline = DateTime.MaxValue;
+        public bool Warned;
+
+        public string Key { get { return User != null ? User.Profile.primarykey : Pb.id; } }
+        public bool Is(int role) { return Pb != null && Pb.role.roleType == role; }
+        public bool Alive { get { return Pb != null && !Pb.isDeath; } }
+    }
+
+    /// <summary>A room's play: its players, the current phase and its end, the map and the buffs on it.</summary>
+    public class Round
+    {
+        public Room Room;
+        public Phase Phase;
+        public int MapId, Number, NextId;
+        public DateTime Start, End;
+        public bool Explosion, ForcedWarned, ForcedSent;
+        public readonly List<int> Maps = new List<int>();
+        public readonly List<Player> Humans = new List<Player>();
+        public readonly List<Player> Players = new List<Player>();
+        public readonly List<PBBuffPosition> Buffs = new List<PBBuffPosition>();
+
+        public void Send(int id, object message)
+        {
+            foreach (var human in Humans)
+                if (human.Link != null)
+                    human.Link.Send(id, message);
+        }
+
+        public List<Player> Alive(int role) { return Players.Where(p => p.Is(role) && p.Alive).ToList(); }
+        public List<PBHideUser> Users { get { return Players.Select(p => p.Pb).ToList(); } }
+        public int SecondsLeft { get { return Math.Max(0, (int)Math.Ceiling((End - DateTime.Now).TotalSeconds)); } }
+        public int SecondsIn { get { return Math.Max(0, (int)(DateTime.Now - Start).TotalSeconds); } }
+        public Player Find(string id) { return Players.FirstOrDefault(p => p.Pb.id == id); }
+    }
+
+    public partial class Server
+    {
+        public const int Hider = 1, Seeker = 2, SeekerHp = 5, RoomSize = 6, SeekerSlots = 2, BuffCount = 6;
+        public const int KillGold = 10, KillExp = 10, WinGold = 20, WinExp = 20, StreakSeconds = 10;
+
+        /// <summary>Phase lengths in seconds (tests and `--fast` shorten them): the wait for a quick match,
+        /// the waiting countdown, the hiders' phase, the seekers' phase, the result screen, the gradual
+        /// freeze of the frozen mode, and the idle time before the warning.</summary>
+        public static int MatchSeconds = 2, WaitSeconds = 10, HideSeconds = 30, SearchSeconds = 180,
+            ResultSeconds = 10, IceSeconds = 40, IdleSeconds = 60;
+
+        public static void Fast()
+        {
+            MatchSeconds = 1; WaitSeconds = 2; HideSeconds = 4; SearchSeconds = 20; ResultSeconds = 4; IceSeconds = 10; IdleSeconds = 30;
+        }
+
+        private readonly Dictionary<string, Round> rounds = new Dictionary<string, Round>();
+        private readonly Dictionary<string, bool> lastSeeker = new Dictionary<string, bool>();
+        private readonly Random random = new Random();
+        private Timer ticker;
+
+        private void StartTicker()
+        {
+            ticker = new Timer(_ => { lock (Sync) Tick(); }, null, 200, 200);
+        }
+
+        private void Tick()
+        {
+            try
+            {
+                TickMatches();
+                foreach (var round in rounds.Values.ToList())
+                    TickRound(round);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("GameServer: tick failed: " + e);
+            }
+        }
+
+        private void TickRound(Round round)
+        {
+            var now = DateTime.Now;
+            if (round.Phase == Phase.Waiting && now >= round.End)
+                Allot(round);
+            else if (round.Phase == Phase.Hiding && now >= round.End)
+                StartSearch(round);
+            else if (round.Phase == Phase.Result && now >= round.End)
+                NextRound(round);
+            else if (round.Phase == Phase.Searching)
+            {
+                if (now >= round.End)
+                {
+                    EndRound(round, false);
+                    return;
+                }
+                TickSearch(round, now);
+            }
+        }
+
+        /// <summary>The timed events of the seekers' phase: the forced change at half time, the rampage in the
+        /// last third, the end of shields, the gradual freeze of the frozen mode, the idle warning.</summary>
+        private void TickSearch(Round round, DateTime now)
+        {
+            double part = (now - round.Start).TotalSeconds / SearchSeconds;
+            if (!round.ForcedWarned && part >= 0.5)
+            {
+                round.ForcedWarned = true;
+                foreach (var p in round.Alive(Hider).Where(p => p.Link != null))
+                    p.Link.Send((int)ProtocolEnum.S2C_Will_Forced_Change, null);
+            }
+            if (!round.ForcedSent && part >= 0.6)
+            {
+                round.ForcedSent = true;
+                foreach (var p in round.Alive(Hider).Where(p => p.Link != null))
+                    p.Link.Send((int)ProtocolEnum.S2C_Forced_Change, Choices(round));
+            }
+            if (!round.Explosion && part >= 2.0 / 3)
+            {
+                round.Explosion = true;
+                round.Send((int)ProtocolEnum.S2C_EXPLOSION, null);
+            }
+            foreach (var p in round.Players.Where(p => p.ShieldUntil != default(DateTime) && now >= p.ShieldUntil).ToList())
+            {
+                p.ShieldUntil = default(DateTime);
+                round.Send((int)ProtocolEnum.S2C_BUFF_DISAPPEAR, new S2CBuffDisappear());
+            }
+            foreach (var p in round.Alive(Hider).Where(p => now >= p.IceDeadline).ToList())
+            {
+                Kill(round, p, null);
+                if (round.Phase != Phase.Searching)
+                    return;
+            }
+            foreach (var p in round.Players.Where(p => p.Link != null && p.Alive && !p.Warned && (now - p.LastActive).TotalSeconds >= IdleSeconds))
+            {
+                p.Warned = true;
+                p.Link.Send((int)ProtocolEnum.S2C_Hang_Up_Warning, null);
+            }
+        }
+
+        /// <summary>The first human's scene is loaded: the round's waiting countdown starts.</summary>
+        private void StartWaiting(Round round)
+        {
+            round.Phase = Phase.Waiting;
+            round.Start = DateTime.Now;
+            round.End = round.Start.AddSeconds(WaitSeconds);
+            round.Send((int)ProtocolEnum.S2C_ROOM_WAIT_USER, new S2CWaitUser { second = WaitSeconds });
+        }
+
+        /// <summary>Roles: a human alternates round by round (hider first); AIs fill the room up to
+        /// RoomSize (SeekerSlots seekers) when the room has AIs. AI seekers are driven by a human's client.</summary>
+        private void Allot(Round round)
+        {
+            round.Players.Clear();
+            round.Buffs.Clear();
+            round.Explosion = round.ForcedWarned = round.ForcedSent = false;
+            var roles = round.Humans.Select(h => { bool was; return lastSeeker.TryGetValue(h.Key, out was) && !was ? Seeker : Hider; }).ToList();
+            if (!round.Room.IsAI && roles.Count > 1 && roles.All(r => r == roles[0]))
+                roles[0] = Hider + Seeker - roles[0];
+            for (int i = 0; i < round.Humans.Count; i++)
+            {
+                var human = round.Humans[i];
+                human.Pb = NewUser(round, human.Key, Info(human.User), roles[i], 0, "", 0);
+                human.Warned = false;
+                human.Traps = 0;
+                human.Gold = 0;
+                human.ShieldUntil = default(DateTime);
+                human.IceDeadline = DateTime.MaxValue;
+                round.Players.Add(human);
+                if (roles[i] == Seeker && human.User.Profile.userCharacter != null && human.User.Profile.userCharacter.usingCharacterId != 0)
+                    human.Pb.role.cosPlayId = human.User.Profile.userCharacter.usingCharacterId;
+            }
+            if (round.Room.IsAI && round.Humans.Count > 0)
+            {
+                int seekers = Math.Max(0, SeekerSlots - roles.Count(r => r == Seeker));
+                int hiders = Math.Max(0, RoomSize - round.Humans.Count - seekers);
+                for (int i = 0; i < seekers + hiders; i++)
+                {
+                    string id = "ai" + round.Room.Id + "_" + (++round.NextId);
+                    var info = new PBUserInfo { userId = id, nickName = "Robot " + round.NextId, level = 1 + random.Next(10) };
+                    int role = i < seekers ? Seeker : Hider;
+                    round.Players.Add(new Player { Round = round, Pb = NewUser(round, id, info, role, role == Seeker ? 2 : 1, round.Humans[0].Key, 1 + random.Next(3)) });
+                }
+            }
+            foreach (var p in round.Players)
+            {
+                p.Pb.killNum = 0;
+                p.Pb.second = 0;
+            }
+            for (int i = 0; i < BuffCount; i++)
+                round.Buffs.Add(NewBuff(round, RandomBuff(), Spot(800)));
+            round.Phase = Phase.Hiding;
+            round.Start = DateTime.Now;
+            round.End = round.Start.AddSeconds(HideSeconds);
+            round.Send((int)ProtocolEnum.S2C_ROLE_ALLOT, Allotment(round, HideSeconds));
+            var buffs = new S2CBuffPosition();
+            buffs.buffs.AddRange(round.Buffs);
+            round.Send((int)ProtocolEnum.S2C_BUFF_POSITION, buffs);
+        }
+
+        private PBHideUser NewUser(Round round, string id, PBUserInfo info, int role, int aiType, string owner, int aiLevel)
+        {
+            int index = round.Players.Count;
+            var user = new PBHideUser
+            {
+                id = id,
+                userInfo = info,
+                role = new PBRole { roleType = role, hp = role == Seeker ? SeekerHp : 0, position = new PBPosition { p1 = index * 150 - 300 } },
+                ai = new PBAi { aiType = aiType, ownerId = owner, aiLevel = aiLevel },
+            };
+            user.role.cosPlayId = role == Seeker ? 1001001 : RandomObject(round.MapId, 0);
+            // An AI hider walks to its hiding place while the hiders hide, and is there when the seekers start.
+            if (aiType != 0 && role == Hider)
+            {
+                user.ai.position = Spot(600);
+                user.role.position = user.ai.position;
+            }
+            return user;
+        }
+
+        private PBUserInfo Info(UserState user)
+        {
+            var profile = user.Profile;
+            return new PBUserInfo
+            {
+                userId = profile.primarykey,
+                nickName = profile.nickname,
+                level = Tables.Int("Lv", profile.userLevel.levelId, "lv"),
+                colorId = profile.userExtra != null ? profile.userExtra.nameColorId : 0,
+                titleId = profile.userTitle != null ? profile.userTitle.usingId : 0,
+                barrageId = profile.userBarrage != null ? profile.userBarrage.usingId : 0,
+                trackId = profile.userTrack != null ? profile.userTrack.usingId : 0,
+            };
+        }
+
+        private S2CRoleAllot Allotment(Round round, int second)
+        {
+            var allot = new S2CRoleAllot { second = second, hiderNum = round.Alive(Hider).Count, seekerNum = round.Alive(Seeker).Count };
+            allot.users.AddRange(round.Users);
+            return allot;
+        }
+
+        /// <summary>The hiders' phase is over: the seekers start, with everyone's latest position and shape.</summary>
+        private void StartSearch(Round round)
+        {
+            round.Phase = Phase.Searching;
+            round.Start = DateTime.Now;
+            round.End = round.Start.AddSeconds(SearchSeconds);
+            foreach (var p in round.Players)
+                p.LastActive = round.Start;
+            round.Send((int)ProtocolEnum.S2C_GAME_START, Allotment(round, SearchSeconds));
+            if (round.Room.Mode == GameMode.Freezing)
+                NextIce(round);
+        }
+
+        /// <summary>Frozen mode: one live hider at a time freezes gradually unless it rescues a teammate in time.</summary>
+        private void NextIce(Round round)
+        {
+            var ice = round.Alive(Hider).Where(p => p.IceDeadline != DateTime.MaxValue).ToList();
+            if (ice.Count == 0)
+            {
+                var hiders = round.Alive(Hider);
+                if (hiders.Count > 1)
+                {
+                    var next = hiders[random.Next(hiders.Count)];
+                    next.IceDeadline = DateTime.Now.AddSeconds(IceSeconds);
+                    ice.Add(next);
+                }
+            }
+            var message = new S2CNextIceUserMsg();
+            foreach (var p in ice)
+                message.nextIceUsers.Add(new IceUser { userId = p.Pb.id, lastSecond = Math.Max(0, (int)(p.IceDeadline - DateTime.Now).TotalSeconds) });
+            round.Send((int)ProtocolEnum.S2C_Next_IceUser, message);
+        }
+
+        /// <summary>A hider dies (frozen in the frozen mode) by a seeker's hit or bomb, or by its gradual
+        /// freeze (seeker null). Pushes 3015 unless a bomb reports it (3043), the streak, rewards, balance.</summary>
+        private void Kill(Round round, Player hider, Player seeker, bool bomb = false)
+        {
+            hider.Pb.isDeath = true;
+            hider.Pb.second = round.SecondsIn;
+            hider.Pb.secondTotal += hider.Pb.second;
+            hider.IceDeadline = DateTime.MaxValue;
+            if (seeker != null)
+            {
+                seeker.Pb.killNum++;
+                seeker.Pb.killNumTotal++;
+                seeker.Streak = (DateTime.Now - seeker.LastKill).TotalSeconds <= StreakSeconds ? seeker.Streak + 1 : 1;
+                seeker.LastKill = DateTime.Now;
+                if (seeker.Streak > 1 && seeker.Link != null)
+                    seeker.Link.Send((int)ProtocolEnum.S2C_Continue_Kill, new S2CContinueKill { continueKill = seeker.Streak });
+                Reward(seeker, KillGold, KillExp);
+            }
+            if (!bomb)
+                round.Send((int)ProtocolEnum.S2C_HIDE_BEFIND, new S2CUserDeath
+                {
+                    hiderId = hider.Pb.id,
+                    seekerId = seeker != null ? seeker.Pb.id : "",
+                    hiderNum = round.Alive(Hider).Count,
+                    seekerNum = round.Alive(Seeker).Count,
+                    killNum = seeker != null ? seeker.Pb.killNum : 0,
+                    second = hider.Pb.second,
+                    continueKill = seeker != null ? seeker.Streak : 0,
+                });
+            HiderBalance(hider);
+            Rankings(round);
+            if (round.Room.Mode == GameMode.Freezing)
+                NextIce(round);
+            CheckEnd(round);
+        }
+
+        private void HiderBalance(Player hider)
+        {
+            if (hider.Link != null)
+                hider.Link.Send((int)ProtocolEnum.S2C_HIDER_DEATH_BALANCE, new S2CHiderDeathBalance { second = hider.Pb.second, glod = hider.Gold, userInfo = hider.Pb.userInfo });
+        }
+
+        private void SeekerDies(Round round, Player seeker)
+        {
+            seeker.Pb.isDeath = true;
+            round.Send((int)ProtocolEnum.S2C_DEATH, new S2CUserDeath { seekerId = seeker.Pb.id, hiderNum = round.Alive(Hider).Count, seekerNum = round.Alive(Seeker).Count, killNum = seeker.Pb.killNum });
+            if (seeker.Link != null)
+                seeker.Link.Send((int)ProtocolEnum.S2C_SEEKER_DEATH_BALANCE, new S2CSeekerDeathBalance { killNum = seeker.Pb.killNum, glod = seeker.Gold });
+            CheckEnd(round);
+        }
+
+        private void CheckEnd(Round round)
+        {
+            if (round.Phase != Phase.Searching)
+                return;
+            if (round.Alive(Hider).Count == 0)
+                EndRound(round, true);
+            else if (round.Alive(Seeker).Count == 0)
+                EndRound(round, false);
+        }
+
+        /// <summary>3051/3052 rankings: hiders by time survived (rescues in the frozen mode), seekers by kills.</summary>
+        private void Rankings(Round round)
+        {
+            bool frozen = round.Room.Mode == GameMode.Freezing;
+            var hiders = new S2CRanking();
+            hiders.user.AddRange(round.Players.Where(p => p.Is(Hider)).Select(p => p.Pb).OrderByDescending(u => frozen ? u.killNum : u.secondTotal));
+            round.Send((int)ProtocolEnum.S2C_RefreshHideRanking, hiders);
+            var seekers = new S2CRanking();
+            seekers.user.AddRange(round.Players.Where(p => p.Is(Seeker)).Select(p => p.Pb).OrderByDescending(u => frozen ? u.killNum : u.killNumTotal));
+            round.Send((int)ProtocolEnum.S2C_RefreshSeekRanking, seekers);
+        }
+
+        /// <summary>The end: survivors' time, the winners' reward, rankings, 3029 team win, each human's
+        /// balance (3032 seeker, 3033 hider), in the frozen mode 3104 with the best player; then the result
+        /// screen until the next round.</summary>
+        private void EndRound(Round round, bool seekWin)
+        {
+            foreach (var p in round.Alive(Hider))
+            {
+                p.Pb.second = round.SecondsIn;
+                p.Pb.secondTotal += p.Pb.second;
+            }
+            foreach (var p in round.Players.Where(p => p.Is(seekWin ? Seeker : Hider)))
+                Reward(p, WinGold, WinExp);
+            Rankings(round);
+            round.Send((int)ProtocolEnum.S2C_TEAM_WIN, new S2CTeamWin { isSeekWin = seekWin });
+            var winners = round.Players.Where(p => p.Is(seekWin ? Seeker : Hider)).OrderByDescending(p => seekWin ? p.Pb.killNum : p.Pb.second).ToList();
+            foreach (var p in round.Players.Where(p => p.Link != null))
+            {
+                if (p.Is(Seeker))
+                    p.Link.Send((int)ProtocolEnum.S2C_SEEKER_DEATH_BALANCE, new S2CSeekerDeathBalance { killNum = p.Pb.killNum, glod = p.Gold });
+                else if (p.Alive)
+                    HiderBalance(p);
+                if (round.Room.Mode == GameMode.Freezing)
+                    p.Link.Send((int)ProtocolEnum.S2C_IceRoom_CalScore, new S2CIceGameEnd { bestUser = winners.Count > 0 ? winners[0].Pb : null, isSeekWin = seekWin, killNum = p.Pb.killNum });
+            }
+            if (winners.Count > 0)
+                round.Send((int)ProtocolEnum.S2C_CHAT, new S2CChat { userId = winners[0].Pb.id, userName = winners[0].Pb.userInfo.nickName, nameColor = winners[0].Pb.userInfo.colorId, contentType = 1, contentId = 2 });
+            foreach (var human in round.Humans.Where(h => h.Pb != null))
+                lastSeeker[human.Key] = human.Is(Seeker);
+            round.Phase = Phase.Result;
+            round.Start = DateTime.Now;
+            round.End = round.Start.AddSeconds(ResultSeconds);
+        }
+
+        /// <summary>After the result screen: the next map (3036) and the next round's waiting, or the room
+        /// closes when no human is left on a link.</summary>
+        private void NextRound(Round round)
+        {
+            if (!round.Humans.Any(h => h.Link != null))
+            {
+                CloseRound(round);
+                return;
+            }
+            round.Number++;
+            round.MapId = round.Maps[round.Number % round.Maps.Count];
+            round.Send((int)ProtocolEnum.S2C_NEXT_MAPINFO, new S2CMapInfo { mapId = round.MapId });
+            StartWaiting(round);
+        }
+
+        private void CloseRound(Round round)
+        {
+            rounds.Remove(round.Room.Id);
+            Rooms.Remove(round.Room.Id);
+            foreach (var human in round.Humans.Where(h => h.Link != null))
+                inGame.Remove(human.Link);
+        }
+
+        /// <summary>Gold and exp to a human (3013 with the level-up the Lv table gives); AIs earn nothing.</summary>
+        private void Reward(Player player, int gold, int exp)
+        {
+            player.Gold += gold;
+            if (player.User == null)
+                return;
+            var profile = player.User.Profile;
+            profile.pbCurrency.gold += gold;
+            profile.userLevel.exploit += exp;
+            int need;
+            while ((need = Tables.Int("Lv", profile.userLevel.levelId, "exp")) > 0 && profile.userLevel.exploit >= need
+                && Tables.Int("Lv", profile.userLevel.levelId + 1, "exp") > 0)
+            {
+                profile.userLevel.exploit -= need;
+                profile.userLevel.levelId++;
+            }
+            UserChange(player);
+        }
+
+        private void UserChange(Player player)
+        {
+            var profile = player.User.Profile;
+            if (player.Link != null)
+                player.Link.Send((int)ProtocolEnum.S2C_User_CHANGE, new S2CUserChange
+                {
+                    userId = profile.primarykey,
+                    hp = player.Pb != null ? player.Pb.role.hp : 0,
+                    level = profile.userLevel.levelId,
+                    exp = profile.userLevel.exploit,
+                    gold = profile.pbCurrency.gold,
+                });
+        }
+
+        /// <summary>A hiding object of the map (the Objects table's rows of that map), other than the given one when it can.</summary>
+        private int RandomObject(int mapId, int except)
+        {
+            var objects = Tables.Column("Objects", "map").Where(kv => kv.Value == mapId.ToString()).Select(kv => kv.Key).ToList();
+            if (objects.Count == 0)
+                objects = Tables.Column("Objects", "map").Keys.ToList();
+            if (objects.Count > 1)
+                objects.Remove(except);
+            return objects[random.Next(objects.Count)];
+        }
+
+        /// <summary>The three objects of a forced change, from the map's objects.</summary>
+        private S2CForcedChange Choices(Round round)
+        {
+            var choices = new S2CForcedChange();
+            for (int i = 0; i < 3; i++)
+                choices.cosplayId.Add(RandomObject(round.MapId, 0));
+            return choices;
+        }
+
+        private int RandomBuff()
+        {
+            var ids = Tables.Column("Buff", "name").Keys.ToList();
+            return ids[random.Next(ids.Count)];
+        }
+
+        private PBBuffPosition NewBuff(Round round, int buffId, PBPosition position)
+        {
+            return new PBBuffPosition { id = "buff" + (++round.NextId), buffId = buffId, position = position };
+        }
+
+        /// <summary>A place within range (in hundredths of a unit, as PBPosition holds them) of the map's middle.</summary>
+        private PBPosition Spot(int range)
+        {
+            return new PBPosition { p1 = random.Next(-range, range), p3 = random.Next(-range, range) };
+        }
+    }
+}
