@@ -300,7 +300,7 @@ namespace GameServerStandIn
         /// <summary>3027: a hider takes another object of the map for gold -> 3028 to the room, 3013.</summary>
         private void ChangeCosPlay(Player player, Round round, byte[] body)
         {
-            if (!player.Alive || !player.Is(Hider) || player.User.Profile.pbCurrency.gold < ChangeGold)
+            if ((round.Phase != Phase.Hiding && round.Phase != Phase.Searching) || !player.Alive || !player.Is(Hider) || player.User.Profile.pbCurrency.gold < ChangeGold)
             {
                 player.Link.Send((int)ProtocolEnum.S2C_ErrorMsg, new S2CErrorMsg());
                 return;
@@ -333,7 +333,7 @@ namespace GameServerStandIn
         /// <summary>3050: the object chosen in a forced change -> 3028 to the room.</summary>
         private void ConfirmChange(Player player, Round round, byte[] body)
         {
-            if (player.Alive && player.Is(Hider))
+            if (round.Phase == Phase.Searching && player.Alive && player.Is(Hider))
                 Disguise(round, player, Read<C2SConfirmChange>(body).cosplayId);
         }
 
