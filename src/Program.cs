@@ -79,6 +79,11 @@ public static class Program
             panel.SetActive(GamePanelNames[i] == "MainPanel" || GamePanelNames[i] == "LoadingPanel");
             panel.AddComponent(GamePanels[i]);
         }
+        GameObject loadingPanel = uiRoot.transform.Find("LoadingPanel").gameObject;
+        loadingPanel.AddComponent<UIPanel>();
+        TweenAlpha fade = loadingPanel.AddComponent<TweenAlpha>();
+        fade.to = 0f;
+        fade.enabled = false;
         uiRoot.transform.Find("ControlPanel/SetPanel").gameObject.AddComponent<UISet>();
         uiRoot.transform.Find("GeneralFrame").gameObject.AddComponent<GeneralFrame>();
         uiRoot.AddComponent<UIMgr>();

@@ -272,6 +272,8 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in SerializedFields(type))
                 {
+                    // A field hidden from the inspector was never set in the scene.
+                    if (f.IsDefined(typeof(HideInInspector), true)) continue;
                     Type ft = f.FieldType;
                     object v = f.GetValue(c);
                     if (ft == typeof(string)) { if (v == null) f.SetValue(c, ""); continue; }
