@@ -46,7 +46,7 @@ public class HotUpdateTools
     }
     static string WWWPath2FilePath(string wwwpath)
     {
-        Regex reg = new Regex(@"^file:/+");
+        Regex reg = new Regex(@"^file://");
         Match str = reg.Match(wwwpath);
         if (str.Success)
         {

@@ -33,6 +33,9 @@ public class UIReLogin : MonoBehaviour
         {
             MonoSingleton<MMOGameSocketManager>.Instance.Login.CloseNetwork(true);
         }
+        // The close runs on the socket's thread: it is given half a second, as UIDiscon does, so
+        // that it cannot land on the new connection.
+        yield return new WaitForSeconds(0.5f);
 
         // Waits one frame at a time until the old login connection reports closed, so the new
         // login does not overlap it.

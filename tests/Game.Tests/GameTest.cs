@@ -1,0 +1,56 @@
+using System;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+// A test of a job from the game's start. The game keeps much of its state in statics, as a Unity app does
+// for its whole run, so each job runs in an app domain of its own: a fresh engine, game and server stand-in,
+// as if the app had just been launched. The server runs in the same domain on 127.0.0.1, and the setting
+// points the game at it.
+public static class GameTest
+{
+    public static Server Server;
+
+    public static void Run(CrossAppDomainDelegate job)
+    {
+        AppDomain domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
+        try
+        {
+            domain.DoCallBack(Launch);
+            domain.DoCallBack(job);
+        }
+        finally
+        {
+            domain.DoCallBack(Stop);
+            AppDomain.Unload(domain);
+        }
+    }
+
+    private static void Launch()
+    {
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetString("cloud_config_url_value", "127.0.0.1");
+        Server = new Server();
+        Server.Start();
+    }
+
+    private static void Stop()
+    {
+        Server.Stop();
+        EngineLoop.Reset();
+    }
+
+    /// <summary>Starts the game and waits until the main menu shows, logged in.</summary>
+    public static void StartToMainMenu()
+    {
+        Program.Start();
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance() != null && UIMgr.GetInstance().MainPanel.activeInHierarchy
+            && Label("UI Root/MainPanel/money/moneyNum") != "", 30), "the main menu never showed");
+    }
+
+    public static string Label(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
+    }
+}
