@@ -8,17 +8,36 @@ namespace TinyFrameWork
     public static class GameUtility
     {
         /// <summary>
-        /// Finds the child at the given name or "a/b" path under target, searching each level of
-        /// the hierarchy in turn; null when no descendant matches.
+        /// Finds the child at the given name or "a/b" path under target, trying the path from target
+        /// and then from each descendant in turn; when none holds it, gives what target's
+        /// transform.Find gives.
         /// </summary>
         public static Transform FindDeepChild(GameObject target, string childName)
         {
-            Transform result = target.transform.Find(childName);
-            for (int i = 0; result == null && i < target.transform.childCount; i++)
+            Transform result = FindHeldChild(target.transform, childName.Split('/'));
+            return result != null ? result : target.transform.Find(childName);
+        }
+
+        private static Transform FindHeldChild(Transform parent, string[] path)
+        {
+            Transform step = parent;
+            for (int i = 0; step != null && i < path.Length; i++)
             {
-                result = FindDeepChild(target.transform.GetChild(i).gameObject, childName);
+                Transform next = null;
+                for (int c = 0; next == null && c < step.childCount; c++)
+                {
+                    if (step.GetChild(c).name == path[i])
+                    {
+                        next = step.GetChild(c);
+                    }
+                }
+                step = next;
             }
-            return result;
+            for (int c = 0; step == null && c < parent.childCount; c++)
+            {
+                step = FindHeldChild(parent.GetChild(c), path);
+            }
+            return step;
         }
 
         /// <summary>
