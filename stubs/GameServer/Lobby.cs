@@ -238,7 +238,10 @@ namespace GameServerStandIn
                 {
                     var friend = UserByKey(key);
                     if (friend != null && friend.Lobby != null)
+                    {
                         friend.Lobby.Send((int)ProtocolEnum.S2C_Friend_Leave, AsFriend(user));
+                        friend.Lobby.Send((int)ProtocolEnum.S2C_Friend_Update, FriendLists(friend));
+                    }
                 }
             }
         }
@@ -263,15 +266,16 @@ namespace GameServerStandIn
             link.Send((int)ProtocolEnum.S2C_RandomName, new S2CRandomName { randomName = name });
         }
 
-        /// <summary>The tutorial step reached; 21 ends it, so the next login skips it.</summary>
+        /// <summary>The tutorial step reached; from 21 on the next login skips the tutorial.</summary>
         private void Teach(Link link, UserState user, byte[] body)
         {
             user.Profile.userStatistics.guideStep = Read<C2STeach>(body).step;
-            user.Profile.isTeached = user.Profile.userStatistics.guideStep >= 21;
         }
 
+        /// <summary>The first match's guide panel was seen (isTeached: it is not shown again).</summary>
         private void Guide(Link link, UserState user, byte[] body)
         {
+            user.Profile.isTeached = true;
             link.Send((int)ProtocolEnum.S2C_Guide_Ret, new S2CGuide());
         }
 

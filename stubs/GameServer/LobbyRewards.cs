@@ -46,7 +46,11 @@ namespace GameServerStandIn
                 sign.sign = true;
                 sign.signDays = user.SignCycle;
                 int row = Tables.Column("Sign", "Day").First(r => r.Value == user.SignCycle.ToString()).Key;
-                Grant(user, Tables.Items(Tables.Text("Sign", row, sign.signType == 0 ? "FirstReward" : "CycleReward")));
+                var items = Tables.Items(Tables.Text("Sign", row, sign.signType == 0 ? "FirstReward" : "CycleReward"));
+                Grant(user, items);
+                // A skin won shows in the sign-in window's pop-up, which opens on 1008.
+                foreach (var item in items.Where(i => i.id / 1000 == 1001))
+                    link.Send((int)ProtocolEnum.S2C_ChangeCharacter_Ret, new S2CUpdateCharacter_Ret { success = true, characterId = item.id });
                 Progress(user, SignTask);
             }
             link.Send((int)ProtocolEnum.S2C_Sign, sign);

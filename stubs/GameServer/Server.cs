@@ -102,6 +102,9 @@ namespace GameServerStandIn
         public static void Main(string[] args)
         {
             var server = new Server();
+            // "--latest-version N": logins with an older version code get the upgrade info.
+            if (args.Length == 2 && args[0] == "--latest-version")
+                server.LatestVersionCode = int.Parse(args[1]);
             server.Start();
             Console.WriteLine("GameServer: lobby on 127.0.0.1:" + LobbyPort + ", matchmaking on " + server.MatchPort + ", gameplay on " + server.GamePort);
             while (Console.In.ReadLine() != null) { }
