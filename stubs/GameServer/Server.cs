@@ -103,8 +103,9 @@ namespace GameServerStandIn
         {
             var server = new Server();
             // "--latest-version N": logins with an older version code get the upgrade info.
-            if (args.Length == 2 && args[0] == "--latest-version")
-                server.LatestVersionCode = int.Parse(args[1]);
+            int latest = Array.IndexOf(args, "--latest-version");
+            if (latest >= 0 && latest + 1 < args.Length)
+                server.LatestVersionCode = int.Parse(args[latest + 1]);
             server.Start();
             Console.WriteLine("GameServer: lobby on 127.0.0.1:" + LobbyPort + ", matchmaking on " + server.MatchPort + ", gameplay on " + server.GamePort);
             while (Console.In.ReadLine() != null) { }
