@@ -87,7 +87,7 @@ namespace GameServerStandIn
             RegisterRewards(user);
         }
 
-        private UserState FindOrCreate(string userId)
+        public UserState FindOrCreate(string userId)
         {
             UserState user;
             if (Users.TryGetValue(userId, out user))

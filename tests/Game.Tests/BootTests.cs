@@ -21,6 +21,17 @@ public class BootTests
     }
 
     [Fact]
+    public void AReturningUser_SeesItsNameOnTheMainMenu() => GameTest.Run(ReturningUserBoots);
+
+    private static void ReturningUserBoots()
+    {
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/changeShape/name") == "Tester", 5));
+        Assert.False(UIMgr.GetInstance().NamePanel.activeSelf);
+    }
+
+    [Fact]
     public void ALostLoginServer_ShowsTheDisconnectPanel_AndItsConfirmLogsInAgain() => GameTest.Run(LoginServerLost);
 
     private static void LoginServerLost()

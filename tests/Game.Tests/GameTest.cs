@@ -40,6 +40,16 @@ public static class GameTest
         EngineLoop.Reset();
     }
 
+    /// <summary>The device's user as the server knows it after a first play: named, tutorial done.</summary>
+    public static UserState ReturningUser(string nickname)
+    {
+        UserState user = Server.FindOrCreate(com.unity3d.player.UnityPlayer.currentActivity.getUserId(string.Empty));
+        user.Profile.nickname = nickname;
+        user.Profile.isNewUser = false;
+        user.Profile.userStatistics.guideStep = 21;
+        return user;
+    }
+
     /// <summary>Starts the game and waits until the main menu shows, logged in.</summary>
     public static void StartToMainMenu()
     {
