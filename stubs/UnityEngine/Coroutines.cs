@@ -1,10 +1,10 @@
 // Stand-in for Unity's coroutine types: Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame,
-// WaitForFixedUpdate, CustomYieldInstruction, AsyncOperation (scene loads, Resources.LoadAsync).
+// AsyncOperation (scene loads, Resources.LoadAsync).
 using System.Collections;
 
 namespace UnityEngine
 {
-    // Something a coroutine can wait on until it is ready (WWW, AsyncOperation, custom instructions).
+    // Something a coroutine can wait on until it is ready (WWW, AsyncOperation).
     internal interface IWaitable { bool Ready { get; } }
 
     public class YieldInstruction { }
@@ -29,24 +29,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator, IWaitable
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-        bool IWaitable.Ready { get { return !keepWaiting; } }
-    }
-
     public class AsyncOperation : YieldInstruction, IWaitable
     {
         internal bool doneValue;
         internal float progressValue;
         public bool isDone { get { return doneValue; } }
         public float progress { get { return progressValue; } }
-        public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
         bool IWaitable.Ready { get { return doneValue; } }
     }

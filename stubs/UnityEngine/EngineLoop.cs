@@ -14,7 +14,7 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        internal const int WaitFrame = 0, WaitTime = 1, WaitEndOfFrame = 2, WaitFixed = 3, WaitChild = 4, WaitPoll = 5;
+        internal const int WaitFrame = 0, WaitTime = 1, WaitEndOfFrame = 2, WaitChild = 3, WaitPoll = 4;
 
         class InvokeEntry { public MonoBehaviour owner; public string method; public float at; public float repeat; }
 
@@ -23,7 +23,6 @@ namespace UnityEngine
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly List<string> sceneOrder = new List<string>();
         static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
         internal static readonly Dictionary<string, Object> resourceCache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Action<string>> verbs = new Dictionary<string, Action<string>>(StringComparer.OrdinalIgnoreCase);
@@ -33,7 +32,6 @@ namespace UnityEngine
         static bool devicesRegistered;
         internal static bool quitRequested;
         internal static int frameCount;
-        internal static string activeScene = "";
         static string pendingScene;
         static string pendingAsyncScene;
         static AsyncOperation pendingAsync;
@@ -44,10 +42,10 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToArray()) MarkDestroyed(g);
             objects.Clear(); routines.Clear(); invokes.Clear(); destroyQueue.Clear(); Physics.Reset();
-            scenes.Clear(); sceneOrder.Clear(); prefabs.Clear(); resourceCache.Clear();
+            scenes.Clear(); prefabs.Clear(); resourceCache.Clear();
             verbs.Clear(); describers.Clear();
             devicesRegistered = false;
-            quitRequested = false; frameCount = 0; activeScene = "";
+            quitRequested = false; frameCount = 0;
             pendingScene = null; pendingAsyncScene = null; pendingAsync = null;
             Time.Reset(); Input.Reset(); PlayerPrefs.Reload();
             EnsureDevices();
@@ -55,7 +53,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build)
         {
-            if (!scenes.ContainsKey(name)) sceneOrder.Add(name);
             scenes[name] = build;
         }
         public static void RegisterPrefab(string path, Action<GameObject> setup) { prefabs[path] = setup; }
@@ -108,7 +105,6 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in LiveBehaviours())
                     if (mb.started && mb.onEnabled && IsLive(mb)) Call(mb, "FixedUpdate");
                 Physics.Step();
-                ResumeRoutines(WaitFixed);
                 Time.EndFixedStep();
             }
 
@@ -401,7 +397,6 @@ namespace UnityEngine
             c.waitOn = null;
             if (y is WaitForSeconds w) { c.kind = WaitTime; c.resumeAt = Time.time + w.seconds; }
             else if (y is WaitForEndOfFrame) c.kind = WaitEndOfFrame;
-            else if (y is WaitForFixedUpdate) c.kind = WaitFixed;
             else if (y is Coroutine child) { c.kind = child.done ? WaitFrame : WaitChild; c.waitOn = child; if (!child.done) child.parent = c; }
             else if (y is IWaitable) { c.kind = WaitPoll; c.waitOn = y; }
             else if (y is IEnumerator nested && IsLive(c.owner))
@@ -456,8 +451,7 @@ namespace UnityEngine
             }
             invokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + time, repeat = repeat });
         }
-        internal static void CancelInvokes(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method)); }
+        internal static void CancelInvokes(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == (object)owner && i.method == method); }
         static void RunInvokes()
         {
             foreach (InvokeEntry i in invokes.ToArray())
@@ -538,8 +532,6 @@ namespace UnityEngine
         }
 
         internal static bool HasScene(string name) { return scenes.ContainsKey(name); }
-        internal static string SceneName(int index) { return index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : null; }
-        internal static int SceneIndex(string name) { return sceneOrder.IndexOf(name); }
         internal static void RequestLoad(string name)
         {
             if (!HasScene(name)) { Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings."); return; }
@@ -571,11 +563,8 @@ namespace UnityEngine
         {
             foreach (GameObject root in Roots())
                 if (!root.kept) DestroyNow(root);
-            activeScene = name;
-            Time.levelLoadTime = Time.time;
             try { scenes[name](); }
             catch (Exception e) { Debug.LogException(e); }
-            foreach (MonoBehaviour mb in LiveBehaviours()) Call(mb, "OnLevelWasLoaded", SceneIndex(name), ArgValue);
         }
 
         // ---- device ----

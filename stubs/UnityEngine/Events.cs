@@ -4,35 +4,22 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     [Serializable]
     public abstract class UnityEventBase
     {
-        [NonSerialized] internal List<Delegate> listeners = new List<Delegate>();
+        [NonSerialized] List<Delegate> listeners;
         internal void Add(Delegate d) { (listeners ?? (listeners = new List<Delegate>())).Add(d); }
-        internal void Remove(Delegate d) { listeners?.Remove(d); }
-        public void RemoveAllListeners() { listeners?.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
-        // Listeners added or removed while invoking take effect on the next Invoke, as in Unity.
+        // Listeners added while invoking take effect on the next Invoke, as in Unity.
         internal Delegate[] Snapshot() { return listeners == null ? new Delegate[0] : listeners.ToArray(); }
-    }
-
-    [Serializable]
-    public class UnityEvent : UnityEventBase
-    {
-        public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
-        public void Invoke() { foreach (Delegate d in Snapshot()) ((UnityAction)d)(); }
     }
 
     [Serializable]
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { foreach (Delegate d in Snapshot()) ((UnityAction<T0>)d)(arg0); }
     }
 
@@ -40,7 +27,6 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0, T1> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
         public void Invoke(T0 arg0, T1 arg1) { foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1>)d)(arg0, arg1); }
     }
 }

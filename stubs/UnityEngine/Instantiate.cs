@@ -47,7 +47,7 @@ namespace UnityEngine
             var g = new GameObject(src.name, false);
             g.activeSelfValue = src.activeSelfValue;
             g.isScene = src.isScene;
-            g.layer = src.layer; g.tag = src.tag; g.isStatic = src.isStatic;
+            g.layer = src.layer; g.tag = src.tag;
             map[src] = g;
             Transform st = src.transform, gt = g.transform;
             map[st] = gt;

@@ -1,6 +1,5 @@
 // Stand-in for Unity's MonoBehaviour: the script base whose message methods (Awake, OnEnable, Start, Update,
 // FixedUpdate, LateUpdate, OnDisable, OnDestroy...) the player loop finds by name; coroutines, Invoke by name.
-using System;
 using System.Collections;
 using System.Reflection;
 
@@ -10,33 +9,24 @@ namespace UnityEngine
     {
         internal bool awoken, started, onEnabled;
 
-        public bool useGUILayout { get; set; } = true;
-        public static void print(object message) { Debug.Log(message); }
-
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartRoutine(this, routine, null); }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, value != null ? EngineLoop.ArgValue : EngineLoop.ArgMaybe);
+            MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, EngineLoop.ArgMaybe);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : new object[0]);
+            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { null } : new object[0]);
             return EngineLoop.StartRoutine(this, routine, methodName);
         }
-        public void StopCoroutine(IEnumerator routine) { EngineLoop.StopRoutines(this, c => c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { EngineLoop.StopRoutines(this, c => c == routine); }
         public void StopCoroutine(string methodName) { EngineLoop.StopRoutines(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { EngineLoop.StopRoutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineLoop.CancelInvokes(this, null); }
         public void CancelInvoke(string methodName) { EngineLoop.CancelInvokes(this, methodName); }
-        public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
     }
 }

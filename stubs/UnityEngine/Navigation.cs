@@ -1,5 +1,5 @@
-// Stand-in for Unity 5.x's navigation (UnityEngine namespace): NavMeshAgent walks straight to its destination at
-// its speed each frame, stopping at stoppingDistance; NavMeshObstacle keeps its values.
+// Stand-in for Unity 5.x's navigation (UnityEngine namespace): a NavMeshAgent walks straight to its destination at
+// its speed each frame, stopping at stoppingDistance; NavMeshObstacle holds nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,8 +7,8 @@ namespace UnityEngine
     public class NavMeshAgent : Behaviour
     {
         static readonly List<NavMeshAgent> agents = new List<NavMeshAgent>();
-        Vector3 destinationValue;
-        bool hasPathValue;
+        Vector3 destination;
+        bool hasPath;
 
         public NavMeshAgent() { lock (agents) agents.Add(this); }
 
@@ -20,24 +20,15 @@ namespace UnityEngine
         public float height { get; set; } = 2f;
         public float baseOffset { get; set; }
         public int avoidancePriority { get; set; } = 50;
-        public bool updateRotation { get; set; } = true;
-        public bool isStopped { get; set; }
         public bool isOnNavMesh { get { return enabled && gameObject.activeInHierarchy; } }
-        public bool hasPath { get { return hasPathValue; } }
-        public Vector3 velocity { get; private set; }
-        public Vector3 destination { get { return destinationValue; } set { SetDestination(value); } }
-        public float remainingDistance { get { return hasPathValue ? Vector3.Distance(transform.position, destinationValue) : 0f; } }
+        public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; } }
         public bool SetDestination(Vector3 target)
         {
             if (!isOnNavMesh) return false;
-            destinationValue = target;
-            hasPathValue = true;
+            destination = target;
+            hasPath = true;
             return true;
         }
-        public void ResetPath() { hasPathValue = false; }
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; hasPathValue = false; return true; }
-        public void Stop() { isStopped = true; }
-        public void Resume() { isStopped = false; }
 
         internal static void StepAll()
         {
@@ -47,23 +38,14 @@ namespace UnityEngine
         }
         void Step()
         {
-            velocity = Vector3.zero;
-            if (go == null || !hasPathValue || isStopped || !isOnNavMesh) return;
-            Vector3 p = transform.position, d = destinationValue - p;
+            if (go == null || !hasPath || !isOnNavMesh) return;
+            Vector3 p = transform.position, d = destination - p;
             if (d.magnitude <= stoppingDistance) return;
-            Vector3 next = Vector3.MoveTowards(p, destinationValue, speed * Time.deltaTime);
-            if (updateRotation && new Vector3(d.x, 0f, d.z).sqrMagnitude > 1E-6f) transform.rotation = Quaternion.LookRotation(new Vector3(d.x, 0f, d.z));
-            transform.position = next;
-            velocity = Time.deltaTime > 0f ? (next - p) / Time.deltaTime : Vector3.zero;
+            var flat = new Vector3(d.x, 0f, d.z);
+            if (flat.sqrMagnitude > 1E-6f) transform.rotation = Quaternion.LookRotation(flat);
+            transform.position = Vector3.MoveTowards(p, destination, speed * Time.deltaTime);
         }
     }
 
-    public class NavMeshObstacle : Behaviour
-    {
-        public bool carving { get; set; }
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-    }
+    public class NavMeshObstacle : Behaviour { }
 }

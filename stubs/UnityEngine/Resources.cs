@@ -30,7 +30,6 @@ namespace UnityEngine
         public Object LoadAsset(string name) { return null; }
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { doneValue = true, progressValue = 1f }; }
         public Object[] LoadAllAssets() { return new Object[0]; }
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
     public class AssetBundleRequest : AsyncOperation { public Object asset { get { return null; } } }
 
@@ -96,6 +95,5 @@ namespace UnityEngine
                 .Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'), type))
                 .Where(o => o != null).ToArray();
         }
-        public static void UnloadUnusedAssets() { }
     }
 }

@@ -16,10 +16,9 @@ namespace UnityEngine
         Quaternion localRotationValue = Quaternion.identity;
         Vector3 localScaleValue = Vector3.one;
 
-        public bool hasChanged { get; set; }
-        public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; hasChanged = true; } }
-        public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; hasChanged = true; } }
-        public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; hasChanged = true; } }
+        public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
+        public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; } }
+        public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; } }
         public Vector3 localEulerAngles { get { return localRotationValue.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 position
@@ -33,9 +32,8 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 lossyScale { get { return parentTransform == null ? localScaleValue : Vector3.Scale(parentTransform.lossyScale, localScaleValue); } }
+        internal Vector3 lossyScale { get { return parentTransform == null ? localScaleValue : Vector3.Scale(parentTransform.lossyScale, localScaleValue); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 
         public Vector3 TransformPoint(Vector3 p)
@@ -44,48 +42,24 @@ namespace UnityEngine
             return parentTransform == null ? local : parentTransform.TransformPoint(local);
         }
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 local = parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
             Vector3 v = Quaternion.Inverse(localRotationValue) * (local - localPositionValue);
             return new Vector3(Div(v.x, localScaleValue.x), Div(v.y, localScaleValue.y), Div(v.z, localScaleValue.z));
         }
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
-        public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
-
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.World ? translation : TransformDirection(translation); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
+        public void Rotate(float x, float y, float z, Space relativeTo)
         {
-            Quaternion q = Quaternion.Euler(eulerAngles);
+            Quaternion q = Quaternion.Euler(x, y, z);
             if (relativeTo == Space.Self) localRotation = localRotationValue * q;
             else rotation = q * rotation;
         }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) localRotation = localRotationValue * q;
-            else rotation = q * rotation;
-        }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
+        public void Rotate(Vector3 axis, float angle) { localRotation = localRotationValue * Quaternion.AngleAxis(angle, axis); }
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
         public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
@@ -113,19 +87,7 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
-        public int GetSiblingIndex() { return parentTransform == null ? EngineLoop.RootIndex(go) : parentTransform.children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
-        {
-            if (parentTransform == null) return;
-            List<Transform> list = parentTransform.children;
-            list.Remove(this);
-            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-        }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void DetachChildren() { foreach (Transform c in new List<Transform>(children)) c.SetParent(null); }
-
+        bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
         // Path lookup; on a scene object each missing step is made as a blank active scene child.
         public Transform Find(string name)
         {

@@ -1,10 +1,7 @@
-// Stand-in for Unity's uGUI (UnityEngine.UI): Graphic with its color, Text, Image; they keep their values.
+// Stand-in for Unity's uGUI (UnityEngine.UI): Text and Image keep their values.
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour
-    {
-        public Color color { get; set; } = Color.white;
-    }
+    public class Graphic : Behaviour { }
 
     public class Text : Graphic
     {
@@ -13,7 +10,6 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
     }
 }

@@ -59,12 +59,9 @@ namespace UnityEngine
             doneValue = true;
         }
 
-        public string url { get { return urlValue; } }
         public bool isDone { get { return doneValue; } }
-        public float progress { get { return doneValue ? 1f : 0f; } }
         public string error { get { return doneValue ? errorValue : null; } }
         public byte[] bytes { get { return doneValue ? data : new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
         public int size { get { return bytes.Length; } }
         public string text
         {
@@ -75,9 +72,7 @@ namespace UnityEngine
                 return System.Text.Encoding.UTF8.GetString(b, skip, b.Length - skip);
             }
         }
-        public AssetBundle assetBundle { get { return null; } }
         public void Dispose() { }
         bool IWaitable.Ready { get { return doneValue; } }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
     }
 }
