@@ -9,15 +9,20 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
             var map = new Dictionary<object, object>(ReferenceComparer.Instance);
             if (src == null)
             {
-                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, map);
+                Object copy;
+                if (original is Material m) copy = new Material(m);
+                else
+                {
+                    copy = (Object)Activator.CreateInstance(original.GetType(), true);
+                    CopyFields(original, copy, map);
+                }
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
@@ -27,17 +32,10 @@ namespace UnityEngine
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
             root.name = src.name + "(Clone)";
             Transform rt = root.transform;
-            if (parent != null)
-            {
-                rt.parentTransform = parent;
-                parent.children.Add(rt);
-                if (worldStays) { rt.position = srcT.position; rt.rotation = srcT.rotation; }
-            }
-            else if (srcT.parentTransform != null && pos == null)
-            {
-                rt.localPosition = srcT.position; rt.localRotation = srcT.rotation; rt.localScale = srcT.lossyScale;
-            }
-            if (pos != null) { rt.position = pos.Value; rt.rotation = rot.Value; }
+            // A root copy: where the original stands in the world, or where it is told to.
+            rt.localPosition = pos ?? srcT.position;
+            rt.localRotation = rot ?? srcT.rotation;
+            rt.localScale = srcT.lossyScale;
             EngineLoop.Refresh(root);
             return (Object)map[original];
         }

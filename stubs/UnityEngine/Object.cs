@@ -44,8 +44,8 @@ namespace UnityEngine
             go.transform.root.gameObject.kept = true;
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, null, null); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, false, position, rotation); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
     }
 }
