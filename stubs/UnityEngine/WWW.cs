@@ -14,13 +14,12 @@ namespace UnityEngine
         byte[] data = new byte[0];
         string errorValue;
 
-        public WWW(string url) : this(url, null) { }
-        public WWW(string url, byte[] postData)
+        public WWW(string url)
         {
             urlValue = url;
             if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
-                var t = new Thread(() => Fetch(postData));
+                var t = new Thread(Fetch);
                 t.IsBackground = true;
                 t.Start();
                 return;
@@ -31,18 +30,12 @@ namespace UnityEngine
             doneValue = true;
         }
 
-        void Fetch(byte[] postData)
+        void Fetch()
         {
             try
             {
                 var request = (HttpWebRequest)WebRequest.Create(urlValue);
                 request.Timeout = 15000;
-                if (postData != null)
-                {
-                    request.Method = "POST";
-                    request.ContentType = "application/x-www-form-urlencoded";
-                    using (Stream s = request.GetRequestStream()) s.Write(postData, 0, postData.Length);
-                }
                 using (var response = (HttpWebResponse)request.GetResponse())
                 using (var ms = new MemoryStream())
                 {
@@ -53,7 +46,9 @@ namespace UnityEngine
             catch (WebException e)
             {
                 if (e.Response is HttpWebResponse r) errorValue = (int)r.StatusCode + " " + r.StatusDescription;
-                else errorValue = e.Status == WebExceptionStatus.NameResolutionFailure ? "Cannot resolve destination host" : e.Message;
+                else if (e.Status == WebExceptionStatus.NameResolutionFailure) errorValue = "Cannot resolve destination host";
+                else if (e.Status == WebExceptionStatus.ConnectFailure) errorValue = "Cannot connect to destination host";
+                else errorValue = e.Message;
             }
             catch (Exception e) { errorValue = e.Message; }
             doneValue = true;
