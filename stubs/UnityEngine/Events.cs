@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
@@ -14,6 +15,13 @@ namespace UnityEngine.Events
         internal void Add(Delegate d) { (listeners ?? (listeners = new List<Delegate>())).Add(d); }
         // Listeners added while invoking take effect on the next Invoke, as in Unity.
         internal Delegate[] Snapshot() { return listeners == null ? new Delegate[0] : listeners.ToArray(); }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { Add(call); }
+        public void Invoke() { foreach (Delegate d in Snapshot()) ((UnityAction)d)(); }
     }
 
     [Serializable]

@@ -42,12 +42,13 @@ namespace UnityEngine
             return parentTransform == null ? local : parentTransform.TransformPoint(local);
         }
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-        internal Vector3 InverseTransformPoint(Vector3 p)
+        public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 local = parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
             Vector3 v = Quaternion.Inverse(localRotationValue) * (local - localPositionValue);
             return new Vector3(Div(v.x, localScaleValue.x), Div(v.y, localScaleValue.y), Div(v.z, localScaleValue.z));
         }
+        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
         public void Rotate(float x, float y, float z, Space relativeTo)
         {
