@@ -144,12 +144,12 @@ namespace UnityEngine
         {
             EnsureDevices();
             var lines = new ConcurrentQueue<string>();
-            bool ended = false;
+            var ended = new ManualResetEventSlim();
             var reader = new Thread(() =>
             {
                 try { string l; while ((l = input.ReadLine()) != null) lines.Enqueue(l); }
                 catch (Exception) { }
-                ended = true;
+                ended.Set();
             });
             reader.IsBackground = true;
             reader.Start();
@@ -159,16 +159,18 @@ namespace UnityEngine
             {
                 double start = clock.Elapsed.TotalSeconds;
                 string line;
-                while (start >= waitUntil && !quitRequested && lines.TryDequeue(out line))
+                // One device line a frame, as a hand would; `wait` holds the next ones back while frames go on.
+                if (start >= waitUntil && lines.TryDequeue(out line))
                 {
                     string t = line.Trim();
                     if (t.StartsWith("wait ", StringComparison.OrdinalIgnoreCase) || t.Equals("wait", StringComparison.OrdinalIgnoreCase))
                         waitUntil = start + ParseFloat(t.Length > 4 ? t.Substring(5) : "0");
                     else Command(line);
                 }
+                else if (ended.IsSet && lines.IsEmpty && start >= waitUntil) break;
                 if (quitRequested) break;
-                if (ended && lines.IsEmpty && start >= waitUntil) break;
-                Frame();
+                try { Frame(); }
+                catch (Exception e) { Debug.LogException(e); }
                 int sleep = (int)((1.0 / 60 - (clock.Elapsed.TotalSeconds - start)) * 1000);
                 if (sleep > 0) Thread.Sleep(sleep);
             }
