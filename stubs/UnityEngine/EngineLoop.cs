@@ -206,7 +206,6 @@ namespace UnityEngine
             return p;
         }
         internal static IEnumerable<GameObject> Roots() { return objects.Where(g => !g.destroyed && g.transform.parentTransform == null).ToList(); }
-        internal static int RootIndex(GameObject go) { return Roots().ToList().IndexOf(go); }
         internal static IEnumerable<GameObject> LiveObjects()
         {
             var list = new List<GameObject>();

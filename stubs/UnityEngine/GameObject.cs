@@ -15,12 +15,7 @@ namespace UnityEngine
         internal bool isScene, isAsset, kept;
         string tagValue = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool asset)
         {
             this.name = name;
