@@ -3,28 +3,21 @@ using Xunit;
 
 public class GLTests : EngineTest
 {
+    // The settings live in PlayerPrefs: after a restart they read back what was set. A volume still at its
+    // default 0.5 is read from PlayerPrefs; once read, the value is served from the field.
     [Fact]
     public void Settings_AreReadBackFromPlayerPrefsAfterARestart()
     {
         PlayerPrefs.DeleteAll();
         GL.ControlType = 2;
         GL.Language = 1;
-
-        EngineLoop.Reset();
-
-        Assert.Equal(2, GL.ControlType);
-        Assert.Equal(1, GL.Language);
-    }
-
-    [Fact]
-    public void Volume_IsReadFromPlayerPrefsOnlyWhileItHoldsTheDefault()
-    {
-        PlayerPrefs.DeleteAll();
         GL.Volume = 0.5f;
         PlayerPrefs.SetFloat("_volume", 0.3f);
 
         EngineLoop.Reset();
 
+        Assert.Equal(2, GL.ControlType);
+        Assert.Equal(1, GL.Language);
         Assert.Equal(0.3f, GL.Volume);
         PlayerPrefs.SetFloat("_volume", 0.9f);
         Assert.Equal(0.3f, GL.Volume);
