@@ -6,7 +6,7 @@ using com.dorsavik.protobuf;
 // Requests of the lobby (login) socket: each sends its C2S message and, when it awaits one, reads its reply.
 
 /// <summary>
-/// Logs in with the device's user id; the reply is the whole profile, and its matchmaking address is kept in URLConfig.
+/// Logs in with the device's user id; the reply is the whole profile.
 /// </summary>
 public class MsgLogin : LoginMessagePacket
 {
@@ -39,7 +39,6 @@ public class MsgLogin : LoginMessagePacket
     public override void Recv(MemoryStream_LittleEndian ms)
     {
         m_Recv = PBMessagenHandle.Deserialize<S2CLogin>(ms);
-        URLConfig.MatchMakingURL = m_Recv.matchurl;
     }
 
     public string PrimaryKey
@@ -1382,7 +1381,7 @@ public class RankList : LoginMessagePacket
 }
 
 /// <summary>
-/// Claims the leaderboard reward of the given kind; the items come with S2C_SEND_ITEM.
+/// Claims the leaderboard reward of the given kind; the items come back under the request's own id.
 /// </summary>
 public class RewardRankList : LoginMessagePacket
 {
@@ -1400,7 +1399,7 @@ public class RewardRankList : LoginMessagePacket
 
     public override short RecvMsgID
     {
-        get { return (short)ProtocolEnum.S2C_SEND_ITEM; }
+        get { return (short)ProtocolEnum.C2S_RECEIVE_LEADERBOARD_REWARD; }
     }
 
     public override byte[] Serialize()
