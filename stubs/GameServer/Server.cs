@@ -108,6 +108,10 @@ namespace GameServerStandIn
             if (Array.IndexOf(args, "--fast") >= 0)
                 Fast();
             var server = new Server();
+            // "--latest-version N": logins with an older version code get the upgrade info.
+            int latest = Array.IndexOf(args, "--latest-version");
+            if (latest >= 0 && latest + 1 < args.Length)
+                server.LatestVersionCode = int.Parse(args[latest + 1]);
             server.Start();
             Console.WriteLine("GameServer: lobby on 127.0.0.1:" + LobbyPort + ", matchmaking on " + server.MatchPort + ", gameplay on " + server.GamePort);
             while (Console.In.ReadLine() != null) { }
