@@ -34,7 +34,6 @@ namespace GameServerStandIn
             On(on, ProtocolEnum.C2S_Confirm_Change, ConfirmChange);
             On(on, ProtocolEnum.C2S_CHAT, Chat);
             On(on, ProtocolEnum.C2S_Active_Leave_Room, Leave);
-            StartTicker();
         }
 
         /// <summary>A request from a link that entered a room: handled with its player.</summary>
@@ -52,7 +51,7 @@ namespace GameServerStandIn
         private void EnterReady(Link link, byte[] body)
         {
             var request = Read<C2SEnterReady>(body);
-            var user = Users.Values.FirstOrDefault(u => u.Profile.primarykey == request.userId);
+            var user = UserByKey(request.userId);
             if (user == null)
                 return;
             link.User = user;
@@ -62,8 +61,7 @@ namespace GameServerStandIn
                 room = new Room { Id = request.roomId, IsAI = request.isAI };
                 Rooms[room.Id] = room;
             }
-            if (!room.Members.Contains(user))
-                room.Members.Add(user);
+            Enter(room, user);
             Round round;
             if (!rounds.TryGetValue(room.Id, out round))
             {

@@ -33,7 +33,7 @@ namespace GameServerStandIn
         private void StartMatching(Link link, byte[] body)
         {
             var request = Read<C2SStartMatching>(body);
-            var user = Users.Values.FirstOrDefault(u => u.Profile.primarykey == request.userId);
+            var user = UserByKey(request.userId);
             if (user == null)
                 return;
             link.User = user;
@@ -45,8 +45,7 @@ namespace GameServerStandIn
                 room = CreateRoom(null, true);
                 room.Mode = mode;
             }
-            if (!room.Members.Contains(user))
-                room.Members.Add(user);
+            Enter(room, user);
             if (user.Lobby != null)
                 user.Lobby.Send((int)ProtocolEnum.S2C_ADD_MATCH_RESULT, new S2CAddMatchingResult { result = true });
             pending.Add(new Pending { Link = link, Room = room, At = DateTime.Now.AddSeconds(MatchSeconds) });

@@ -20,6 +20,7 @@ namespace GameServerStandIn
     {
         /// <summary>The rooms by id.</summary>
         public readonly Dictionary<string, Room> Rooms = new Dictionary<string, Room>();
+        private int roomNumber;
 
         /// <summary>The gameplay address as the client reads it ("ip:port").</summary>
         public string GameAddress
@@ -37,7 +38,7 @@ namespace GameServerStandIn
 
         public Room CreateRoom(string code, bool isAI)
         {
-            var room = new Room { Id = "room" + (Rooms.Count + 1), Code = code, IsAI = isAI };
+            var room = new Room { Id = "room" + (++roomNumber), Code = code, IsAI = isAI };
             Rooms[room.Id] = room;
             return room;
         }

@@ -23,7 +23,7 @@ namespace GameServerStandIn
         public DateTime LastKill, LastActive = DateTime.Now, ShieldUntil, IceDeadline = DateTime.MaxValue;
         public bool Warned;
 
-        public string Key { get { return User != null ? User.Profile.primarykey : Pb.id; } }
+        public string Key { get { return User != null ? User.Key : Pb.id; } }
         public bool Is(int role) { return Pb != null && Pb.role.roleType == role; }
         public bool Alive { get { return Pb != null && !Pb.isDeath; } }
     }
@@ -73,7 +73,6 @@ namespace GameServerStandIn
 
         private readonly Dictionary<string, Round> rounds = new Dictionary<string, Round>();
         private readonly Dictionary<string, bool> lastSeeker = new Dictionary<string, bool>();
-        private readonly Random random = new Random();
         private Timer ticker;
 
         private void StartTicker()

@@ -35,6 +35,7 @@ namespace GameServerStandIn
             Listen(LobbyPort, lobby);
             MatchPort = Listen(0, match);
             GamePort = Listen(0, game);
+            StartTicker();
         }
 
         private int Listen(int port, Dictionary<int, Action<Link, byte[]>> handlers)
@@ -87,7 +88,8 @@ namespace GameServerStandIn
 
         public void Stop()
         {
-            ticker.Dispose();
+            if (ticker != null)
+                ticker.Dispose();
             foreach (var listener in listeners)
                 listener.Stop();
             listeners.Clear();
