@@ -12,13 +12,16 @@ namespace GameServerStandIn
     public partial class Server
     {
         public const int ChangeGold = 5;
+        /// <summary>Cleared, the gameplay side answers no ping: to its clients the link looks lost (after 8 s
+        /// they drop it and reconnect).</summary>
+        public bool AnswerPings = true;
         private readonly Dictionary<Link, Player> inGame = new Dictionary<Link, Player>();
 
         private void RegisterGame(Dictionary<int, Action<Link, byte[]>> on)
         {
             on[(int)ProtocolEnum.C2S_ENTER_READY] = EnterReady;
             on[(int)ProtocolEnum.C2S_BREAK_RECONNECTION] = BreakReconnection;
-            on[(int)ProtocolEnum.C2S_Ping] = (link, body) => link.Send((int)ProtocolEnum.S2C_Ping, Read<C2SPing>(body));
+            on[(int)ProtocolEnum.C2S_Ping] = Ping;
             On(on, ProtocolEnum.C2S_ENTER_SCENE_COMPLETE, EnterSceneComplete);
             On(on, ProtocolEnum.C2S_POSITION_CHANGE, PositionChange);
             On(on, ProtocolEnum.C2S_User_Action, UserAction);
@@ -99,6 +102,13 @@ namespace GameServerStandIn
                 watch.users.AddRange(round.Users);
                 player.Link.Send((int)ProtocolEnum.S2C_WATCH_ROOM, watch);
             }
+        }
+
+        /// <summary>3037: the heartbeat -> 3038 its echo.</summary>
+        private void Ping(Link link, byte[] body)
+        {
+            if (AnswerPings)
+                link.Send((int)ProtocolEnum.S2C_Ping, Read<C2SPing>(body));
         }
 
         /// <summary>3011: a position of the player or of an AI it drives -> 3012 to the room (the sender's
