@@ -50,7 +50,8 @@ namespace GameServerStandIn
             };
         }
 
-        /// <summary>3004: enters the room (a quick match's or a lobby room) -> 3001 its map.</summary>
+        /// <summary>3004: enters the room (a quick match's or a lobby room) -> 3001 its map: the first of the maps
+        /// the client chose that the Map table knows, else of all maps in a random order.</summary>
         private void EnterReady(Link link, byte[] body)
         {
             var request = Read<C2SEnterReady>(body);
@@ -69,9 +70,10 @@ namespace GameServerStandIn
             if (!rounds.TryGetValue(room.Id, out round))
             {
                 round = new Round { Room = room };
-                round.Maps.AddRange(request.mapIds.Concat(room.Maps).Distinct());
+                var maps = Tables.Column("Map", "name").Keys;
+                round.Maps.AddRange(request.mapIds.Concat(room.Maps).Distinct().Where(maps.Contains));
                 if (round.Maps.Count == 0)
-                    round.Maps.AddRange(Tables.Column("Map", "name").Keys.OrderBy(_ => random.Next()));
+                    round.Maps.AddRange(maps.OrderBy(_ => random.Next()));
                 round.MapId = round.Maps[0];
                 rounds[room.Id] = round;
             }
@@ -359,9 +361,12 @@ namespace GameServerStandIn
         }
 
         /// <summary>3055: leaves the room -> 3040 to the others; its AIs pass to another human (3039); the
-        /// room closes with its last human.</summary>
+        /// room closes with its last human. Leaving a round under way costs the Property table's gold (row 24).</summary>
         private void Leave(Player player, Round round, byte[] body)
         {
+            var currency = player.User.Profile.pbCurrency;
+            if (player.Pb != null && (round.Phase == Phase.Hiding || round.Phase == Phase.Searching))
+                currency.gold = Math.Max(0, currency.gold - Tables.Int("Property", 24, "value"));
             inGame.Remove(player.Link);
             round.Humans.Remove(player);
             round.Players.Remove(player);

@@ -116,7 +116,11 @@ namespace GameServerStandIn
                 server.LatestVersionCode = int.Parse(args[latest + 1]);
             server.Start();
             Console.WriteLine("GameServer: lobby on 127.0.0.1:" + LobbyPort + ", matchmaking on " + server.MatchPort + ", gameplay on " + server.GamePort);
-            while (Console.In.ReadLine() != null) { }
+            // Lines on stdin: "pings off" / "pings on" (the gameplay link looks lost while off).
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+                if (line == "pings off" || line == "pings on")
+                    server.AnswerPings = line == "pings on";
             Thread.Sleep(Timeout.Infinite);
         }
     }
