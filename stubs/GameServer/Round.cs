@@ -176,7 +176,14 @@ namespace GameServerStandIn
             for (int i = 0; i < round.Humans.Count; i++)
             {
                 var human = round.Humans[i];
+                var before = human.Pb;
                 human.Pb = NewUser(round, human.Key, Info(human.User), roles[i], 0, "", 0);
+                // The totals of the ranking add up over the room's rounds.
+                if (before != null)
+                {
+                    human.Pb.killNumTotal = before.killNumTotal;
+                    human.Pb.secondTotal = before.secondTotal;
+                }
                 human.Warned = false;
                 human.Traps = 0;
                 human.Gold = 0;
@@ -193,15 +200,11 @@ namespace GameServerStandIn
                 for (int i = 0; i < seekers + hiders; i++)
                 {
                     string id = "ai" + round.Room.Id + "_" + (++round.NextId);
-                    var info = new PBUserInfo { userId = id, nickName = "Robot " + round.NextId, level = 1 + random.Next(10) };
+                    var levels = Tables.Column("Lv", "lv").Keys.ToList();
+                    var info = new PBUserInfo { userId = id, nickName = "Robot " + round.NextId, level = levels[random.Next(levels.Count)] };
                     int role = i < seekers ? Seeker : Hider;
                     round.Players.Add(new Player { Round = round, Pb = NewUser(round, id, info, role, role == Seeker ? 2 : 1, round.Humans[0].Key, 1 + random.Next(3)) });
                 }
-            }
-            foreach (var p in round.Players)
-            {
-                p.Pb.killNum = 0;
-                p.Pb.second = 0;
             }
             for (int i = 0; i < BuffCount; i++)
                 round.Buffs.Add(NewBuff(round, RandomBuff(), Spot(800)));
@@ -227,10 +230,7 @@ namespace GameServerStandIn
             user.role.cosPlayId = role == Seeker ? 1001001 : RandomObject(round.MapId, 0);
             // An AI hider walks to its hiding place while the hiders hide, and is there when the seekers start.
             if (aiType != 0 && role == Hider)
-            {
                 user.ai.position = Spot(600);
-                user.role.position = user.ai.position;
-            }
             return user;
         }
 
@@ -241,7 +241,7 @@ namespace GameServerStandIn
             {
                 userId = profile.primarykey,
                 nickName = profile.nickname,
-                level = Tables.Int("Lv", profile.userLevel.levelId, "lv"),
+                level = profile.userLevel.levelId,
                 colorId = profile.userExtra != null ? profile.userExtra.nameColorId : 0,
                 titleId = profile.userTitle != null ? profile.userTitle.usingId : 0,
                 barrageId = profile.userBarrage != null ? profile.userBarrage.usingId : 0,
@@ -263,7 +263,11 @@ namespace GameServerStandIn
             round.Start = DateTime.Now;
             round.End = round.Start.AddSeconds(SearchSeconds);
             foreach (var p in round.Players)
+            {
                 p.LastActive = round.Start;
+                if (p.User == null && p.Is(Hider))
+                    p.Pb.role.position = p.Pb.ai.position;
+            }
             round.Send((int)ProtocolEnum.S2C_GAME_START, Allotment(round, SearchSeconds));
             if (round.Room.Mode == GameMode.Freezing)
                 NextIce(round);
