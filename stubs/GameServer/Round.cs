@@ -163,8 +163,9 @@ namespace GameServerStandIn
             round.Send((int)ProtocolEnum.S2C_ROOM_WAIT_USER, new S2CWaitUser { second = WaitSeconds });
         }
 
-        /// <summary>Roles: a human alternates round by round (hider first); AIs fill the room up to
-        /// RoomSize (SeekerSlots seekers) when the room has AIs. AI seekers are driven by a human's client.</summary>
+        /// <summary>Roles: a human alternates round by round (hider first), hiding as an object of the map it
+        /// owns, seeking in the skin it uses; AIs fill the room up to RoomSize (SeekerSlots seekers) when the
+        /// room has AIs. AI seekers are driven by a human's client.</summary>
         private void Allot(Round round)
         {
             round.Players.Clear();
@@ -178,6 +179,8 @@ namespace GameServerStandIn
                 var human = round.Humans[i];
                 var before = human.Pb;
                 human.Pb = NewUser(round, human.Key, Info(human.User), roles[i], 0, "", 0);
+                if (roles[i] == Hider)
+                    human.Pb.role.cosPlayId = RandomObject(round.MapId, 0, human.User);
                 // The totals of the ranking add up over the room's rounds.
                 if (before != null)
                 {
@@ -455,10 +458,13 @@ namespace GameServerStandIn
                 });
         }
 
-        /// <summary>A hiding object of the map (the Objects table's rows of that map), other than the given one when it can.</summary>
-        private int RandomObject(int mapId, int except)
+        /// <summary>A hiding object of the map (the Objects table's rows of that map), among those a user owns
+        /// when given and it owns any, other than the given one when it can.</summary>
+        private int RandomObject(int mapId, int except, UserState owner = null)
         {
             var objects = Tables.Column("Objects", "map").Where(kv => kv.Value == mapId.ToString()).Select(kv => kv.Key).ToList();
+            if (owner != null && objects.Any(owner.Profile.userStorage.shapeList.Contains))
+                objects = objects.Where(owner.Profile.userStorage.shapeList.Contains).ToList();
             if (objects.Count == 0)
                 objects = Tables.Column("Objects", "map").Keys.ToList();
             if (objects.Count > 1)
