@@ -98,7 +98,13 @@ namespace GameServerStandIn
         {
             var now = DateTime.Now;
             if (round.Phase == Phase.Waiting && now >= round.End)
-                Allot(round);
+            {
+                // A room without AIs waits on for a second human.
+                if (round.Room.IsAI || round.Humans.Count > 1)
+                    Allot(round);
+                else
+                    StartWaiting(round);
+            }
             else if (round.Phase == Phase.Hiding && now >= round.End)
                 StartSearch(round);
             else if (round.Phase == Phase.Result && now >= round.End)
