@@ -33,18 +33,23 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        Start();
+        Start(args.Length > 0 ? args[0] : null);
         EngineLoop.Run(System.Console.In);
         // Quitting ends the app with its network threads, as on a phone.
         System.Environment.Exit(0);
     }
 
     /// <summary>
-    /// Builds the loading scene, the game's first, and registers the scenes it goes on to.
+    /// Builds the loading scene, the game's first, and registers the scenes it goes on to. Asked for the
+    /// window framework's scene ("InitUIPrefabs"), the scene the loading scene opens holds it too.
     /// </summary>
-    public static void Start()
+    public static void Start(string scene = null)
     {
-        EngineLoop.RegisterScene("Game", BuildGame);
+        EngineLoop.RegisterScene("Game", scene == "InitUIPrefabs" ? (System.Action)BuildInitUIPrefabs : BuildGame);
+        EngineLoop.RegisterPrefab("UILoading", window => window.AddComponent<Loading>());
+        EngineLoop.RegisterPrefab("UIShezhi", window => window.AddComponent<UIShezhi>());
+        EngineLoop.RegisterPrefab("UIUserMain", window => window.AddComponent<UIUserMain>());
+        EngineLoop.RegisterPrefab("UILoading11", window => window.AddComponent<TinyFrameWork.UICommonMessageBox>());
 
         GameObject uiRoot = EngineLoop.CreateSceneObject("UI Root");
         uiRoot.AddComponent<UIRoot>();
@@ -91,5 +96,17 @@ public static class Program
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+    }
+
+    /// <summary>
+    /// The scene holding InitUIPrefabs: the Game scene's roots (its windows read UIMgr and the logged-in
+    /// user) with the window framework's UIManager on "UI Root", under which the windows are made.
+    /// </summary>
+    private static void BuildInitUIPrefabs()
+    {
+        BuildGame();
+        GameObject uiRoot = GameObject.Find("UI Root");
+        uiRoot.AddComponent<TinyFrameWork.UIManager>();
+        uiRoot.AddComponent<InitUIPrefabs>();
     }
 }
