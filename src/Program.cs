@@ -96,6 +96,34 @@ public static class Program
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireMoney(uiRoot);
+    }
+
+    /// <summary>
+    /// Scene content of the diamond and real-money screens: the shop's charge tab showing its page, the
+    /// gift panel's packs and the packs' "bought" marks hidden until the code shows them, and the atlases
+    /// GameCtrlManager holds by name for the purchase pop-up.
+    /// </summary>
+    private static void WireMoney(GameObject uiRoot)
+    {
+        Transform shop = uiRoot.transform.Find("ShopPanel");
+        UIToggle charge = shop.Find("charge").gameObject.AddComponent<UIToggle>();
+        charge.group = 1;
+        charge.gameObject.AddComponent<UIToggledObjects>().activate.Add(shop.Find("chargePanel").gameObject);
+        shop.Find("chargePanel").gameObject.SetActive(false);
+        foreach (string item in new[] { "1_", "2_", "3_", "4_", "5_", "13_" })
+        {
+            shop.Find("chargePanel/scrollGift/" + item + "/select/text").gameObject.SetActive(false);
+        }
+        foreach (string pack in new[] { "AdsRemove", "DoubleCoins", "FatalityGirl", "KoIriGirl", "FirstPack", "SantaPack" })
+        {
+            uiRoot.transform.Find("GiftPanel/" + pack).gameObject.SetActive(false);
+        }
+        GameCtrlManager ctrl = GameObject.Find("GameCtrl").GetComponent<GameCtrlManager>();
+        foreach (string atlas in new[] { "Charge", "DemandShop", "GiftAtlas", "Advertisement" })
+        {
+            ctrl.atlasDict.Add(atlas, new GameObject(atlas).AddComponent<UIAtlas>());
+        }
     }
 
     /// <summary>

@@ -2,6 +2,7 @@
 // the shop, friends/rooms and rewards requests are in LobbyShop.cs, LobbyFriends.cs and LobbyRewards.cs.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using com.dorsavik.protobuf;
 using DorsaVik;
 
@@ -114,7 +115,8 @@ namespace GameServerStandIn
                 goldMultiple = 1,
                 userActive = new PBUserActive(),
                 userVip = new PBUserVip(),
-                userActivity = new PBUserActivity(),
+                // The shop's promotion is on: its reward (state 1) may be taken once.
+                userActivity = new PBUserActivity { state = 1 },
             };
             // The skins marked init, the hiding objects marked unlock, one daily task per ActivityTask row.
             foreach (var skin in Tables.Column("SkinNew", "init"))
@@ -246,11 +248,14 @@ namespace GameServerStandIn
             }
         }
 
-        /// <summary>The name is taken as sent; a rename (the user already has a name) costs GoldShopCfg 1203.</summary>
+        /// <summary>The name is taken as sent unless it holds a sensitive word (minganzi.txt, beside the tables);
+        /// a rename (the user already has a name) costs GoldShopCfg 1203.</summary>
         private void ChangeName(Link link, UserState user, byte[] body)
         {
             var request = Read<C2SChangeName>(body);
-            bool success = user.Profile.nickname.Length == 0 || Pay(user, 15001, Tables.Int("GoldShop", 1203, "gold"));
+            string[] words = File.ReadAllText(Path.Combine(Tables.Folder, "..", "minganzi.txt")).Split('，');
+            bool success = Array.TrueForAll(words, w => w.Length == 0 || !request.name.Contains(w))
+                && (user.Profile.nickname.Length == 0 || Pay(user, 15001, Tables.Int("GoldShop", 1203, "gold")));
             if (success)
                 user.Profile.nickname = request.name;
             link.Send((int)ProtocolEnum.S2C_ChangeName_Ret, new S2CChangeName_Ret { success = success, name = user.Profile.nickname });
