@@ -91,5 +91,32 @@ public static class Program
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireShop(uiRoot);
+    }
+
+    /// <summary>
+    /// The shop's tabs (one group, each showing its page) and the pages' scripts; the skin page also holds
+    /// the two character slots.
+    /// </summary>
+    private static void WireShop(GameObject uiRoot)
+    {
+        Transform shop = uiRoot.transform.Find("ShopPanel");
+        string[] tabs = { "change", "title", "skin", "track", "box" };
+        System.Type[] pages = { typeof(UINewShopChange), typeof(UIShopTitle), typeof(UIShopSkinR), typeof(UIShopTrack), typeof(UIBoxAward) };
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            UIToggle tab = shop.Find(tabs[i]).gameObject.AddComponent<UIToggle>();
+            tab.group = 1;
+            GameObject page = shop.Find(tabs[i] + "Panel").gameObject;
+            page.SetActive(false);
+            page.AddComponent(pages[i]);
+            tab.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
+        }
+        shop.Find("skinPanel/role").gameObject.AddComponent<UIShopSkin>();
+        foreach (string popup in new[] { "SkinShowPanel", "PopWinProp", "PopWinName" })
+        {
+            shop.Find(popup).gameObject.SetActive(false);
+        }
+        shop.Find("skinPanel/PopWinSkin").gameObject.SetActive(false);
     }
 }
