@@ -14,15 +14,33 @@ public static class GameTest
     public static void Run(CrossAppDomainDelegate job)
     {
         AppDomain domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
+        string failure;
         try
         {
             domain.DoCallBack(Launch);
-            domain.DoCallBack(job);
+            domain.SetData("job", job);
+            domain.DoCallBack(RunJob);
+            failure = (string)domain.GetData("failure");
         }
         finally
         {
             domain.DoCallBack(Stop);
             AppDomain.Unload(domain);
+        }
+        // Assertion exceptions don't cross app domains: the job's failure comes back as its text.
+        if (failure != null)
+            throw new Xunit.Sdk.XunitException(failure);
+    }
+
+    private static void RunJob()
+    {
+        try
+        {
+            ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("job"))();
+        }
+        catch (Exception e)
+        {
+            AppDomain.CurrentDomain.SetData("failure", e.ToString());
         }
     }
 
