@@ -103,7 +103,7 @@ public static class Program
     /// <summary>
     /// Scene content of the diamond and real-money screens: the shop's charge tab showing its page, the
     /// gift panel's packs and the packs' "bought" marks hidden until the code shows them, and the atlases
-    /// GameCtrlManager holds by name for the purchase pop-up.
+    /// GameCtrlManager holds by name for the purchase pop-up (so it runs once GameCtrl is made).
     /// </summary>
     private static void WireMoney(GameObject uiRoot)
     {
