@@ -138,7 +138,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>3010: a seeker's hit (the client checked its range) -> 3019 to the room; a live hider
-        /// dies unless shielded; a miss costs the seeker one hp (not in the rampage), the last one its life.</summary>
+        /// dies unless shielded; a human seeker's miss costs one hp (not in the rampage), the last one its life.</summary>
         private void HitAction(Player player, Round round, byte[] body)
         {
             var request = Read<C2SHitAction>(body);
@@ -148,11 +148,10 @@ namespace GameServerStandIn
                 return;
             if (string.IsNullOrEmpty(request.beAttackerId))
             {
-                if (round.Explosion)
+                if (round.Explosion || seeker.User == null)
                     return;
                 seeker.Pb.role.hp = Math.Max(0, seeker.Pb.role.hp - 1);
-                if (seeker.User != null)
-                    UserChange(seeker);
+                UserChange(seeker);
                 if (seeker.Pb.role.hp == 0)
                     SeekerDies(round, seeker);
                 return;
