@@ -224,6 +224,7 @@ namespace GameServerStandIn
             var buffs = new S2CBuffPosition();
             buffs.buffs.AddRange(round.Buffs);
             round.Send((int)ProtocolEnum.S2C_BUFF_POSITION, buffs);
+            Rankings(round);
         }
 
         private PBHideUser NewUser(Round round, string id, PBUserInfo info, int role, int aiType, string owner, int aiLevel)
