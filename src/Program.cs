@@ -113,6 +113,9 @@ public static class Program
             tab.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
         }
         shop.Find("skinPanel/role").gameObject.AddComponent<UIShopSkin>();
+        shop.Find("skinPanel/role/0/toggle").gameObject.AddComponent<UIToggle>().group = 2;
+        shop.Find("skinPanel/role/1/toggle").gameObject.AddComponent<UIToggle>().group = 2;
+        shop.Find("changePanel/sceneToggle/sceneToggleBase").gameObject.AddComponent<UIToggle>().group = 3;
         foreach (string popup in new[] { "SkinShowPanel", "PopWinProp", "PopWinName" })
         {
             shop.Find(popup).gameObject.SetActive(false);
