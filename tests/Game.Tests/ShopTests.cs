@@ -56,20 +56,27 @@ public class ShopTests
     }
 
     [Fact]
-    public void AHidingObjectBoughtWithGold_IsRevealed_AndTheCompletedMapPaysItsCollectionReward() => GameTest.Run(BuysObject);
+    public void AHidingObjectIsBoughtWithACouponThenWithGold_EachRevealedWithTheCompletedMapsReward() => GameTest.Run(BuysObjects);
 
-    private static void BuysObject()
+    private static void BuysObjects()
     {
-        GameTest.ReturningUser("Tester");
+        GameTest.ReturningUser("Tester").Profile.pbCurrency.PartsCoupon = 1;
         OpenTab("change");
+        Assert.NotNull(GameObject.Find(Shop + "changePanel/select/give"));
         Tap("changePanel/select");
         Assert.True(Shows("UI Root/PopWinPanel/name", "Treadmill"));
         Assert.True(Toasts("Get300Coins"));
-        Assert.True(Shows(Shop + "money/moneyNum", (Server.StartGold - 500 + 300).ToString()));
+        Assert.True(Shows(Shop + "money/moneyNum", (Server.StartGold + 300).ToString()));
+        Assert.Equal("0", GameTest.Label(Shop + "changePanel/ticket/num"));
         Assert.Equal("2", GameTest.Label(Shop + "changePanel/rate/rateNumLabel"));
-
         Tap("changePanel/select");
         Assert.True(Toasts("05009"));
+
+        Tap("changePanel/sceneToggle/Grid/11013");
+        Assert.Equal("1", GameTest.Label(Shop + "changePanel/rate/rateNumLabel"));
+        Tap("changePanel/select");
+        Assert.True(Shows("UI Root/PopWinPanel/name", "Lamp Stand"));
+        Assert.True(Shows(Shop + "money/moneyNum", (Server.StartGold + 300 - 500 + 300).ToString()));
     }
 
     [Fact]
@@ -112,22 +119,30 @@ public class ShopTests
     }
 
     [Fact]
-    public void AChestOpensWhenItsTimeIsUp_AndTheBigChestIsBoughtWithDiamonds() => GameTest.Run(OpensChests);
+    public void AChestOpensWhenItsTimeIsUp_AnotherIsStartedAndOpenedNowWithDiamonds_AndTheBigChestIsBought() => GameTest.Run(OpensChests);
 
     private static void OpensChests()
     {
         UserState user = GameTest.ReturningUser("Tester");
+        user.Boxes.boxIds[1] = 19002;
         user.Boxes.openIndex = 0;
         user.OpenStarted = DateTime.Now.AddSeconds(2 - 3600);
         OpenTab("box");
         Assert.Equal("1", GameTest.Label(Shop + "boxPanel/left/0/wait/opennowbt/num"));
+        Assert.Null(GameObject.Find(Shop + "boxPanel/left/1/wait/openbt"));
         Assert.True(EngineLoop.RunUntil(() => GameObject.Find(Shop + "boxPanel/left/0/open") != null, 5));
         Tap("boxPanel/left/0/open/openbt");
         Assert.True(Shows("UI Root/PopWinPanel/name", "Coins 100"));
         Assert.True(Shows(Shop + "money/moneyNum", (Server.StartGold + 100).ToString()));
 
+        Tap("boxPanel/left/1/wait/openbt");
+        Assert.True(Shows(Shop + "boxPanel/left/1/wait/opennowbt/num", "60"));
+        Tap("boxPanel/left/1/wait/opennowbt");
+        Assert.True(Shows(Shop + "diamond/moneyNum", (Server.StartDiamond - 60).ToString()));
+        Assert.True(EngineLoop.RunUntil(() => GL.boxAwardList[1] == 0, 5));
+
         Tap("boxPanel/right/buy");
-        Assert.True(Shows(Shop + "diamond/moneyNum", (Server.StartDiamond - Server.BigBoxDiamonds).ToString()));
+        Assert.True(Shows(Shop + "diamond/moneyNum", (Server.StartDiamond - 60 - Server.BigBoxDiamonds).ToString()));
     }
 
     [Fact]
@@ -161,17 +176,22 @@ public class ShopTests
     }
 
     [Fact]
-    public void ASkinPrice_GivesItsCurrencyIconAndAmount_AndMinusOneMarksASkinNotForSale() => GameTest.Run(ReadsSkinPrices);
+    public void ASkinPricedInCoupons_ShowsTheCouponIconAndAmount_AndIsBoughtWithCoupons_MinusOneIsNotForSale() => GameTest.Run(BuysWithCoupons);
 
-    private static void ReadsSkinPrices()
+    private static void BuysWithCoupons()
     {
-        GameTest.ReturningUser("Tester");
+        GameTest.ReturningUser("Tester").Profile.pbCurrency.SkinCoupon = 3;
         OpenTab("skin");
         Assert.Null(GameObject.Find(Shop + "skinPanel/scroll/Grid/1001003/button/dontHave"));
         Assert.NotNull(GameObject.Find(Shop + "skinPanel/scroll/Grid/1001003/Label"));
+        Assert.Equal("3", GameTest.Label(Shop + "skinPanel/codeNum"));
         Tap("skinPanel/scroll/Grid/1001004/button/dontHave");
         Assert.Equal("3", GameTest.Label(Shop + "SkinShowPanel/button/buy/price"));
         Assert.NotNull(GameObject.Find(Shop + "SkinShowPanel/button/buy/ticket"));
         Assert.Null(GameObject.Find(Shop + "SkinShowPanel/button/buy/icon"));
+        Tap("SkinShowPanel/button/buy");
+        Assert.True(Shows("UI Root/PopWinPanel/name", "Proud Girl"));
+        Assert.True(Shows(Shop + "skinPanel/codeNum", "0"));
+        Assert.Equal(Server.StartGold.ToString(), GameTest.Label(Shop + "money/moneyNum"));
     }
 }
