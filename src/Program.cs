@@ -121,7 +121,7 @@ public static class Program
         shop.Find("skinPanel/role/0/toggle").gameObject.AddComponent<UIToggle>().group = 2;
         shop.Find("skinPanel/role/1/toggle").gameObject.AddComponent<UIToggle>().group = 2;
         shop.Find("changePanel/sceneToggle/sceneToggleBase").gameObject.AddComponent<UIToggle>().group = 3;
-        foreach (string popup in new[] { "SkinShowPanel", "PopWinProp", "PopWinName" })
+        foreach (string popup in new[] { "SkinShowPanel", "PopWinName" })
         {
             shop.Find(popup).gameObject.SetActive(false);
         }
