@@ -146,7 +146,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void WithoutTheCurrency_EachShopRefusesWithItsMessage_AndSendsNothing() => GameTest.Run(RefusesWhenShort);
+    public void WithoutTheCurrency_EachShopRefusesWithItsMessage_AndNothingIsBought() => GameTest.Run(RefusesWhenShort);
 
     private static void RefusesWhenShort()
     {
