@@ -73,7 +73,6 @@ namespace GameServerStandIn
 
         private readonly Dictionary<string, Round> rounds = new Dictionary<string, Round>();
         private readonly Dictionary<string, bool> lastSeeker = new Dictionary<string, bool>();
-        private readonly Random random = new Random();
         private Timer ticker;
 
         private void StartTicker()
