@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -89,7 +90,92 @@ public static class Program
         uiRoot.AddComponent<UIMgr>();
 
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
-        EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
-        EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireMatch(uiRoot);
+    }
+
+    /// <summary>
+    /// The match content of the Game scene: GameCtrl's GameCtrlManager with its inspector values (the player
+    /// with its CharacterController and the MainCamera, the models of the hiders and seekers, the buffs, the
+    /// bomb, the name tag), and the touch controls with their axes and buttons wired to GameCtrlManager.
+    /// </summary>
+    private static void WireMatch(GameObject uiRoot)
+    {
+        GameObject gameCtrl = EngineLoop.CreateSceneObject("GameCtrl");
+        gameCtrl.SetActive(false);
+        GameCtrlManager ctrl = gameCtrl.AddComponent<GameCtrlManager>();
+
+        ctrl.player.tag = "Player";
+        ctrl.player.AddComponent<CharacterController>();
+        GameObject camera = ctrl.player.transform.Find("Main Camera").gameObject;
+        camera.tag = "MainCamera";
+        ctrl.mainCamera = camera.AddComponent<Camera>();
+        ctrl.MapLevels = GameObject.Find("Maps");
+
+        // The prefabs the scene held: kept under an inactive holder, so their copies come out active.
+        Transform prefabs = gameCtrl.transform.Find("Prefabs");
+        prefabs.gameObject.SetActive(false);
+        foreach (int model in GameSettings.DMMObjectsCfg.datas.Values.Select(r => ((ObjectsCfgRowData)r).prefabName).Distinct())
+        {
+            GameObject item = prefabs.Find("Items/" + model).gameObject;
+            item.AddComponent<MeshRenderer>();
+            item.AddComponent<BoxCollider>();
+            ctrl.AllItemsObj.Add(item);
+        }
+        ctrl.PlayerSkins = prefabs.Find("PlayerSkins").gameObject;
+        foreach (RowDataBase row in GameSettings.DMMSkinCfg.datas.Values)
+        {
+            GameObject model = ctrl.PlayerSkins.transform.Find(((SkinCfgRowData)row).prefabName + "/model").gameObject;
+            model.AddComponent<Animator>();
+            model.AddComponent<SkinnedMeshRenderer>();
+            model.AddComponent<BoxCollider>();
+            model.AddComponent<AnimatorControl>();
+        }
+        ctrl.BuffPrefabs = prefabs.Find("Buffs");
+        foreach (RowDataBase row in GameSettings.DMMBuffCfg.datas.Values)
+        {
+            GameObject buff = ctrl.BuffPrefabs.Find(((BuffCfgRowData)row).prefabname).gameObject;
+            buff.AddComponent<MeshRenderer>();
+            buff.AddComponent<BuffItem>();
+        }
+        ctrl.bombPrefab = prefabs.Find("Bomb").gameObject;
+        ctrl.bombPrefab.AddComponent<MeshRenderer>();
+        ctrl.bombPrefab.AddComponent<BuffBomb>();
+        ctrl.namePrefab = prefabs.Find("NamePanel").gameObject;
+        ctrl.namePrefab.AddComponent<AutoLookCamera>();
+        ctrl.arrowBuffPrefab = prefabs.Find("Arrow").gameObject;
+
+        GameObject touch = EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
+        ETCUIControl controls = touch.AddComponent<ETCUIControl>();
+        ctrl.EasyTouch = touch;
+        ctrl.ETCControl = controls;
+        controls.playerControl = ctrl.player.GetComponent<CharacterController>();
+        controls.JoystickMove.axisX.name = "HorizontalLeft";
+        controls.JoystickMove.axisY.name = "VerticalLeft";
+        controls.JoystickMove.axisX.directTransform = ctrl.player.transform;
+        controls.JoystickMove.axisY.directTransform = ctrl.player.transform;
+        controls.touchPad.axisX.name = "HorizontalFreeLook";
+        controls.touchPad.axisY.name = "VerticalFreeLook";
+        controls.jumpScript = Button(controls.Button_Jump, ctrl.PlayerJumpAction);
+        Button(controls.Button_Crouch, ctrl.PlayerCrouchAction);
+        Button(controls.Button_Lock, ctrl.LockItem);
+        Button(controls.Button_Unlock, ctrl.LockItem);
+        Button(controls.Button_Search, ctrl.PlayerSearch);
+        Button(controls.Button_Attack, ctrl.ClickHit);
+        Button(controls.Button_Bomb, ctrl.ClickThrowBomb).gameObject.AddComponent<TweenScale>();
+        Button(controls.Button_Trap, ctrl.ClickThrowTrap).gameObject.AddComponent<TweenScale>();
+        Button(controls.Button_ThirdPerson, controls.SwitchView);
+        Button(controls.Button_FirstPerson, controls.SwitchView);
+        Button(controls.Button_UP, ctrl.CameraMoveUp).onUp.AddListener(ctrl.StopCameraMove);
+        Button(controls.Button_Down, ctrl.CameraMoveDown).onUp.AddListener(ctrl.StopCameraMove);
+
+        gameCtrl.SetActive(true);
+    }
+
+    /// <summary>A touch button of the controls, calling the action when pressed.</summary>
+    private static ETCButton Button(GameObject button, UnityEngine.Events.UnityAction action)
+    {
+        ETCButton etc = button.AddComponent<ETCButton>();
+        etc.onDown.AddListener(action);
+        return etc;
     }
 }

@@ -235,10 +235,11 @@ namespace UnityEngine
         internal static Component NewComponent(Type t, GameObject owner)
         {
             var c = (Component)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+            // As in a player build, the component is bound to its object before its constructor runs.
+            c.go = owner;
             ConstructorInfo ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             try { ctor?.Invoke(c, null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
-            c.go = owner;
             return c;
         }
 

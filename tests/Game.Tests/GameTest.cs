@@ -55,7 +55,7 @@ public static class GameTest
     {
         Program.Start();
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance() != null && UIMgr.GetInstance().MainPanel.activeInHierarchy
-            && Label("UI Root/MainPanel/money/moneyNum") != "", 30), "the main menu never showed");
+            && Label("UI Root/MainPanel/money/moneyNum") != "" && !GL.isHideLoading, 30), "the main menu never showed");
     }
 
     public static string Label(string path)
