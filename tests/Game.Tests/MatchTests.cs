@@ -30,4 +30,41 @@ public class MatchTests
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf
             && GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + Server.WinGold).ToString(), 15));
     }
+
+    [Fact]
+    public void AFrozenQuickMatch_EndsWithTheResultList_WhoseTitleFollowsTheWinningSide_AndBackLeaves() => GameTest.Run(FrozenRound);
+
+    private static void FrozenRound()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 3; Server.ResultSeconds = 30; Server.IceSeconds = 30;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+
+        EngineLoop.Command("tap UI Root/MainPanel/frozenGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
+        Assert.Equal(GameMode.Freezing, GameCtrlManager.gameMode);
+
+        // Time runs out: the hiders win; the hider sees "win", its own row and the listed players.
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().uiGame.resultPanel.activeSelf, 10));
+        GameObject title = GameObject.Find("UI Root/GamePanel/ResultList/title");
+        Assert.True(title.transform.Find("win").gameObject.activeSelf);
+        Assert.False(title.transform.Find("loss").gameObject.activeSelf);
+        Assert.Equal("[ffffff]Tester[-]", GameTest.Label("UI Root/GamePanel/ResultList/self/hideSelf/name"));
+        Transform list = GameObject.Find("UI Root/GamePanel/ResultList").transform;
+        int rows = 0;
+        for (int i = 0; i < list.childCount; i++)
+            rows += list.GetChild(i).name.EndsWith("(Clone)") ? 1 : 0;
+        Assert.Equal(User.Local.RankSeekUsers.Count + System.Math.Min(3, User.Local.RankHideUsers.Count), rows);
+
+        // A seekers' win, with a seeker as the best player: the hider sees "loss" and the seeker's model.
+        GL.whichWin = true;
+        GL.bestUser = User.Local.RankSeekUsers[0];
+        User.Local.IceGameOverChanged();
+        Assert.True(title.transform.Find("loss").gameObject.activeSelf);
+        Assert.False(title.transform.Find("win").gameObject.activeSelf);
+        Assert.True(GameObject.Find("UI Root/GamePanel/ResultList/best/seek") != null);
+
+        EngineLoop.Command("tap UI Root/GamePanel/ResultList/back");
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 15));
+    }
 }
