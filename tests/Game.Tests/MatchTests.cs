@@ -9,9 +9,17 @@ public class MatchTests
 
     private static void ClassicRound()
     {
-        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 3; Server.ResultSeconds = 30;
+        Server.MatchSeconds = 2; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 3; Server.ResultSeconds = 30;
         GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
+
+        // A match cancelled while waiting is never made.
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/MainPanel/waitmatching") != null, 5));
+        EngineLoop.Command("tap UI Root/MainPanel/waitmatching/CancelMatch");
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/MainPanel/waitmatching") == null, 5));
+        EngineLoop.RunFor(2.5f);
+        Assert.False(UIMgr.GetInstance().GamePanel.activeSelf);
 
         EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
         Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameHiding, 15));
