@@ -169,6 +169,15 @@ public static class Program
         Button(controls.Button_Down, ctrl.CameraMoveDown).onUp.AddListener(ctrl.StopCameraMove);
 
         gameCtrl.SetActive(true);
+
+        // The custom room's map choices, one item a map, named by its id.
+        Transform maps = uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Map/map/UIWrap Content");
+        foreach (int map in GameSettings.DMMMapCfg.datas.Keys)
+        {
+            maps.Find(map.ToString()).gameObject.AddComponent<UISprite>();
+        }
+        uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType").gameObject.AddComponent<UIPopupList>()
+            .items.AddRange(new[] { "8 vs 8", "5 vs 10", "4 vs 12" });
     }
 
     /// <summary>A touch button of the controls, calling the action when pressed.</summary>

@@ -75,4 +75,33 @@ public class MatchTests
         EngineLoop.Command("tap UI Root/GamePanel/ResultList/back");
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 15));
     }
+
+    [Fact]
+    public void ARoomCode_IsCheckedForLength_AMissingRoomOffersToCreateIt_AndAnOpenRoomIsJoined() => GameTest.Run(Rooms);
+
+    private static void Rooms()
+    {
+        Server.WaitSeconds = 30;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/customGame");
+
+        EngineLoop.Command("type UI Root/RoomPanel/JoinRoom/room/password 12");
+        EngineLoop.Command("tap UI Root/RoomPanel/JoinRoom/joinRoom");
+        Assert.Equal("02402", GameTest.Label("UI Root/Toast(Clone)"));
+
+        EngineLoop.Command("type UI Root/RoomPanel/JoinRoom/room/password 4321");
+        EngineLoop.Command("tap UI Root/RoomPanel/JoinRoom/joinRoom");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/RoomPanel/CreateRoom/RoomSelect/roomPassword/password") == "4321", 5));
+
+        // A friend's room with AI players: joined by its code, it opens one of the chosen maps.
+        GameTest.Server.CreateRoom("5555", true);
+        EngineLoop.Command("tap UI Root/RoomPanel/close");
+        EngineLoop.Command("tap UI Root/MainPanel/customGame");
+        EngineLoop.Command("type UI Root/RoomPanel/JoinRoom/room/password 5555");
+        EngineLoop.Command("tap UI Root/RoomPanel/JoinRoom/joinRoom");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameWaiting, 10));
+        Assert.True(UIMgr.GetInstance().GamePanel.activeSelf && !UIMgr.GetInstance().RoomPanel.activeSelf);
+        Assert.NotNull(GameSettings.DMMMapCfg.GetData(GameCtrlManager.Instance.currMapID));
+    }
 }
