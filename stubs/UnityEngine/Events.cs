@@ -13,8 +13,12 @@ namespace UnityEngine.Events
     {
         [NonSerialized] List<Delegate> listeners;
         internal void Add(Delegate d) { (listeners ?? (listeners = new List<Delegate>())).Add(d); }
-        // Listeners added while invoking take effect on the next Invoke, as in Unity.
-        internal Delegate[] Snapshot() { return listeners == null ? new Delegate[0] : listeners.ToArray(); }
+        // Listeners added while invoking take effect on the next Invoke, as in Unity; a listener on a
+        // destroyed Object is not called.
+        internal Delegate[] Snapshot()
+        {
+            return listeners == null ? new Delegate[0] : listeners.FindAll(d => !(d.Target is Object o) || o != null).ToArray();
+        }
     }
 
     [Serializable]

@@ -104,4 +104,34 @@ public class MatchTests
         Assert.True(UIMgr.GetInstance().GamePanel.activeSelf && !UIMgr.GetInstance().RoomPanel.activeSelf);
         Assert.NotNull(GameSettings.DMMMapCfg.GetData(GameCtrlManager.Instance.currMapID));
     }
+
+    [Fact]
+    public void TheServersStages_SwitchTheLocalPlayersStateViewAndButtons_ForAHiderAndThenASeeker() => GameTest.Run(Stages);
+
+    private static void Stages()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 2; Server.SearchSeconds = 2; Server.ResultSeconds = 1;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        ETCUIControl buttons = null;
+
+        // Waiting: no control, the overview's buttons. Hiding, as a hider: joined to its model, free to move, lockable.
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameWaiting, 10));
+        buttons = GameCtrlManager.Instance.ETCControl;
+        Assert.False(GameCtrlManager.canControlPlayer);
+        Assert.True(buttons.Button_UP.activeSelf && !buttons.Button_Jump.activeSelf);
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameHiding, 5));
+        Assert.Equal(1, GameCtrlManager.Instance.playerRoleType);
+        Assert.True(GameCtrlManager.canControlPlayer && buttons.Button_Lock.activeSelf && buttons.Button_Jump.activeSelf);
+        Assert.Same(GameCtrlManager.Instance.player.transform, GameCtrlManager.Instance.realityPlayerObj.transform.parent);
+
+        // The next round, as a seeker: it watches while the hiders hide, and hunts once the search starts.
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameHiding
+            && GameCtrlManager.Instance.playerRoleType == 2, 15));
+        Assert.False(GameCtrlManager.canControlPlayer);
+        Assert.True(buttons.Button_UP.activeSelf && !buttons.Button_Lock.activeSelf);
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 5));
+        Assert.True(GameCtrlManager.canControlPlayer && buttons.Button_Crouch.activeSelf && !buttons.Button_UP.activeSelf);
+    }
 }
