@@ -148,7 +148,10 @@ public static class Program
         ctrl.bombPrefab.AddComponent<MeshRenderer>();
         ctrl.bombPrefab.AddComponent<BuffBomb>();
         ctrl.namePrefab = prefabs.Find("NamePanel").gameObject;
-        ctrl.namePrefab.AddComponent<AutoLookCamera>();
+        AutoLookCamera nameTag = ctrl.namePrefab.AddComponent<AutoLookCamera>();
+        nameTag.NameLabel = ctrl.namePrefab.transform.Find("name").gameObject.AddComponent<UILabel>();
+        ctrl.namePrefab.transform.Find("lv").gameObject.AddComponent<UISprite>();
+        nameTag.LevelNumLabel = ctrl.namePrefab.transform.Find("lv/num").gameObject.AddComponent<UILabel>();
         ctrl.arrowBuffPrefab = prefabs.Find("Arrow").gameObject;
 
         GameObject touch = EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
@@ -176,6 +179,8 @@ public static class Program
         Button(controls.Button_Down, ctrl.CameraMoveDown).onUp.AddListener(ctrl.StopCameraMove);
 
         gameCtrl.SetActive(true);
+
+        uiRoot.transform.Find("GamePanel/warningPanel").gameObject.SetActive(false);
 
         // The custom room's map choices, one item a map, named by its id.
         Transform maps = uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Map/map/UIWrap Content");

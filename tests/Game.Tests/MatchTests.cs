@@ -134,4 +134,30 @@ public class MatchTests
         Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 5));
         Assert.True(GameCtrlManager.canControlPlayer && buttons.Button_Crouch.activeSelf && !buttons.Button_UP.activeSelf);
     }
+
+    [Fact]
+    public void LeavingMidRound_TakesThePlayerOutOfTheRoom_AndTheIdleWarningSendsItBack() => GameTest.Run(Leaving);
+
+    private static void Leaving()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 60; Server.IdleSeconds = 1;
+        UserState user = GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameHiding, 10));
+        EngineLoop.Command("tap UI Root/GamePanel/control");
+        EngineLoop.Command("tap UI Root/ControlPanel/exit");
+        EngineLoop.Command("tap UI Root/ControlPanel/ConfirmExitPanel/confirm");
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 10));
+        Assert.DoesNotContain(GameTest.Server.Rooms.Values, r => r.Members.Contains(user));
+
+        // Idle through the search: the warning counts down (shortened here) and then leaves the room.
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/GamePanel/warningPanel") != null, 15));
+        Assert.InRange(UIGame.warningTime, 13f, 15f);
+        UIGame.warningTime = 0.5f;
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 10));
+        Assert.DoesNotContain(GameTest.Server.Rooms.Values, r => r.Members.Contains(user));
+    }
 }
