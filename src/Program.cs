@@ -96,6 +96,7 @@ public static class Program
 
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         WireMatch(uiRoot);
+        WireRound(uiRoot);
         WireShop(uiRoot);
         WireMoney(uiRoot);
     }
@@ -190,6 +191,15 @@ public static class Program
         }
         uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType").gameObject.AddComponent<UIPopupList>()
             .items.AddRange(new[] { "8 vs 8", "5 vs 10", "4 vs 12" });
+    }
+
+    /// <summary>
+    /// The round's content of the Game scene: the jump button's axis jumps the player.
+    /// </summary>
+    private static void WireRound(GameObject uiRoot)
+    {
+        GameCtrlManager ctrl = GameObject.Find("GameCtrl").GetComponent<GameCtrlManager>();
+        ctrl.ETCControl.jumpScript.axis.directTransform = ctrl.player.transform;
     }
 
     /// <summary>A touch button of the controls, calling the action when pressed.</summary>

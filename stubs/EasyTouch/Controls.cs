@@ -1,7 +1,8 @@
 // Stand-in for Easy Touch Controls' ETCJoystick, ETCTouchPad and ETCButton. The move joystick's axes
 // follow the `stick` device line and move their direct transform; a button is pressed by a touch on
 // its object (the OnPress message that a `tap` delivers, see the NGUI stand-in) and raises onDown
-// and onUp.
+// and onUp. A button whose axis has a direct transform makes it jump: up at the axis speed, pulled down
+// by the axis gravity, through its CharacterController, until it stands again.
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -70,8 +71,20 @@ public class ETCButton : ETCBase
 
     [System.NonSerialized] bool mPressed;
     [System.NonSerialized] bool mReleased;
+    [System.NonSerialized] float mJumpSpeed;
+    [System.NonSerialized] bool mJumping;
 
     internal override ETCAxis[] axes { get { return new[] { axis }; } }
+
+    void Update()
+    {
+        if (!mJumping) return;
+        CharacterController[] cc = axis.directTransform != null ? axis.directTransform.GetComponents<CharacterController>() : new CharacterController[0];
+        if (cc.Length == 0 || !cc[0].enabled) { mJumping = false; return; }
+        mJumpSpeed -= axis.gravity * Time.deltaTime;
+        cc[0].Move(Vector3.up * (mJumpSpeed * Time.deltaTime));
+        mJumping = !cc[0].isGrounded;
+    }
 
     // The axis is Down for the frame of the press, Press while held, Up for the frame after the
     // release, then None; its value is 1 while held.
@@ -84,6 +97,11 @@ public class ETCButton : ETCBase
             mReleased = false;
             axis.axisState = ETCAxis.AxisState.Down;
             axis.axisValue = 1f;
+            if (axis.directTransform != null && !mJumping)
+            {
+                mJumping = true;
+                mJumpSpeed = axis.speed;
+            }
             onDown.Invoke();
         }
         else if (mPressed)
