@@ -194,12 +194,29 @@ public static class Program
     }
 
     /// <summary>
-    /// The round's content of the Game scene: the jump button's axis jumps the player.
+    /// The round's content of the Game scene: the player a root of its own (named "Player", as the bomb
+    /// knows it), the jump button's axis jumping it, the bomb's body and collider, the button that
+    /// clears the bomb's cool-down, and each map's ground (a collider as wide as the map, its top at
+    /// height 0), the maps off until one is loaded.
     /// </summary>
     private static void WireRound(GameObject uiRoot)
     {
         GameCtrlManager ctrl = GameObject.Find("GameCtrl").GetComponent<GameCtrlManager>();
+        ctrl.player.transform.SetParent(null);
+        ctrl.player.name = "Player";
         ctrl.ETCControl.jumpScript.axis.directTransform = ctrl.player.transform;
+        BuffBomb bomb = ctrl.bombPrefab.GetComponent<BuffBomb>();
+        bomb.myRigidbody = ctrl.bombPrefab.AddComponent<Rigidbody>();
+        ctrl.bombPrefab.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+        Button(ctrl.ETCControl.Button_BombTips, ctrl.ClickThrowBomb);
+        foreach (RowDataBase row in GameSettings.DMMMapCfg.datas.Values)
+        {
+            Transform map = ctrl.MapLevels.transform.Find(((MapCfgRowData)row).name);
+            BoxCollider ground = map.Find("ground").gameObject.AddComponent<BoxCollider>();
+            ground.size = Vector3.one * 2000f;
+            ground.center = new Vector3(0f, -1000f, 0f);
+            map.gameObject.SetActive(false);
+        }
     }
 
     /// <summary>A touch button of the controls, calling the action when pressed.</summary>

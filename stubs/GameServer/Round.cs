@@ -283,7 +283,8 @@ namespace GameServerStandIn
                 NextIce(round);
         }
 
-        /// <summary>Frozen mode: one live hider at a time freezes gradually unless it rescues a teammate in time.</summary>
+        /// <summary>Frozen mode: one live hider at a time freezes gradually unless it rescues a teammate in time;
+        /// the last of the room's list first (the AIs before the humans).</summary>
         private void NextIce(Round round)
         {
             var ice = round.Alive(Hider).Where(p => p.IceDeadline != DateTime.MaxValue).ToList();
@@ -292,7 +293,7 @@ namespace GameServerStandIn
                 var hiders = round.Alive(Hider);
                 if (hiders.Count > 1)
                 {
-                    var next = hiders[random.Next(hiders.Count)];
+                    var next = hiders[hiders.Count - 1];
                     next.IceDeadline = DateTime.Now.AddSeconds(IceSeconds);
                     ice.Add(next);
                 }
@@ -488,9 +489,12 @@ namespace GameServerStandIn
             return choices;
         }
 
+        /// <summary>The buff kinds a round's buffs are drawn from (tests narrow it); empty: all of the Buff table.</summary>
+        public static readonly List<int> BuffKinds = new List<int>();
+
         private int RandomBuff()
         {
-            var ids = Tables.Column("Buff", "name").Keys.ToList();
+            var ids = BuffKinds.Count > 0 ? BuffKinds : Tables.Column("Buff", "name").Keys.ToList();
             return ids[random.Next(ids.Count)];
         }
 
