@@ -12,13 +12,16 @@ namespace GameServerStandIn
     public partial class Server
     {
         public const int ChangeGold = 5;
+        /// <summary>Cleared, the gameplay side answers no ping: to its clients the link looks lost (after 8 s
+        /// they drop it and reconnect).</summary>
+        public bool AnswerPings = true;
         private readonly Dictionary<Link, Player> inGame = new Dictionary<Link, Player>();
 
         private void RegisterGame(Dictionary<int, Action<Link, byte[]>> on)
         {
             on[(int)ProtocolEnum.C2S_ENTER_READY] = EnterReady;
             on[(int)ProtocolEnum.C2S_BREAK_RECONNECTION] = BreakReconnection;
-            on[(int)ProtocolEnum.C2S_Ping] = (link, body) => link.Send((int)ProtocolEnum.S2C_Ping, Read<C2SPing>(body));
+            on[(int)ProtocolEnum.C2S_Ping] = Ping;
             On(on, ProtocolEnum.C2S_ENTER_SCENE_COMPLETE, EnterSceneComplete);
             On(on, ProtocolEnum.C2S_POSITION_CHANGE, PositionChange);
             On(on, ProtocolEnum.C2S_User_Action, UserAction);
@@ -34,7 +37,6 @@ namespace GameServerStandIn
             On(on, ProtocolEnum.C2S_Confirm_Change, ConfirmChange);
             On(on, ProtocolEnum.C2S_CHAT, Chat);
             On(on, ProtocolEnum.C2S_Active_Leave_Room, Leave);
-            StartTicker();
         }
 
         /// <summary>A request from a link that entered a room: handled with its player.</summary>
@@ -48,11 +50,12 @@ namespace GameServerStandIn
             };
         }
 
-        /// <summary>3004: enters the room (a quick match's or a lobby room) -> 3001 its map.</summary>
+        /// <summary>3004: enters the room (a quick match's or a lobby room) -> 3001 its map: the first of the maps
+        /// the client chose that the Map table knows, else of all maps in a random order.</summary>
         private void EnterReady(Link link, byte[] body)
         {
             var request = Read<C2SEnterReady>(body);
-            var user = Users.Values.FirstOrDefault(u => u.Profile.primarykey == request.userId);
+            var user = UserByKey(request.userId);
             if (user == null)
                 return;
             link.User = user;
@@ -62,15 +65,15 @@ namespace GameServerStandIn
                 room = new Room { Id = request.roomId, IsAI = request.isAI };
                 Rooms[room.Id] = room;
             }
-            if (!room.Members.Contains(user))
-                room.Members.Add(user);
+            Enter(room, user);
             Round round;
             if (!rounds.TryGetValue(room.Id, out round))
             {
                 round = new Round { Room = room };
-                round.Maps.AddRange(request.mapIds.Concat(room.Maps).Distinct());
+                var maps = Tables.Column("Map", "name").Keys;
+                round.Maps.AddRange(request.mapIds.Concat(room.Maps).Distinct().Where(maps.Contains));
                 if (round.Maps.Count == 0)
-                    round.Maps.AddRange(Tables.Column("Map", "name").Keys.OrderBy(_ => random.Next()));
+                    round.Maps.AddRange(maps.OrderBy(_ => random.Next()));
                 round.MapId = round.Maps[0];
                 rounds[room.Id] = round;
             }
@@ -103,6 +106,13 @@ namespace GameServerStandIn
             }
         }
 
+        /// <summary>3037: the heartbeat -> 3038 its echo.</summary>
+        private void Ping(Link link, byte[] body)
+        {
+            if (AnswerPings)
+                link.Send((int)ProtocolEnum.S2C_Ping, Read<C2SPing>(body));
+        }
+
         /// <summary>3011: a position of the player or of an AI it drives -> 3012 to the room (the sender's
         /// own AIs see it too).</summary>
         private void PositionChange(Player player, Round round, byte[] body)
@@ -128,7 +138,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>3010: a seeker's hit (the client checked its range) -> 3019 to the room; a live hider
-        /// dies unless shielded; a miss costs the seeker one hp (not in the rampage), the last one its life.</summary>
+        /// dies unless shielded; a human seeker's miss costs one hp (not in the rampage), the last one its life.</summary>
         private void HitAction(Player player, Round round, byte[] body)
         {
             var request = Read<C2SHitAction>(body);
@@ -138,11 +148,10 @@ namespace GameServerStandIn
                 return;
             if (string.IsNullOrEmpty(request.beAttackerId))
             {
-                if (round.Explosion)
+                if (round.Explosion || seeker.User == null)
                     return;
                 seeker.Pb.role.hp = Math.Max(0, seeker.Pb.role.hp - 1);
-                if (seeker.User != null)
-                    UserChange(seeker);
+                UserChange(seeker);
                 if (seeker.Pb.role.hp == 0)
                     SeekerDies(round, seeker);
                 return;
@@ -351,9 +360,12 @@ namespace GameServerStandIn
         }
 
         /// <summary>3055: leaves the room -> 3040 to the others; its AIs pass to another human (3039); the
-        /// room closes with its last human.</summary>
+        /// room closes with its last human. Leaving a round under way costs the Property table's gold (row 24).</summary>
         private void Leave(Player player, Round round, byte[] body)
         {
+            var currency = player.User.Profile.pbCurrency;
+            if (player.Pb != null && (round.Phase == Phase.Hiding || round.Phase == Phase.Searching))
+                currency.gold = Math.Max(0, currency.gold - Tables.Int("Property", 24, "value"));
             inGame.Remove(player.Link);
             round.Humans.Remove(player);
             round.Players.Remove(player);

@@ -23,7 +23,7 @@ namespace GameServerStandIn
         public DateTime LastKill, LastActive = DateTime.Now, ShieldUntil, IceDeadline = DateTime.MaxValue;
         public bool Warned;
 
-        public string Key { get { return User != null ? User.Profile.primarykey : Pb.id; } }
+        public string Key { get { return User != null ? User.Key : Pb.id; } }
         public bool Is(int role) { return Pb != null && Pb.role.roleType == role; }
         public bool Alive { get { return Pb != null && !Pb.isDeath; } }
     }
@@ -98,7 +98,13 @@ namespace GameServerStandIn
         {
             var now = DateTime.Now;
             if (round.Phase == Phase.Waiting && now >= round.End)
-                Allot(round);
+            {
+                // A room without AIs waits on for a second human.
+                if (round.Room.IsAI || round.Humans.Count > 1)
+                    Allot(round);
+                else
+                    StartWaiting(round);
+            }
             else if (round.Phase == Phase.Hiding && now >= round.End)
                 StartSearch(round);
             else if (round.Phase == Phase.Result && now >= round.End)
@@ -163,8 +169,9 @@ namespace GameServerStandIn
             round.Send((int)ProtocolEnum.S2C_ROOM_WAIT_USER, new S2CWaitUser { second = WaitSeconds });
         }
 
-        /// <summary>Roles: a human alternates round by round (hider first); AIs fill the room up to
-        /// RoomSize (SeekerSlots seekers) when the room has AIs. AI seekers are driven by a human's client.</summary>
+        /// <summary>Roles: a human alternates round by round (hider first), hiding as an object of the map it
+        /// owns, seeking in the skin it uses; AIs fill the room up to RoomSize (SeekerSlots seekers) when the
+        /// room has AIs. AI seekers are driven by a human's client.</summary>
         private void Allot(Round round)
         {
             round.Players.Clear();
@@ -176,7 +183,16 @@ namespace GameServerStandIn
             for (int i = 0; i < round.Humans.Count; i++)
             {
                 var human = round.Humans[i];
+                var before = human.Pb;
                 human.Pb = NewUser(round, human.Key, Info(human.User), roles[i], 0, "", 0);
+                if (roles[i] == Hider)
+                    human.Pb.role.cosPlayId = RandomObject(round.MapId, 0, human.User);
+                // The totals of the ranking add up over the room's rounds.
+                if (before != null)
+                {
+                    human.Pb.killNumTotal = before.killNumTotal;
+                    human.Pb.secondTotal = before.secondTotal;
+                }
                 human.Warned = false;
                 human.Traps = 0;
                 human.Gold = 0;
@@ -193,15 +209,11 @@ namespace GameServerStandIn
                 for (int i = 0; i < seekers + hiders; i++)
                 {
                     string id = "ai" + round.Room.Id + "_" + (++round.NextId);
-                    var info = new PBUserInfo { userId = id, nickName = "Robot " + round.NextId, level = 1 + random.Next(10) };
+                    var levels = Tables.Column("Lv", "lv").Keys.ToList();
+                    var info = new PBUserInfo { userId = id, nickName = "Robot " + round.NextId, level = levels[random.Next(levels.Count)] };
                     int role = i < seekers ? Seeker : Hider;
                     round.Players.Add(new Player { Round = round, Pb = NewUser(round, id, info, role, role == Seeker ? 2 : 1, round.Humans[0].Key, 1 + random.Next(3)) });
                 }
-            }
-            foreach (var p in round.Players)
-            {
-                p.Pb.killNum = 0;
-                p.Pb.second = 0;
             }
             for (int i = 0; i < BuffCount; i++)
                 round.Buffs.Add(NewBuff(round, RandomBuff(), Spot(800)));
@@ -212,6 +224,7 @@ namespace GameServerStandIn
             var buffs = new S2CBuffPosition();
             buffs.buffs.AddRange(round.Buffs);
             round.Send((int)ProtocolEnum.S2C_BUFF_POSITION, buffs);
+            Rankings(round);
         }
 
         private PBHideUser NewUser(Round round, string id, PBUserInfo info, int role, int aiType, string owner, int aiLevel)
@@ -227,10 +240,7 @@ namespace GameServerStandIn
             user.role.cosPlayId = role == Seeker ? 1001001 : RandomObject(round.MapId, 0);
             // An AI hider walks to its hiding place while the hiders hide, and is there when the seekers start.
             if (aiType != 0 && role == Hider)
-            {
                 user.ai.position = Spot(600);
-                user.role.position = user.ai.position;
-            }
             return user;
         }
 
@@ -241,7 +251,7 @@ namespace GameServerStandIn
             {
                 userId = profile.primarykey,
                 nickName = profile.nickname,
-                level = Tables.Int("Lv", profile.userLevel.levelId, "lv"),
+                level = profile.userLevel.levelId,
                 colorId = profile.userExtra != null ? profile.userExtra.nameColorId : 0,
                 titleId = profile.userTitle != null ? profile.userTitle.usingId : 0,
                 barrageId = profile.userBarrage != null ? profile.userBarrage.usingId : 0,
@@ -263,7 +273,11 @@ namespace GameServerStandIn
             round.Start = DateTime.Now;
             round.End = round.Start.AddSeconds(SearchSeconds);
             foreach (var p in round.Players)
+            {
                 p.LastActive = round.Start;
+                if (p.User == null && p.Is(Hider))
+                    p.Pb.role.position = p.Pb.ai.position;
+            }
             round.Send((int)ProtocolEnum.S2C_GAME_START, Allotment(round, SearchSeconds));
             if (round.Room.Mode == GameMode.Freezing)
                 NextIce(round);
@@ -451,10 +465,13 @@ namespace GameServerStandIn
                 });
         }
 
-        /// <summary>A hiding object of the map (the Objects table's rows of that map), other than the given one when it can.</summary>
-        private int RandomObject(int mapId, int except)
+        /// <summary>A hiding object of the map (the Objects table's rows of that map), among those a user owns
+        /// when given and it owns any, other than the given one when it can.</summary>
+        private int RandomObject(int mapId, int except, UserState owner = null)
         {
             var objects = Tables.Column("Objects", "map").Where(kv => kv.Value == mapId.ToString()).Select(kv => kv.Key).ToList();
+            if (owner != null && objects.Any(owner.Profile.userStorage.shapeList.Contains))
+                objects = objects.Where(owner.Profile.userStorage.shapeList.Contains).ToList();
             if (objects.Count == 0)
                 objects = Tables.Column("Objects", "map").Keys.ToList();
             if (objects.Count > 1)
