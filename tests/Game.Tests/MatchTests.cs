@@ -160,4 +160,31 @@ public class MatchTests
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 10));
         Assert.DoesNotContain(GameTest.Server.Rooms.Values, r => r.Members.Contains(user));
     }
+
+    [Fact]
+    public void ASilentGameplayLink_ShowsTheReconnectPanel_AndRejoinsTheRoom_AndAServerGoneForGoodShowsTheDisconnectPanel() => GameTest.Run(Reconnect);
+
+    private static void Reconnect()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 120;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 10));
+
+        // No heartbeat reply for more than 8 s: the client drops the link, reconnects and is back in its room.
+        MMOGameNetwork.MMOGameSocketManager.Instance.GamePlay.LastRecvHeartbeatTime -= 9;
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ReconnectPanel.activeSelf, 5));
+        Assert.True(EngineLoop.RunUntil(() => !UIMgr.GetInstance().ReconnectPanel.activeSelf, 10));
+        Assert.True(GL.isReconnect);
+        Assert.Equal(GameCtrlManager.GameState.GameSearch, GameCtrlManager.gameState);
+        Assert.Equal(6, GameCtrlManager.Instance.AllTeamMates.Count);
+
+        // The server gone: after 20 s of trying, the disconnect panel.
+        GameTest.Server.Stop();
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ReconnectPanel.activeSelf, 5));
+        EngineLoop.RunFor(18);
+        Assert.False(UIMgr.GetInstance().DisconPanel.activeSelf);
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().DisconPanel.activeSelf && !UIMgr.GetInstance().ReconnectPanel.activeSelf, 5));
+    }
 }
