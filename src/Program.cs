@@ -111,6 +111,8 @@ public static class Program
         gameCtrl.SetActive(false);
         GameCtrlManager ctrl = gameCtrl.AddComponent<GameCtrlManager>();
 
+        // The local player is a root of its own (the bomb knows it by its root's name).
+        ctrl.player = EngineLoop.CreateSceneObject("Player");
         ctrl.player.tag = "Player";
         ctrl.player.AddComponent<CharacterController>();
         GameObject camera = ctrl.player.transform.Find("Main Camera").gameObject;

@@ -48,6 +48,8 @@ namespace GameServerStandIn
         /// <summary>A login with an older version code gets the upgrade info (1020); 0: none.</summary>
         public int LatestVersionCode;
         public string UpdateUrl = "http://127.0.0.1/update";
+        /// <summary>Seconds until the frozen mode opens, told at login (1044); 0: open.</summary>
+        public int FrozenClosedSeconds;
 
         private static readonly string[][] NameParts =
         {
@@ -218,6 +220,7 @@ namespace GameServerStandIn
             ads.id.Add(1001);
             link.Send((int)ProtocolEnum.S2C_ALLOW_PLAY_ADVERTISEMENT, ads);
             link.Send((int)ProtocolEnum.S2C_Friend_Update, FriendLists(user));
+            link.Send((int)ProtocolEnum.S2C_MatchPattern_Seconds, new S2CMatchPatternSeconds { iceSecond = FrozenClosedSeconds });
             if (request.versionCode < LatestVersionCode)
                 link.Send((int)ProtocolEnum.S2C_Upgrade_Info, new S2CUpdateInfo { androidUrl = UpdateUrl, iosUrl = UpdateUrl, info = "Version " + LatestVersionCode });
             foreach (string key in user.Friends)

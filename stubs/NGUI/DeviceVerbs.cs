@@ -54,7 +54,7 @@ namespace NGUIStandIn
             input.Submit();
         }
 
-        // The object a touch at path reaches: an active one, whose buttons take touches.
+        // The object a touch at path reaches: an active one, whose buttons and colliders take touches.
         static GameObject Touched(string verb, string path)
         {
             GameObject go = Find(path);
@@ -70,6 +70,13 @@ namespace NGUIStandIn
                     Debug.Log(verb + ": " + path + " is disabled");
                     return null;
                 }
+            }
+            // A touch reaches an object through its collider: one with only disabled colliders takes none.
+            Collider[] colliders = go.GetComponents<Collider>();
+            if (colliders.Length > 0 && System.Array.TrueForAll(colliders, c => !c.enabled))
+            {
+                Debug.Log(verb + ": " + path + " is disabled");
+                return null;
             }
             return go;
         }

@@ -45,9 +45,15 @@ public class MatchTests
     private static void FrozenRound()
     {
         Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 3; Server.ResultSeconds = 30; Server.IceSeconds = 30;
+        GameTest.Server.FrozenClosedSeconds = 3;
         GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
 
+        // The frozen mode opens in 3 s: until then its button counts down and takes no touches.
+        EngineLoop.Command("tap UI Root/MainPanel/frozenGame");
+        EngineLoop.RunFor(0.5f);
+        Assert.True(GameObject.Find("UI Root/MainPanel/frozenGame/close") != null && GameObject.Find("UI Root/MainPanel/waitmatching") == null);
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/MainPanel/frozenGame/close") == null, 5));
         EngineLoop.Command("tap UI Root/MainPanel/frozenGame");
         Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
         Assert.Equal(GameMode.Freezing, GameCtrlManager.gameMode);
@@ -140,7 +146,7 @@ public class MatchTests
 
     private static void Leaving()
     {
-        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 60; Server.IdleSeconds = 1;
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 60; Server.IdleSeconds = 0;
         UserState user = GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
 
