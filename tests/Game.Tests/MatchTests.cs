@@ -179,8 +179,9 @@ public class MatchTests
         Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 10));
 
         // No heartbeat reply for more than 8 s: the client drops the link, reconnects and is back in its room.
-        MMOGameNetwork.MMOGameSocketManager.Instance.GamePlay.LastRecvHeartbeatTime -= 9;
-        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ReconnectPanel.activeSelf, 5));
+        GameTest.Server.AnswerPings = false;
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ReconnectPanel.activeSelf, 12));
+        GameTest.Server.AnswerPings = true;
         Assert.True(EngineLoop.RunUntil(() => !UIMgr.GetInstance().ReconnectPanel.activeSelf, 10));
         Assert.True(GL.isReconnect);
         Assert.Equal(GameCtrlManager.GameState.GameSearch, GameCtrlManager.gameState);
