@@ -1,0 +1,54 @@
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+// Inside a running round: each from the player's controls, answered by the server stand-in.
+public class RoundTests
+{
+    /// <summary>From the start into a classic quick match, until the given phase of the first round (the user hides).</summary>
+    private static GameCtrlManager Round(GameCtrlManager.GameState state)
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 30; Server.SearchSeconds = 60;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == state, 15));
+        return GameCtrlManager.Instance;
+    }
+
+    [Fact]
+    public void TheJoystick_MovesTheHider_AndSendsItsPosition_AndLockingLeavesTheModelWhereItIs() => GameTest.Run(Moving);
+
+    private static void Moving()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Vector3 start = ctrl.player.transform.position;
+        EngineLoop.Command("stick 0 1");
+        EngineLoop.RunFor(0.5f);
+        EngineLoop.Command("stick 0 0");
+        Assert.True(Vector3.Distance(start, ctrl.player.transform.position) > 0.5f);
+        Assert.InRange(GL.pos.p3, (int)(start.z * 100) + 50, (int)(ctrl.player.transform.position.z * 100));
+
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Lock");
+        Assert.True(ctrl.isLock && ctrl.ETCControl.Button_Unlock.activeSelf);
+        Vector3 model = ctrl.realityPlayerObj.transform.position;
+        EngineLoop.Command("stick 1 0");
+        EngineLoop.RunFor(0.3f);
+        EngineLoop.Command("stick 0 0");
+        Assert.Equal(model, ctrl.realityPlayerObj.transform.position);
+    }
+
+    [Fact]
+    public void TheChangeButton_DisguisesTheHiderAsAnotherObject_ForGold() => GameTest.Run(Disguise);
+
+    private static void Disguise()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        CharacterBase self = ctrl.realityPlayerObj.GetComponent<CharacterBase>();
+        int shape = self.AIData.role.cosPlayId, gold = User.Local.PbCurrency.gold;
+        EngineLoop.Command("tap UI Root/GamePanel/change");
+        Assert.True(EngineLoop.RunUntil(() => self.AIData.role.cosPlayId != shape, 5));
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold - Server.ChangeGold).ToString(), 5));
+        Assert.Equal(GameSettings.DMMObjectsCfg.GetData(self.AIData.role.cosPlayId).prefabName.ToString() + "(Clone)", self.GetRoleModel().name);
+    }
+}
