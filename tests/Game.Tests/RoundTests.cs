@@ -16,6 +16,32 @@ public class RoundTests
         return GameCtrlManager.Instance;
     }
 
+    /// <summary>The same, played through a short first round, into the seekers' phase of the second, where the user seeks.</summary>
+    private static GameCtrlManager Seeking()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 1; Server.ResultSeconds = 1;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
+        Server.SearchSeconds = 60;
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch
+            && GameCtrlManager.Instance.playerRoleType == 2, 15));
+        return GameCtrlManager.Instance;
+    }
+
+    /// <summary>Puts a live hider's model on the line of the seeker's hit, that far from the seeker's model.</summary>
+    private static CharacterBase HiderOnTheHitLine(GameCtrlManager ctrl, float distance, CharacterBase hider = null)
+    {
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Vector3 model = ctrl.realityPlayerObj.transform.position, point = ray.origin;
+        while (Vector3.Distance(point, model) < distance || Vector3.Dot(point - model, ray.direction) < 0)
+            point += ray.direction.normalized * 0.05f;
+        hider = hider ?? ctrl.HideTeamMates.Find(h => h.activeInHierarchy && !h.GetComponent<CharacterBase>().AIData.isDeath).GetComponent<CharacterBase>();
+        hider.transform.position = point;
+        return hider;
+    }
+
     [Fact]
     public void TheJoystick_MovesTheHider_AndSendsItsPosition_AndLockingLeavesTheModelWhereItIs() => GameTest.Run(Moving);
 
@@ -50,5 +76,28 @@ public class RoundTests
         Assert.True(EngineLoop.RunUntil(() => self.AIData.role.cosPlayId != shape, 5));
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold - Server.ChangeGold).ToString(), 5));
         Assert.Equal(GameSettings.DMMObjectsCfg.GetData(self.AIData.role.cosPlayId).prefabName.ToString() + "(Clone)", self.GetRoleModel().name);
+    }
+
+    [Fact]
+    public void ASeekersHit_ReachesFourUnits_AndWaitsASecond_AndTheHiderItReachesDies() => GameTest.Run(Hitting);
+
+    private static void Hitting()
+    {
+        GameCtrlManager ctrl = Seeking();
+        CharacterBase near = HiderOnTheHitLine(ctrl, 3);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        Assert.True(EngineLoop.RunUntil(() => !ctrl.AllTeamMates.ContainsKey(near.AIData.id), 5));
+
+        // Within the second after a hit, a tap does nothing; past 4 units, a hit reaches no one.
+        CharacterBase next = HiderOnTheHitLine(ctrl, 3);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        EngineLoop.RunFor(0.5f);
+        Assert.True(ctrl.AllTeamMates.ContainsKey(next.AIData.id));
+        HiderOnTheHitLine(ctrl, 5, next);
+        EngineLoop.RunFor(0.6f);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        Assert.Equal("05012", GameTest.Label("UI Root/Toast(Clone)"));
+        EngineLoop.RunFor(0.5f);
+        Assert.True(ctrl.AllTeamMates.ContainsKey(next.AIData.id));
     }
 }
