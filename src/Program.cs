@@ -119,6 +119,12 @@ public static class Program
         camera.tag = "MainCamera";
         ctrl.mainCamera = camera.AddComponent<Camera>();
         ctrl.MapLevels = GameObject.Find("Maps");
+        // The ground the maps stand on, for what falls (the bomb); rays pass it (layer 2, Ignore Raycast).
+        GameObject ground = ctrl.MapLevels.transform.Find("Ground").gameObject;
+        ground.layer = 2;
+        BoxCollider groundCollider = ground.AddComponent<BoxCollider>();
+        groundCollider.size = Vector3.one * 1000f;
+        groundCollider.center = Vector3.down * 500f;
 
         // The prefabs the scene held: kept under an inactive holder, so their copies come out active.
         Transform prefabs = gameCtrl.transform.Find("Prefabs");
@@ -148,7 +154,8 @@ public static class Program
         }
         ctrl.bombPrefab = prefabs.Find("Bomb").gameObject;
         ctrl.bombPrefab.AddComponent<MeshRenderer>();
-        ctrl.bombPrefab.AddComponent<BuffBomb>();
+        ctrl.bombPrefab.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+        ctrl.bombPrefab.AddComponent<BuffBomb>().myRigidbody = ctrl.bombPrefab.AddComponent<Rigidbody>();
         ctrl.namePrefab = prefabs.Find("NamePanel").gameObject;
         AutoLookCamera nameTag = ctrl.namePrefab.AddComponent<AutoLookCamera>();
         nameTag.NameLabel = ctrl.namePrefab.transform.Find("name").gameObject.AddComponent<UILabel>();

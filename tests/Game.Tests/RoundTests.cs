@@ -100,4 +100,32 @@ public class RoundTests
         EngineLoop.RunFor(0.5f);
         Assert.True(ctrl.AllTeamMates.ContainsKey(next.AIData.id));
     }
+
+    [Fact]
+    public void ABomb_KillsTheHidersWithinSixUnitsInSight_WhereItLands() => GameTest.Run(Bombing);
+
+    private static void Bombing()
+    {
+        GameCtrlManager ctrl = Seeking();
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Bomb");
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Bomb(Clone)") != null, 5));
+
+        // It falls straight down at p: one hider 4 units off, one 7, one 4 behind a wall.
+        GameObject bomb = GameObject.Find("Bomb(Clone)");
+        Vector3 p = ctrl.player.transform.position + new Vector3(0, 1, 10);
+        bomb.transform.position = p;
+        bomb.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        CharacterBase[] hiders = ctrl.HideTeamMates.FindAll(h => h.activeInHierarchy).ConvertAll(h => h.GetComponent<CharacterBase>()).ToArray();
+        hiders[0].transform.position = new Vector3(p.x + 4, 0, p.z);
+        hiders[1].transform.position = new Vector3(p.x + 7, 0, p.z);
+        hiders[2].transform.position = new Vector3(p.x - 4, 0, p.z);
+        GameObject wall = new GameObject("wall");
+        wall.layer = 14;
+        wall.AddComponent<BoxCollider>();
+        wall.transform.position = new Vector3(p.x - 2, 0.3f, p.z);
+
+        Assert.True(EngineLoop.RunUntil(() => !ctrl.AllTeamMates.ContainsKey(hiders[0].AIData.id), 5));
+        EngineLoop.RunFor(0.5f);
+        Assert.True(ctrl.AllTeamMates.ContainsKey(hiders[1].AIData.id) && ctrl.AllTeamMates.ContainsKey(hiders[2].AIData.id));
+    }
 }
