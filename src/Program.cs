@@ -162,6 +162,9 @@ public static class Program
         ctrl.namePrefab.transform.Find("lv").gameObject.AddComponent<UISprite>();
         nameTag.LevelNumLabel = ctrl.namePrefab.transform.Find("lv/num").gameObject.AddComponent<UILabel>();
         ctrl.arrowBuffPrefab = prefabs.Find("Arrow").gameObject;
+        ctrl.OutLineShader = Shader.Find("OutLine");
+        ctrl.FrozenMat = new Material(Shader.Find("Frozen"));
+        ctrl.TransparentMat = new Material(Shader.Find("Transparent"));
 
         GameObject touch = EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         ETCUIControl controls = touch.AddComponent<ETCUIControl>();

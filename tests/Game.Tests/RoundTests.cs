@@ -128,4 +128,29 @@ public class RoundTests
         EngineLoop.RunFor(0.5f);
         Assert.True(ctrl.AllTeamMates.ContainsKey(hiders[1].AIData.id) && ctrl.AllTeamMates.ContainsKey(hiders[2].AIData.id));
     }
+
+    [Fact]
+    public void AFrozenHider_IsRescuedByALiveTeammateWithinOneAndAHalfUnits() => GameTest.Run(Rescuing);
+
+    private static void Rescuing()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 60; Server.IceSeconds = 3;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/frozenGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
+        GameCtrlManager ctrl = GameCtrlManager.Instance;
+        CharacterBase frozen = null;
+        Assert.True(EngineLoop.RunUntil(() => (frozen = ctrl.HideTeamMates.ConvertAll(h => h.GetComponent<CharacterBase>()).Find(c => c.AIData.isDeath)) != null, 8));
+        CharacterBase mate = ctrl.HideTeamMates.ConvertAll(h => h.GetComponent<CharacterBase>()).Find(c => !c.AIData.isDeath && c.AIData.ai.aiType != 0);
+
+        foreach (NavMeshAgent walk in new[] { mate.GetComponent<NavMeshAgent>(), frozen.GetComponent<NavMeshAgent>() })
+            if (walk != null) walk.enabled = false;   // both stay where they are put
+        mate.transform.position = frozen.transform.position + new Vector3(2, 0, 0);
+        EngineLoop.RunFor(1.2f);
+        Assert.True(frozen.AIData.isDeath);
+        mate.transform.position = frozen.transform.position + new Vector3(1.2f, 0, 0);
+        Assert.True(EngineLoop.RunUntil(() => !frozen.AIData.isDeath, 3));
+        Assert.True(EngineLoop.RunUntil(() => User.Local.RankHideUsers.Exists(u => u.id == mate.AIData.id && u.killNum == 1), 3));
+    }
 }
