@@ -153,4 +153,37 @@ public class RoundTests
         Assert.True(EngineLoop.RunUntil(() => !frozen.AIData.isDeath, 3));
         Assert.True(EngineLoop.RunUntil(() => User.Local.RankHideUsers.Exists(u => u.id == mate.AIData.id && u.killNum == 1), 3));
     }
+
+    [Fact]
+    public void ABuffWalkedOnto_IsPickedUp_AndTheSpeedAndTrapEffectsLastTheirTime() => GameTest.Run(Buffs);
+
+    private static void Buffs()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.BuffsObject.Count > 0, 5));
+        BuffItem buff = null;
+        foreach (GameObject b in ctrl.BuffsObject.Values)
+            if (GameSettings.DMMBuffCfg.GetData(b.GetComponent<BuffItem>().buffData.buffId).style != 2)
+                buff = b.GetComponent<BuffItem>();
+        buff.transform.position = ctrl.realityPlayerObj.transform.position + new Vector3(0.8f, 0, 0);
+        Assert.True(EngineLoop.RunUntil(() => buff == null, 3));
+
+        // The picked effects on the local player, as the pick-up's echo (3024) starts them.
+        float speed = ctrl.ETCControl.JoystickMove.axisX.speed;
+        foreach (int effect in new[] { 140004, 140012 })
+        {
+            User.Local.Buffers["test" + effect] = new com.dorsavik.protobuf.PBBuffPosition { id = "test" + effect, buffId = effect };
+            GL.buffInfo = new com.dorsavik.protobuf.C2SPickBuff { userId = User.Local.PrimaryKey, buffId = "test" + effect };
+            ctrl.ListenerPickAction(DorsaVik.ProtocolEnum.S2C_PICK_ACTION);
+        }
+        CharacterController body = ctrl.player.GetComponent<CharacterController>();
+        Assert.Equal(speed + GameSettings.DMMBuffCfg.GetData(140004).add, ctrl.ETCControl.JoystickMove.axisX.speed);
+        Assert.False(body.enabled || ctrl.ETCControl.JoystickMove.activated);
+        EngineLoop.RunFor(2.8f);
+        Assert.False(body.enabled);
+        EngineLoop.RunFor(0.4f);
+        Assert.True(body.enabled && ctrl.ETCControl.JoystickMove.activated);
+        Assert.Equal(speed + GameSettings.DMMBuffCfg.GetData(140004).add, ctrl.ETCControl.JoystickMove.axisX.speed);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.JoystickMove.axisX.speed == speed, 2.2f));
+    }
 }
