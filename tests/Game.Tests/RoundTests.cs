@@ -186,4 +186,29 @@ public class RoundTests
         Assert.Equal(speed + GameSettings.DMMBuffCfg.GetData(140004).add, ctrl.ETCControl.JoystickMove.axisX.speed);
         Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.JoystickMove.axisX.speed == speed, 2.2f));
     }
+
+    [Fact]
+    public void ASeekerOutOfHp_Dies_AndTheSearchButtonCyclesItsViewThroughTheHiders() => GameTest.Run(Spectating);
+
+    private static void Spectating()
+    {
+        GameCtrlManager ctrl = Seeking();
+        // Five hits on the scenery cost its five hp.
+        GameObject scenery = new GameObject("scenery");
+        scenery.AddComponent<BoxCollider>();
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        scenery.transform.position = ray.origin + ray.direction.normalized * (Vector3.Distance(ray.origin, ctrl.realityPlayerObj.transform.position) + 1);
+        for (int i = 0; i < Server.SeekerHp && !ctrl.playerIsDeath; i++)
+        {
+            EngineLoop.Command("tap UI Root/GamePanel/attack");
+            EngineLoop.RunFor(1.05f);
+        }
+        Assert.True(EngineLoop.RunUntil(() => ctrl.playerIsDeath && ctrl.ETCControl.Button_Search.activeSelf, 3));
+
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Search");
+        Vector3 first = ctrl.player.transform.position;
+        Assert.True(Vector3.Distance(first, ctrl.HideTeamMates[0].transform.position) < 3);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Search");
+        Assert.True(Vector3.Distance(ctrl.player.transform.position, ctrl.HideTeamMates[1].transform.position) < 3);
+    }
 }
