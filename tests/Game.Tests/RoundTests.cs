@@ -6,9 +6,9 @@ using Xunit;
 public class RoundTests
 {
     /// <summary>From the start into a classic quick match, until the given phase of the first round (the user hides).</summary>
-    private static GameCtrlManager Round(GameCtrlManager.GameState state)
+    private static GameCtrlManager Round(GameCtrlManager.GameState state, int hideSeconds = 30, int searchSeconds = 60)
     {
-        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 30; Server.SearchSeconds = 60;
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = hideSeconds; Server.SearchSeconds = searchSeconds;
         GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
         EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
@@ -210,5 +210,23 @@ public class RoundTests
         Assert.True(Vector3.Distance(first, ctrl.HideTeamMates[0].transform.position) < 3);
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Search");
         Assert.True(Vector3.Distance(ctrl.player.transform.position, ctrl.HideTeamMates[1].transform.position) < 3);
+    }
+
+    [Fact]
+    public void TheForcedChange_OffersThreeObjects_ARerollForGold_AndTheChosenOneDisguisesTheHider() => GameTest.Run(ForcedChange);
+
+    private static void ForcedChange()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1, 5);
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ChangePanel.activeSelf, 10));
+        int gold = User.Local.PbCurrency.gold, reroll = GameSettings.DMMPropertyCfg.GetData(12).value;
+        EngineLoop.Command("tap UI Root/ChangePanel/submit");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold - reroll).ToString(), 5));
+
+        string choice = GameTest.Label("UI Root/ChangePanel/1/name");
+        EngineLoop.Command("tap UI Root/ChangePanel/1");
+        Assert.False(UIMgr.GetInstance().ChangePanel.activeSelf);
+        CharacterBase self = ctrl.realityPlayerObj.GetComponent<CharacterBase>();
+        Assert.True(EngineLoop.RunUntil(() => GameSettings.DMMObjectsCfg.GetData(self.AIData.role.cosPlayId).englishName == choice, 5));
     }
 }
