@@ -184,6 +184,7 @@ public static class Program
         Button(controls.Button_Search, ctrl.PlayerSearch);
         Button(controls.Button_Attack, ctrl.ClickHit);
         Button(controls.Button_Bomb, ctrl.ClickThrowBomb).gameObject.AddComponent<TweenScale>();
+        Button(controls.Button_BombTips, ctrl.ClickThrowBomb);
         Button(controls.Button_Trap, ctrl.ClickThrowTrap).gameObject.AddComponent<TweenScale>();
         Button(controls.Button_ThirdPerson, controls.SwitchView);
         Button(controls.Button_FirstPerson, controls.SwitchView);

@@ -229,4 +229,25 @@ public class RoundTests
         CharacterBase self = ctrl.realityPlayerObj.GetComponent<CharacterBase>();
         Assert.True(EngineLoop.RunUntil(() => GameSettings.DMMObjectsCfg.GetData(self.AIData.role.cosPlayId).englishName == choice, 5));
     }
+
+    [Fact]
+    public void TheBombsCoolDown_IsClearedForGold_AndRefusedWithoutIt() => GameTest.Run(BombCoolDown);
+
+    private static void BombCoolDown()
+    {
+        GameCtrlManager ctrl = Seeking();
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Bomb");
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.Button_BombTips.activeSelf && !GL.HaveBoom, 5));
+        int gold = User.Local.PbCurrency.gold, price = GameSettings.DMMPropertyCfg.GetData(29).value;
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_BombTips");
+        Assert.True(EngineLoop.RunUntil(() => GL.HaveBoom && User.Local.PbCurrency.gold == gold - price, 5));
+
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Bomb");
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.Button_BombTips.activeSelf && !GL.HaveBoom, 5));
+        User.Local.PbCurrency.gold = price - 1;
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_BombTips");
+        Assert.Equal("05133", GameTest.Label("UI Root/Toast(Clone)"));
+        EngineLoop.RunFor(0.5f);
+        Assert.False(GL.HaveBoom);
+    }
 }
