@@ -250,4 +250,27 @@ public class RoundTests
         EngineLoop.RunFor(0.5f);
         Assert.False(GL.HaveBoom);
     }
+
+    [Fact]
+    public void TheSeekersButtons_CrouchAndSwitchBetweenThirdAndFirstPerson() => GameTest.Run(SeekerViews);
+
+    private static void SeekerViews()
+    {
+        GameCtrlManager ctrl = Seeking();
+        Transform camera = ctrl.mainCamera.transform;
+        Assert.Equal(ctrl.cameraLocationThird, camera.localPosition);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Crouch");
+        Assert.True(ctrl.playerCrouchState);
+        Assert.Equal(ctrl.cameraLocationThird.y / 2, camera.localPosition.y, 3);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Crouch");
+        Assert.Equal(ctrl.cameraLocationThird, camera.localPosition);
+
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_FirstPerson");
+        Assert.Equal(GameCtrlManager.OperateMode.FirstPerson_Search, GameCtrlManager.operateMode);
+        Assert.Equal(ctrl.cameraLocationFirst, camera.localPosition);
+        Assert.True(ctrl.ETCControl.Button_ThirdPerson.activeSelf && !ctrl.ETCControl.Button_FirstPerson.activeSelf);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_ThirdPerson");
+        Assert.Equal(GameCtrlManager.OperateMode.ThirdPerson_Search, GameCtrlManager.operateMode);
+        Assert.Equal(ctrl.cameraLocationThird, camera.localPosition);
+    }
 }
