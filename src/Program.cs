@@ -91,5 +91,21 @@ public static class Program
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireRewards(uiRoot);
+    }
+
+    /// <summary>
+    /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items.
+    /// </summary>
+    private static void WireRewards(GameObject uiRoot)
+    {
+        UISignIn signIn = uiRoot.transform.Find("SignInPanel").GetComponent<UISignIn>();
+        signIn.firstReward = new GameObject[7];
+        signIn.cycleReward = new GameObject[7];
+        for (int i = 0; i < 7; i++)
+        {
+            signIn.firstReward[i] = signIn.transform.Find("xinren/award/" + (i + 1) + "/reward").gameObject;
+            signIn.cycleReward[i] = signIn.transform.Find("meiri/award/" + (i + 1) + "/reward").gameObject;
+        }
     }
 }
