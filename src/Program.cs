@@ -95,7 +95,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items.
+    /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items,
+    /// the pop-ups and reward buttons that start hidden.
     /// </summary>
     private static void WireRewards(GameObject uiRoot)
     {
@@ -106,6 +107,11 @@ public static class Program
         {
             signIn.firstReward[i] = signIn.transform.Find("xinren/award/" + (i + 1) + "/reward").gameObject;
             signIn.cycleReward[i] = signIn.transform.Find("meiri/award/" + (i + 1) + "/reward").gameObject;
+        }
+        foreach (string hidden in new[] { "MainPanel/RankList/tishi", "RankListPanel/lastRank", "RankListPanel/rule",
+            "RankListPanel/bg/SV/UIWrap Content/jushu/scene/rail/reward", "RankListPanel/bg/SV/UIWrap Content/cishu/scene/rail/reward" })
+        {
+            uiRoot.transform.Find(hidden).gameObject.SetActive(false);
         }
     }
 }

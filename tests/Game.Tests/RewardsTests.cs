@@ -27,4 +27,37 @@ public class RewardsTests
         Assert.False(Active("UI Root/SignInPanel/xinren/confirm"));
         Assert.True(Active("UI Root/SignInPanel/xinren/confirmed"));
     }
+
+    /// <summary>A returning user already signed in today, so the sign-in window stays shut.</summary>
+    private static UserState SignedUser()
+    {
+        UserState user = GameTest.ReturningUser("Tester");
+        user.LastSign = System.DateTime.Today;
+        user.Profile.userSign.sign = true;
+        return user;
+    }
+
+    [Fact]
+    public void RankList_ShowsTheWinners_AndLastWeeksRankRewardPopsUp() => GameTest.Run(RankList);
+
+    private static void RankList()
+    {
+        UserState alice = GameTest.Server.FindOrCreate("alice");
+        alice.Profile.nickname = "Alice";
+        alice.Profile.userLeaderboard.victoryTimes = 5;
+        UserState user = SignedUser();
+        user.LastVictoryRank = 2;
+        user.Profile.userLeaderboard.victoryState = 1;
+        GameTest.StartToMainMenu();
+
+        EngineLoop.Command("tap UI Root/MainPanel/RankList");
+        const string list = "UI Root/RankListPanel/bg/SV/UIWrap Content/jushu/";
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label(list + "scene/best/name1") == "Alice", 5));
+        Assert.Contains("2", GameTest.Label(list + "selfrank/OnList"));
+        EngineLoop.Command("tap " + list + "scene/rail/reward");
+        Assert.True(GameTest.Label("UI Root/RankListPanel/lastRank/lastRank") == "2名", GameTest.Label("UI Root/RankListPanel/lastRank/lastRank"));
+        EngineLoop.Command("tap UI Root/RankListPanel/lastRank/confirm");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + 2000).ToString(), 5));
+        Assert.True(EngineLoop.RunUntil(() => Active("UI Root/PopWinPanel/sousou"), 5));
+    }
 }
