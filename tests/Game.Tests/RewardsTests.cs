@@ -60,4 +60,32 @@ public class RewardsTests
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + 2000).ToString(), 5));
         Assert.True(EngineLoop.RunUntil(() => Active("UI Root/PopWinPanel/sousou"), 5));
     }
+
+    [Fact]
+    public void Activity_ShowsTheTasks_OpensAReachedChest_AndAGoButtonLeadsToTheSignIn() => GameTest.Run(Activity);
+
+    private static void Activity()
+    {
+        UserState user = SignedUser();
+        user.Day = System.DateTime.Today;
+        user.Profile.userActive.active = 20;
+        user.Profile.userActive.activeTasks[3].progress = 1;
+        user.Profile.userActive.activeTasks[3].state = 1;
+        GameTest.StartToMainMenu();
+        Assert.True(Active("UI Root/MainPanel/activity/red"));
+
+        EngineLoop.Command("tap UI Root/MainPanel/activity");
+        EngineLoop.RunFor(0.2f);
+        Assert.Equal("1/1", GameTest.Label("UI Root/ActivityPanel/infoScroll/3/progress"));
+        Assert.True(Active("UI Root/ActivityPanel/infoScroll/3/done"));
+        Assert.True(Active("UI Root/ActivityPanel/button/0/effect"));
+        EngineLoop.Command("tap UI Root/ActivityPanel/button/0/lock");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + 100).ToString(), 5));
+        Assert.Equal("unlock", GameObject.Find("UI Root/ActivityPanel/button/0/lock").GetComponent<UISprite>().spriteName);
+        Assert.False(Active("UI Root/MainPanel/activity/red"));
+
+        EngineLoop.Command("tap UI Root/ActivityPanel/infoScroll/6/go");
+        EngineLoop.RunFor(0.2f);
+        Assert.True(Active("UI Root/SignInPanel"));
+    }
 }
