@@ -28,6 +28,16 @@ public class RewardsTests
         Assert.True(Active("UI Root/SignInPanel/xinren/confirmed"));
     }
 
+    /// <summary>The text of the last toast shown.</summary>
+    private static string Toast()
+    {
+        string text = null;
+        foreach (Transform child in GameObject.Find("UI Root").transform)
+            if (child.name == "Toast(Clone)")
+                text = child.GetComponentInChildren<UILabel>().text;
+        return text;
+    }
+
     /// <summary>A returning user already signed in today, so the sign-in window stays shut.</summary>
     private static UserState SignedUser()
     {
@@ -87,5 +97,43 @@ public class RewardsTests
         EngineLoop.Command("tap UI Root/ActivityPanel/infoScroll/6/go");
         EngineLoop.RunFor(0.2f);
         Assert.True(Active("UI Root/SignInPanel"));
+    }
+
+    /// <summary>A signed returning user with Christmas socks, on the activities panel.</summary>
+    private static UserState OnChristmasPanel(int socks)
+    {
+        UserState user = SignedUser();
+        user.Christmas.activityValue = socks;
+        GameTest.StartToMainMenu();
+        Assert.True(Active("UI Root/MainPanel/ActivitiesBtn"));
+        EngineLoop.Command("tap UI Root/MainPanel/ActivitiesBtn");
+        EngineLoop.RunFor(0.2f);
+        Assert.Equal("X 10", GameTest.Label("UI Root/ActivitiesPanel/Content/ChristmasPanel/exchange1/SocksIcon/Label"));
+        return user;
+    }
+
+    [Fact]
+    public void ChristmasExchange_WithEnoughSocks_GrantsTheRewardOnce() => GameTest.Run(ChristmasExchange);
+
+    private static void ChristmasExchange()
+    {
+        OnChristmasPanel(15);
+        EngineLoop.Command("tap UI Root/ActivitiesPanel/Content/ChristmasPanel/exchange1/exchangeBtn");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + 500).ToString(), 5));
+        Assert.Equal("07108", Toast());
+        Assert.False(GameObject.Find("UI Root/ActivitiesPanel/Content/ChristmasPanel/exchange1/exchangeBtn").GetComponent<UIButton>().isEnabled);
+    }
+
+    [Fact]
+    public void ChristmasExchange_BelowItsPoint_IsRefusedWithoutAsking() => GameTest.Run(ChristmasRefused);
+
+    private static void ChristmasRefused()
+    {
+        UserState user = OnChristmasPanel(15);
+        EngineLoop.Command("tap UI Root/ActivitiesPanel/Content/ChristmasPanel/exchange2/exchangeBtn");
+        EngineLoop.RunFor(0.5f);
+        Assert.Equal("07106", Toast());
+        Assert.Empty(user.Christmas.rewardIds);
+        Assert.Equal(Server.StartGold, user.Profile.pbCurrency.gold);
     }
 }
