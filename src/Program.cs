@@ -113,5 +113,12 @@ public static class Program
         {
             uiRoot.transform.Find(hidden).gameObject.SetActive(false);
         }
+        // The settings window's tabs: Exchange shows the gift code panel, Set (selected on opening) hides it.
+        Transform control = uiRoot.transform.Find("ControlPanel");
+        control.Find("ExchangePanel").gameObject.AddComponent<UIExchange>();
+        control.Find("ExchangePanel").gameObject.SetActive(false);
+        control.Find("Set").gameObject.AddComponent<UIToggle>().group = 1;
+        control.Find("Exchange").gameObject.AddComponent<UIToggle>().group = 1;
+        control.Find("Exchange").gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find("ExchangePanel").gameObject);
     }
 }

@@ -136,4 +136,28 @@ public class RewardsTests
         Assert.Empty(user.Christmas.rewardIds);
         Assert.Equal(Server.StartGold, user.Profile.pbCurrency.gold);
     }
+
+    [Fact]
+    public void GiftCode_AKnownCodeRewardsOnce_AndAnUnknownOneSaysSo() => GameTest.Run(GiftCode);
+
+    private static void GiftCode()
+    {
+        SignedUser();
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/control");
+        EngineLoop.RunFor(0.2f);
+        EngineLoop.Command("tap UI Root/ControlPanel/Exchange");
+        const string panel = "UI Root/ControlPanel/ExchangePanel/";
+        EngineLoop.Command("type " + panel + "code/text HIDE2026");
+        EngineLoop.Command("tap " + panel + "confirm");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + 500).ToString(), 5));
+        Assert.True(EngineLoop.RunUntil(() => Active("UI Root/PopWinPanel/coins"), 5));
+
+        EngineLoop.Command("tap " + panel + "confirm");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label(panel + "desc") == GameSettings.TORVATRAInformationCfg.GetData(103).english, 5));
+        EngineLoop.Command("type " + panel + "code/text NOSUCH");
+        EngineLoop.Command("tap " + panel + "confirm");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label(panel + "desc") == GameSettings.TORVATRAInformationCfg.GetData(102).english, 5));
+        Assert.Equal((Server.StartGold + 500).ToString(), GameTest.Label("UI Root/MainPanel/money/moneyNum"));
+    }
 }
