@@ -96,7 +96,7 @@ public static class Program
 
     /// <summary>
     /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items,
-    /// the pop-ups and reward buttons that start hidden.
+    /// the pop-ups and reward buttons that start hidden, the rewarded ads on the UI Root.
     /// </summary>
     private static void WireRewards(GameObject uiRoot)
     {
@@ -113,6 +113,7 @@ public static class Program
         {
             uiRoot.transform.Find(hidden).gameObject.SetActive(false);
         }
+        uiRoot.AddComponent<YumiAdvertisement>();
         // The settings window's tabs: Exchange shows the gift code panel, Set (selected on opening) hides it.
         Transform control = uiRoot.transform.Find("ControlPanel");
         control.Find("ExchangePanel").gameObject.AddComponent<UIExchange>();

@@ -160,4 +160,37 @@ public class RewardsTests
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label(panel + "desc") == GameSettings.TORVATRAInformationCfg.GetData(102).english, 5));
         Assert.Equal((Server.StartGold + 500).ToString(), GameTest.Label("UI Root/MainPanel/money/moneyNum"));
     }
+
+    /// <summary>Starts a signed returning user with that many main-menu ads seen today, until an ad is ready.</summary>
+    private static void AdReady(int adsSeen)
+    {
+        UserState user = SignedUser();
+        user.Day = System.DateTime.Today;
+        user.Profile.userStatistics.mainAdvertisementCount = adsSeen;
+        GameTest.StartToMainMenu();
+        Assert.True(EngineLoop.RunUntil(() => UIMain.isInit, 20));
+    }
+
+    [Fact]
+    public void RewardedAd_PlaysAndGrantsTenGold() => GameTest.Run(RewardedAd);
+
+    private static void RewardedAd()
+    {
+        AdReady(0);
+        EngineLoop.Command("tap UI Root/MainPanel/advertisement");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + Server.AdGold).ToString(), 10));
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/AdvertisementPanel/count") == "9/10", 5));
+    }
+
+    [Fact]
+    public void RewardedAd_PastTheDailyCount_IsRefused() => GameTest.Run(AdLimit);
+
+    private static void AdLimit()
+    {
+        AdReady(Tables.Int("Property", 20, "value"));
+        EngineLoop.Command("tap UI Root/MainPanel/advertisement");
+        Assert.Equal("今日已达到最大播放次数", Toast());
+        EngineLoop.RunFor(6f);
+        Assert.Equal(Server.StartGold.ToString(), GameTest.Label("UI Root/MainPanel/money/moneyNum"));
+    }
 }
