@@ -109,7 +109,8 @@ public static class Program
             signIn.cycleReward[i] = signIn.transform.Find("meiri/award/" + (i + 1) + "/reward").gameObject;
         }
         foreach (string hidden in new[] { "MainPanel/RankList/tishi", "RankListPanel/lastRank", "RankListPanel/rule",
-            "RankListPanel/bg/SV/UIWrap Content/jushu/scene/rail/reward", "RankListPanel/bg/SV/UIWrap Content/cishu/scene/rail/reward" })
+            "RankListPanel/bg/SV/UIWrap Content/jushu/scene/rail/reward", "RankListPanel/bg/SV/UIWrap Content/cishu/scene/rail/reward",
+            "NoticePanel/text", "NoticePanel/pages/pagePrefab" })
         {
             uiRoot.transform.Find(hidden).gameObject.SetActive(false);
         }

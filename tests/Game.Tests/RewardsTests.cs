@@ -193,4 +193,44 @@ public class RewardsTests
         EngineLoop.RunFor(6f);
         Assert.Equal(Server.StartGold.ToString(), GameTest.Label("UI Root/MainPanel/money/moneyNum"));
     }
+
+    [Fact]
+    public void Notice_ShowsTheServersPages_TurnedByTheArrows() => GameTest.Run(Notice);
+
+    private static void Notice()
+    {
+        SignedUser();
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/notice");
+        EngineLoop.RunFor(0.2f);
+        Assert.Equal("欢迎来玩躲猫猫！", GameTest.Label("UI Root/NoticePanel/Content/Grid/text(Clone)"));
+        Assert.False(Active("UI Root/NoticePanel/left"));
+        EngineLoop.Command("tap UI Root/NoticePanel/right");
+        EngineLoop.RunFor(0.2f);
+        Assert.Equal(1, UINotice.index);
+        Assert.True(Active("UI Root/NoticePanel/left"));
+        Assert.False(Active("UI Root/NoticePanel/right"));
+        EngineLoop.Command("tap UI Root/NoticePanel/left");
+        Assert.Equal(0, UINotice.index);
+    }
+
+    [Fact]
+    public void Feedback_EmptyTextIsRefused_AndASentOneIsThanked() => GameTest.Run(Feedback);
+
+    private static void Feedback()
+    {
+        UserState user = SignedUser();
+        PlayerPrefs.SetInt("_language", 1);
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/suggest");
+        EngineLoop.RunFor(0.2f);
+        EngineLoop.Command("tap UI Root/SuggestPanel/firstsubmit");
+        Assert.Equal("05011", Toast());
+        EngineLoop.Command("tap UI Root/SuggestPanel/toggle4");
+        EngineLoop.Command("type UI Root/SuggestPanel/suggest/msg More maps please");
+        EngineLoop.Command("tap UI Root/SuggestPanel/firstsubmit");
+        Assert.True(EngineLoop.RunUntil(() => Active("UI Root/FeedbackPanel/first"), 5));
+        Assert.False(Active("UI Root/SuggestPanel"));
+        Assert.Equal(1, user.Profile.userStatistics.feedBackCount);
+    }
 }
