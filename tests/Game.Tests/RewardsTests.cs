@@ -85,7 +85,8 @@ public class RewardsTests
         Assert.True(Active("UI Root/MainPanel/activity/red"));
 
         EngineLoop.Command("tap UI Root/MainPanel/activity");
-        EngineLoop.RunFor(0.2f);
+        EngineLoop.RunFor(1f); // the chests take no tap in the game's first second
+
         Assert.Equal("1/1", GameTest.Label("UI Root/ActivityPanel/infoScroll/3/progress"));
         Assert.True(Active("UI Root/ActivityPanel/infoScroll/3/done"));
         Assert.True(Active("UI Root/ActivityPanel/button/0/effect"));
