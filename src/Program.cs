@@ -98,6 +98,7 @@ public static class Program
         WireMatch(uiRoot);
         WireShop(uiRoot);
         WireMoney(uiRoot);
+        WireRewards(uiRoot);
     }
 
     /// <summary>
@@ -266,5 +267,35 @@ public static class Program
             shop.Find(popup).gameObject.SetActive(false);
         }
         shop.Find("skinPanel/PopWinSkin").gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items,
+    /// the pop-ups and reward buttons that start hidden, the rewarded ads on the UI Root.
+    /// </summary>
+    private static void WireRewards(GameObject uiRoot)
+    {
+        UISignIn signIn = uiRoot.transform.Find("SignInPanel").GetComponent<UISignIn>();
+        signIn.firstReward = new GameObject[7];
+        signIn.cycleReward = new GameObject[7];
+        for (int i = 0; i < 7; i++)
+        {
+            signIn.firstReward[i] = signIn.transform.Find("xinren/award/" + (i + 1) + "/reward").gameObject;
+            signIn.cycleReward[i] = signIn.transform.Find("meiri/award/" + (i + 1) + "/reward").gameObject;
+        }
+        foreach (string hidden in new[] { "MainPanel/RankList/tishi", "RankListPanel/lastRank", "RankListPanel/rule",
+            "RankListPanel/bg/SV/UIWrap Content/jushu/scene/rail/reward", "RankListPanel/bg/SV/UIWrap Content/cishu/scene/rail/reward",
+            "NoticePanel/text", "NoticePanel/pages/pagePrefab" })
+        {
+            uiRoot.transform.Find(hidden).gameObject.SetActive(false);
+        }
+        uiRoot.AddComponent<YumiAdvertisement>();
+        // The settings window's tabs: Exchange shows the gift code panel, Set (selected on opening) hides it.
+        Transform control = uiRoot.transform.Find("ControlPanel");
+        control.Find("ExchangePanel").gameObject.AddComponent<UIExchange>();
+        control.Find("ExchangePanel").gameObject.SetActive(false);
+        control.Find("Set").gameObject.AddComponent<UIToggle>().group = 4;
+        control.Find("Exchange").gameObject.AddComponent<UIToggle>().group = 4;
+        control.Find("Exchange").gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find("ExchangePanel").gameObject);
     }
 }
