@@ -99,6 +99,7 @@ public static class Program
         WireRound(uiRoot);
         WireShop(uiRoot);
         WireMoney(uiRoot);
+        WireRewards(uiRoot);
     }
 
     /// <summary>
@@ -112,12 +113,20 @@ public static class Program
         gameCtrl.SetActive(false);
         GameCtrlManager ctrl = gameCtrl.AddComponent<GameCtrlManager>();
 
+        // The local player is a root of its own (the bomb knows it by its root's name).
+        ctrl.player = EngineLoop.CreateSceneObject("Player");
         ctrl.player.tag = "Player";
         ctrl.player.AddComponent<CharacterController>();
         GameObject camera = ctrl.player.transform.Find("Main Camera").gameObject;
         camera.tag = "MainCamera";
         ctrl.mainCamera = camera.AddComponent<Camera>();
         ctrl.MapLevels = GameObject.Find("Maps");
+        // The ground the maps stand on, for what falls (the bomb); rays pass it (layer 2, Ignore Raycast).
+        GameObject ground = ctrl.MapLevels.transform.Find("Ground").gameObject;
+        ground.layer = 2;
+        BoxCollider groundCollider = ground.AddComponent<BoxCollider>();
+        groundCollider.size = Vector3.one * 1000f;
+        groundCollider.center = Vector3.down * 500f;
 
         // The prefabs the scene held: kept under an inactive holder, so their copies come out active.
         Transform prefabs = gameCtrl.transform.Find("Prefabs");
@@ -147,13 +156,17 @@ public static class Program
         }
         ctrl.bombPrefab = prefabs.Find("Bomb").gameObject;
         ctrl.bombPrefab.AddComponent<MeshRenderer>();
-        ctrl.bombPrefab.AddComponent<BuffBomb>();
+        ctrl.bombPrefab.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+        ctrl.bombPrefab.AddComponent<BuffBomb>().myRigidbody = ctrl.bombPrefab.AddComponent<Rigidbody>();
         ctrl.namePrefab = prefabs.Find("NamePanel").gameObject;
         AutoLookCamera nameTag = ctrl.namePrefab.AddComponent<AutoLookCamera>();
         nameTag.NameLabel = ctrl.namePrefab.transform.Find("name").gameObject.AddComponent<UILabel>();
         ctrl.namePrefab.transform.Find("lv").gameObject.AddComponent<UISprite>();
         nameTag.LevelNumLabel = ctrl.namePrefab.transform.Find("lv/num").gameObject.AddComponent<UILabel>();
         ctrl.arrowBuffPrefab = prefabs.Find("Arrow").gameObject;
+        ctrl.OutLineShader = Shader.Find("OutLine");
+        ctrl.FrozenMat = new Material(Shader.Find("Frozen"));
+        ctrl.TransparentMat = new Material(Shader.Find("Transparent"));
 
         GameObject touch = EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         ETCUIControl controls = touch.AddComponent<ETCUIControl>();
@@ -173,6 +186,7 @@ public static class Program
         Button(controls.Button_Search, ctrl.PlayerSearch);
         Button(controls.Button_Attack, ctrl.ClickHit);
         Button(controls.Button_Bomb, ctrl.ClickThrowBomb).gameObject.AddComponent<TweenScale>();
+        Button(controls.Button_BombTips, ctrl.ClickThrowBomb);
         Button(controls.Button_Trap, ctrl.ClickThrowTrap).gameObject.AddComponent<TweenScale>();
         Button(controls.Button_ThirdPerson, controls.SwitchView);
         Button(controls.Button_FirstPerson, controls.SwitchView);
@@ -194,29 +208,12 @@ public static class Program
     }
 
     /// <summary>
-    /// The round's content of the Game scene: the player a root of its own (named "Player", as the bomb
-    /// knows it), the jump button's axis jumping it, the bomb's body and collider, the button that
-    /// clears the bomb's cool-down, and each map's ground (a collider as wide as the map, its top at
-    /// height 0), the maps off until one is loaded.
+    /// The round's content of the Game scene: the jump button's axis jumps the player.
     /// </summary>
     private static void WireRound(GameObject uiRoot)
     {
         GameCtrlManager ctrl = GameObject.Find("GameCtrl").GetComponent<GameCtrlManager>();
-        ctrl.player.transform.SetParent(null);
-        ctrl.player.name = "Player";
         ctrl.ETCControl.jumpScript.axis.directTransform = ctrl.player.transform;
-        BuffBomb bomb = ctrl.bombPrefab.GetComponent<BuffBomb>();
-        bomb.myRigidbody = ctrl.bombPrefab.AddComponent<Rigidbody>();
-        ctrl.bombPrefab.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
-        Button(ctrl.ETCControl.Button_BombTips, ctrl.ClickThrowBomb);
-        foreach (RowDataBase row in GameSettings.DMMMapCfg.datas.Values)
-        {
-            Transform map = ctrl.MapLevels.transform.Find(((MapCfgRowData)row).name);
-            BoxCollider ground = map.Find("ground").gameObject.AddComponent<BoxCollider>();
-            ground.size = Vector3.one * 2000f;
-            ground.center = new Vector3(0f, -1000f, 0f);
-            map.gameObject.SetActive(false);
-        }
     }
 
     /// <summary>A touch button of the controls, calling the action when pressed.</summary>
@@ -293,5 +290,35 @@ public static class Program
             shop.Find(popup).gameObject.SetActive(false);
         }
         shop.Find("skinPanel/PopWinSkin").gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items,
+    /// the pop-ups and reward buttons that start hidden, the rewarded ads on the UI Root.
+    /// </summary>
+    private static void WireRewards(GameObject uiRoot)
+    {
+        UISignIn signIn = uiRoot.transform.Find("SignInPanel").GetComponent<UISignIn>();
+        signIn.firstReward = new GameObject[7];
+        signIn.cycleReward = new GameObject[7];
+        for (int i = 0; i < 7; i++)
+        {
+            signIn.firstReward[i] = signIn.transform.Find("xinren/award/" + (i + 1) + "/reward").gameObject;
+            signIn.cycleReward[i] = signIn.transform.Find("meiri/award/" + (i + 1) + "/reward").gameObject;
+        }
+        foreach (string hidden in new[] { "MainPanel/RankList/tishi", "RankListPanel/lastRank", "RankListPanel/rule",
+            "RankListPanel/bg/SV/UIWrap Content/jushu/scene/rail/reward", "RankListPanel/bg/SV/UIWrap Content/cishu/scene/rail/reward",
+            "NoticePanel/text", "NoticePanel/pages/pagePrefab" })
+        {
+            uiRoot.transform.Find(hidden).gameObject.SetActive(false);
+        }
+        uiRoot.AddComponent<YumiAdvertisement>();
+        // The settings window's tabs: Exchange shows the gift code panel, Set (selected on opening) hides it.
+        Transform control = uiRoot.transform.Find("ControlPanel");
+        control.Find("ExchangePanel").gameObject.AddComponent<UIExchange>();
+        control.Find("ExchangePanel").gameObject.SetActive(false);
+        control.Find("Set").gameObject.AddComponent<UIToggle>().group = 4;
+        control.Find("Exchange").gameObject.AddComponent<UIToggle>().group = 4;
+        control.Find("Exchange").gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find("ExchangePanel").gameObject);
     }
 }

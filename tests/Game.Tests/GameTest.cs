@@ -68,7 +68,7 @@ public static class GameTest
         return user;
     }
 
-    /// <summary>Starts the game and waits until the main menu shows, logged in.</summary>
+    /// <summary>Starts the game and waits until the main menu shows, logged in, with the loading screen gone.</summary>
     public static void StartToMainMenu()
     {
         Program.Start();

@@ -45,9 +45,15 @@ public class MatchTests
     private static void FrozenRound()
     {
         Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 3; Server.ResultSeconds = 30; Server.IceSeconds = 30;
+        GameTest.Server.FrozenClosedSeconds = 3;
         GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
 
+        // The frozen mode opens in 3 s: until then its button counts down and takes no touches.
+        EngineLoop.Command("tap UI Root/MainPanel/frozenGame");
+        EngineLoop.RunFor(0.5f);
+        Assert.True(GameObject.Find("UI Root/MainPanel/frozenGame/close") != null && GameObject.Find("UI Root/MainPanel/waitmatching") == null);
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/MainPanel/frozenGame/close") == null, 5));
         EngineLoop.Command("tap UI Root/MainPanel/frozenGame");
         Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
         Assert.Equal(GameMode.Freezing, GameCtrlManager.gameMode);
@@ -140,7 +146,7 @@ public class MatchTests
 
     private static void Leaving()
     {
-        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 60; Server.IdleSeconds = 1;
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 60; Server.IdleSeconds = 0;
         UserState user = GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
 
@@ -159,5 +165,33 @@ public class MatchTests
         UIGame.warningTime = 0.5f;
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 10));
         Assert.DoesNotContain(GameTest.Server.Rooms.Values, r => r.Members.Contains(user));
+    }
+
+    [Fact]
+    public void ASilentGameplayLink_ShowsTheReconnectPanel_AndRejoinsTheRoom_AndAServerGoneForGoodShowsTheDisconnectPanel() => GameTest.Run(Reconnect);
+
+    private static void Reconnect()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 120;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 10));
+
+        // No heartbeat reply for more than 8 s: the client drops the link, reconnects and is back in its room.
+        GameTest.Server.AnswerPings = false;
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ReconnectPanel.activeSelf, 12));
+        GameTest.Server.AnswerPings = true;
+        Assert.True(EngineLoop.RunUntil(() => !UIMgr.GetInstance().ReconnectPanel.activeSelf, 10));
+        Assert.True(GL.isReconnect);
+        Assert.Equal(GameCtrlManager.GameState.GameSearch, GameCtrlManager.gameState);
+        Assert.Equal(6, GameCtrlManager.Instance.AllTeamMates.Count);
+
+        // The server gone: after 20 s of trying, the disconnect panel.
+        GameTest.Server.Stop();
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ReconnectPanel.activeSelf, 5));
+        EngineLoop.RunFor(18);
+        Assert.False(UIMgr.GetInstance().DisconPanel.activeSelf);
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().DisconPanel.activeSelf && !UIMgr.GetInstance().ReconnectPanel.activeSelf, 5));
     }
 }

@@ -3,137 +3,248 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
+// Inside a running round: each from the player's controls, answered by the server stand-in.
 public class RoundTests
 {
-    private static GameCtrlManager Ctrl { get { return GameCtrlManager.Instance; } }
-
-    /// <summary>From the start into a quick match's round in the given role (a seeker after a short first
-    /// round as a hider), until the seekers' phase or, for a hider, its hiding phase.</summary>
-    private static void IntoRound(int role, string match = "classicalGame", int hide = 60, int search = 60)
+    /// <summary>From the start into a classic quick match, until the given phase of the first round (the user hides).</summary>
+    private static GameCtrlManager Round(GameCtrlManager.GameState state, int hideSeconds = 30, int searchSeconds = 60)
     {
-        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.ResultSeconds = 1;
-        Server.HideSeconds = role == 1 ? hide : 1; Server.SearchSeconds = role == 1 ? search : 1;
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = hideSeconds; Server.SearchSeconds = searchSeconds;
         GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
-        EngineLoop.Command("tap UI Root/MainPanel/" + match);
-        if (role == 2)
-        {
-            Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
-            Server.SearchSeconds = search;
-        }
-        Assert.True(EngineLoop.RunUntil(() => Ctrl.playerRoleType == role && (role == 1 ? GameCtrlManager.canControlPlayer
-            : GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch && GameCtrlManager.canControlPlayer), 20));
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == state, 15));
+        return GameCtrlManager.Instance;
+    }
+
+    /// <summary>The same, played through a short first round, into the seekers' phase of the second, where the user seeks.</summary>
+    private static GameCtrlManager Seeking()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 1; Server.ResultSeconds = 1;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
+        Server.SearchSeconds = 60;
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch
+            && GameCtrlManager.Instance.playerRoleType == 2, 15));
+        return GameCtrlManager.Instance;
+    }
+
+    /// <summary>Puts a live hider's model on the line of the seeker's hit, that far from the seeker's model.</summary>
+    private static CharacterBase HiderOnTheHitLine(GameCtrlManager ctrl, float distance, CharacterBase hider = null)
+    {
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Vector3 model = ctrl.realityPlayerObj.transform.position, point = ray.origin;
+        while (Vector3.Distance(point, model) < distance || Vector3.Dot(point - model, ray.direction) < 0)
+            point += ray.direction.normalized * 0.05f;
+        hider = hider ?? ctrl.HideTeamMates.Find(h => h.activeInHierarchy && !h.GetComponent<CharacterBase>().AIData.isDeath).GetComponent<CharacterBase>();
+        hider.transform.position = point;
+        return hider;
     }
 
     [Fact]
-    public void TheStickMovesTheSeeker_ItsPositionIsSent_AJumpLands_AndCrouchingLowersTheView() => GameTest.Run(Moving);
+    public void TheJoystick_MovesTheHider_AndSendsItsPosition_AndLockingLeavesTheModelWhereItIs() => GameTest.Run(Moving);
 
     private static void Moving()
     {
-        IntoRound(2);
-        Vector3 start = Ctrl.player.transform.position;
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Vector3 start = ctrl.player.transform.position;
         EngineLoop.Command("stick 0 1");
-        EngineLoop.RunFor(1f);
-        EngineLoop.Command("stick 0 0");
-        EngineLoop.RunFor(0.3f);
-        Vector3 moved = Ctrl.player.transform.position;
-        Assert.True((moved - start).magnitude > 0.5f);
-        Assert.InRange(GL.pos.p3, (int)(moved.z * 100) - 50, (int)(moved.z * 100) + 1);
-
-        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Jump");
-        EngineLoop.RunFor(0.2f);
-        Assert.True(Ctrl.player.transform.position.y > moved.y);
-        Assert.True(EngineLoop.RunUntil(() => Mathf.Abs(Ctrl.player.transform.position.y - moved.y) < 0.01f, 3));
-
-        float eye = Ctrl.mainCamera.transform.localPosition.y;
-        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Crouch");
-        Assert.Equal(eye / 2, Ctrl.mainCamera.transform.localPosition.y, 3);
-        Assert.True(Ctrl.playerAni.GetBool("isDown"));
-    }
-
-    [Fact]
-    public void ASeekersHit_WithinFourUnits_KillsTheHider_AndTheNextHitWaitsASecond() => GameTest.Run(Attack);
-
-    private static void Attack()
-    {
-        IntoRound(2);
-        GameObject hider = Ctrl.HideTeamMates.First(h => h != null);
-        string id = hider.GetComponent<CharacterBase>().AIData.id;
-        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        int gold = User.Local.PbCurrency.gold;
-
-        // Farther than 4 units from the seeker: no hit. Within the second after a tap, no hit is made.
-        hider.transform.position = ray.origin + ray.direction * 12f;
-        EngineLoop.Command("tap UI Root/GamePanel/attack");
-        EngineLoop.RunFor(0.3f);
-        Assert.False(User.Local.UsersDict[id].isDeath);
-        hider.transform.position = ray.origin + ray.direction * 3f;
-        EngineLoop.Command("tap UI Root/GamePanel/attack");
         EngineLoop.RunFor(0.5f);
-        Assert.False(User.Local.UsersDict[id].isDeath);
+        EngineLoop.Command("stick 0 0");
+        Assert.True(Vector3.Distance(start, ctrl.player.transform.position) > 0.5f);
+        Assert.InRange(GL.pos.p3, (int)(start.z * 100) + 50, (int)(ctrl.player.transform.position.z * 100));
 
-        // A second later, within 4 units: the hider dies, the seeker earns its gold.
-        EngineLoop.RunFor(0.6f);
-        EngineLoop.Command("tap UI Root/GamePanel/attack");
-        Assert.True(EngineLoop.RunUntil(() => User.Local.UsersDict[id].isDeath && hider == null, 5));
-        Assert.True(EngineLoop.RunUntil(() => User.Local.PbCurrency.gold == gold + Server.KillGold, 5));
-
-        // The first person view: the camera moves to the eyes.
-        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_FirstPerson");
-        Assert.Equal(GameCtrlManager.OperateMode.FirstPerson_Search, GameCtrlManager.operateMode);
-        Assert.True(Ctrl.ETCControl.Button_ThirdPerson.activeSelf);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Lock");
+        Assert.True(ctrl.isLock && ctrl.ETCControl.Button_Unlock.activeSelf);
+        Vector3 model = ctrl.realityPlayerObj.transform.position;
+        EngineLoop.Command("stick 1 0");
+        EngineLoop.RunFor(0.3f);
+        EngineLoop.Command("stick 0 0");
+        Assert.Equal(model, ctrl.realityPlayerObj.transform.position);
     }
 
     [Fact]
-    public void AHider_LocksAndUnlocks_TakesAnotherObjectForGold_AndPicksInTheForcedChange() => GameTest.Run(Disguise);
+    public void TheChangeButton_DisguisesTheHiderAsAnotherObject_ForGold() => GameTest.Run(Disguise);
 
     private static void Disguise()
     {
-        IntoRound(1, hide: 2, search: 10);
-        string me = User.Local.PrimaryKey;
-        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Lock");
-        Assert.True(Ctrl.isLock && Ctrl.ETCControl.Button_Unlock.activeSelf && !GameCtrlManager.canControlPlayer);
-        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Unlock");
-        Assert.True(!Ctrl.isLock && Ctrl.ETCControl.Button_Lock.activeSelf && GameCtrlManager.canControlPlayer);
-
-        int shape = User.Local.UsersDict[me].role.cosPlayId, gold = User.Local.PbCurrency.gold;
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        CharacterBase self = ctrl.realityPlayerObj.GetComponent<CharacterBase>();
+        int shape = self.AIData.role.cosPlayId, gold = User.Local.PbCurrency.gold;
         EngineLoop.Command("tap UI Root/GamePanel/change");
-        Assert.True(EngineLoop.RunUntil(() => User.Local.UsersDict[me].role.cosPlayId != shape && User.Local.PbCurrency.gold == gold - Server.ChangeGold, 5));
-        Assert.True(Ctrl.AllTeamMates[me].GetRoleModel().name.StartsWith(GameSettings.DMMObjectsCfg.GetData(User.Local.UsersDict[me].role.cosPlayId).prefabName.ToString()));
-
-        // The forced change: another choice for gold, then the second object is taken.
-        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ChangePanel.activeSelf, 15));
-        gold = User.Local.PbCurrency.gold;
-        EngineLoop.Command("tap UI Root/ChangePanel/submit");
-        Assert.True(EngineLoop.RunUntil(() => User.Local.PbCurrency.gold == gold - GameSettings.DMMPropertyCfg.GetData(12).value, 5));
-        EngineLoop.RunFor(0.5f);
-        string second = GameTest.Label("UI Root/ChangePanel/1/name");
-        EngineLoop.Command("tap UI Root/ChangePanel/1");
-        Assert.False(UIMgr.GetInstance().ChangePanel.activeSelf);
-        Assert.True(EngineLoop.RunUntil(() => GameSettings.DMMObjectsCfg.GetData(User.Local.UsersDict[me].role.cosPlayId).englishName == second, 5), second + "/" + GameSettings.DMMObjectsCfg.GetData(User.Local.UsersDict[me].role.cosPlayId).englishName + "/" + GameSettings.DMMObjectsCfg.GetData(Ctrl.AllTeamMates[me].AIData.role.cosPlayId).englishName + GameTest.Label("UI Root/ChangePanel/0/name") + GameTest.Label("UI Root/ChangePanel/2/name"));
+        Assert.True(EngineLoop.RunUntil(() => self.AIData.role.cosPlayId != shape, 5));
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold - Server.ChangeGold).ToString(), 5));
+        Assert.Equal(GameSettings.DMMObjectsCfg.GetData(self.AIData.role.cosPlayId).prefabName.ToString() + "(Clone)", self.GetRoleModel().name);
     }
 
     [Fact]
-    public void ABomb_ClearsItsCooldownForGold_AndWithoutGoldTheToastRefuses() => GameTest.Run(Bomb);
+    public void ASeekersHit_ReachesFourUnits_AndWaitsASecond_AndTheHiderItReachesDies() => GameTest.Run(Hitting);
 
-    private static void Bomb()
+    private static void Hitting()
     {
-        IntoRound(2);
-        int price = GameSettings.DMMPropertyCfg.GetData(29).value;
-        Assert.True(EngineLoop.RunUntil(() => GL.HaveBoom, 3));
+        GameCtrlManager ctrl = Seeking();
+        CharacterBase near = HiderOnTheHitLine(ctrl, 3);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        Assert.True(EngineLoop.RunUntil(() => !ctrl.AllTeamMates.ContainsKey(near.AIData.id), 5));
+
+        // Within the second after a hit, a tap does nothing; past 4 units, a hit reaches no one.
+        CharacterBase next = HiderOnTheHitLine(ctrl, 3);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        EngineLoop.RunFor(0.5f);
+        Assert.True(ctrl.AllTeamMates.ContainsKey(next.AIData.id));
+        HiderOnTheHitLine(ctrl, 5, next);
+        EngineLoop.RunFor(0.6f);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        Assert.Equal("05012", GameTest.Label("UI Root/Toast(Clone)"));
+        EngineLoop.RunFor(0.5f);
+        Assert.True(ctrl.AllTeamMates.ContainsKey(next.AIData.id));
+    }
+
+    [Fact]
+    public void ABomb_KillsTheHidersWithinSixUnitsInSight_WhereItLands() => GameTest.Run(Bombing);
+
+    private static void Bombing()
+    {
+        GameCtrlManager ctrl = Seeking();
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Bomb");
-        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Bomb(Clone)") != null, 3));
-        BuffBomb bomb = GameObject.Find("Bomb(Clone)").GetComponent<BuffBomb>();
-        Assert.True(EngineLoop.RunUntil(() => bomb.isExplosion, 5));
-        Assert.True(EngineLoop.RunUntil(() => !GL.HaveBoom && Ctrl.ETCControl.Button_BombTips.activeSelf, 3));
-        EngineLoop.RunFor(1f);
-        int gold = User.Local.PbCurrency.gold;
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Bomb(Clone)") != null, 5));
+
+        // It falls straight down at p: one hider 4 units off, one 7, one 4 behind a wall.
+        GameObject bomb = GameObject.Find("Bomb(Clone)");
+        Vector3 p = ctrl.player.transform.position + new Vector3(0, 1, 10);
+        bomb.transform.position = p;
+        bomb.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        CharacterBase[] hiders = ctrl.HideTeamMates.FindAll(h => h.activeInHierarchy).ConvertAll(h => h.GetComponent<CharacterBase>()).ToArray();
+        hiders[0].transform.position = new Vector3(p.x + 4, 0, p.z);
+        hiders[1].transform.position = new Vector3(p.x + 7, 0, p.z);
+        hiders[2].transform.position = new Vector3(p.x - 4, 0, p.z);
+        GameObject wall = new GameObject("wall");
+        wall.layer = 14;
+        wall.AddComponent<BoxCollider>();
+        wall.transform.position = new Vector3(p.x - 2, 0.3f, p.z);
+
+        Assert.True(EngineLoop.RunUntil(() => !ctrl.AllTeamMates.ContainsKey(hiders[0].AIData.id), 5));
+        EngineLoop.RunFor(0.5f);
+        Assert.True(ctrl.AllTeamMates.ContainsKey(hiders[1].AIData.id) && ctrl.AllTeamMates.ContainsKey(hiders[2].AIData.id));
+    }
+
+    [Fact]
+    public void AFrozenHider_IsRescuedByALiveTeammateWithinOneAndAHalfUnits() => GameTest.Run(Rescuing);
+
+    private static void Rescuing()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 60; Server.IceSeconds = 3;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/frozenGame");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
+        GameCtrlManager ctrl = GameCtrlManager.Instance;
+        CharacterBase frozen = null;
+        Assert.True(EngineLoop.RunUntil(() => (frozen = ctrl.HideTeamMates.ConvertAll(h => h.GetComponent<CharacterBase>()).Find(c => c.AIData.isDeath)) != null, 8));
+        CharacterBase mate = ctrl.HideTeamMates.ConvertAll(h => h.GetComponent<CharacterBase>()).Find(c => !c.AIData.isDeath && c.AIData.ai.aiType != 0);
+
+        foreach (NavMeshAgent walk in new[] { mate.GetComponent<NavMeshAgent>(), frozen.GetComponent<NavMeshAgent>() })
+            if (walk != null) walk.enabled = false;   // both stay where they are put
+        mate.transform.position = frozen.transform.position + new Vector3(2, 0, 0);
+        EngineLoop.RunFor(1.2f);
+        Assert.True(frozen.AIData.isDeath);
+        mate.transform.position = frozen.transform.position + new Vector3(1.2f, 0, 0);
+        Assert.True(EngineLoop.RunUntil(() => !frozen.AIData.isDeath, 3));
+        Assert.True(EngineLoop.RunUntil(() => User.Local.RankHideUsers.Exists(u => u.id == mate.AIData.id && u.killNum == 1), 3));
+    }
+
+    [Fact]
+    public void ABuffWalkedOnto_IsPickedUp_AndTheSpeedAndTrapEffectsLastTheirTime() => GameTest.Run(Buffs);
+
+    private static void Buffs()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.BuffsObject.Count > 0, 5));
+        BuffItem buff = null;
+        foreach (GameObject b in ctrl.BuffsObject.Values)
+            if (GameSettings.DMMBuffCfg.GetData(b.GetComponent<BuffItem>().buffData.buffId).style != 2)
+                buff = b.GetComponent<BuffItem>();
+        buff.transform.position = ctrl.realityPlayerObj.transform.position + new Vector3(0.8f, 0, 0);
+        Assert.True(EngineLoop.RunUntil(() => buff == null, 3));
+
+        // The picked effects on the local player, as the pick-up's echo (3024) starts them.
+        float speed = ctrl.ETCControl.JoystickMove.axisX.speed;
+        foreach (int effect in new[] { 140004, 140012 })
+        {
+            User.Local.Buffers["test" + effect] = new com.dorsavik.protobuf.PBBuffPosition { id = "test" + effect, buffId = effect };
+            GL.buffInfo = new com.dorsavik.protobuf.C2SPickBuff { userId = User.Local.PrimaryKey, buffId = "test" + effect };
+            ctrl.ListenerPickAction(DorsaVik.ProtocolEnum.S2C_PICK_ACTION);
+        }
+        CharacterController body = ctrl.player.GetComponent<CharacterController>();
+        Assert.Equal(speed + GameSettings.DMMBuffCfg.GetData(140004).add, ctrl.ETCControl.JoystickMove.axisX.speed);
+        Assert.False(body.enabled || ctrl.ETCControl.JoystickMove.activated);
+        EngineLoop.RunFor(2.8f);
+        Assert.False(body.enabled);
+        EngineLoop.RunFor(0.4f);
+        Assert.True(body.enabled && ctrl.ETCControl.JoystickMove.activated);
+        Assert.Equal(speed + GameSettings.DMMBuffCfg.GetData(140004).add, ctrl.ETCControl.JoystickMove.axisX.speed);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.JoystickMove.axisX.speed == speed, 2.2f));
+    }
+
+    [Fact]
+    public void ASeekerOutOfHp_Dies_AndTheSearchButtonCyclesItsViewThroughTheHiders() => GameTest.Run(Spectating);
+
+    private static void Spectating()
+    {
+        GameCtrlManager ctrl = Seeking();
+        // Five hits on the scenery cost its five hp.
+        GameObject scenery = new GameObject("scenery");
+        scenery.AddComponent<BoxCollider>();
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        scenery.transform.position = ray.origin + ray.direction.normalized * (Vector3.Distance(ray.origin, ctrl.realityPlayerObj.transform.position) + 1);
+        for (int i = 0; i < Server.SeekerHp && !ctrl.playerIsDeath; i++)
+        {
+            EngineLoop.Command("tap UI Root/GamePanel/attack");
+            EngineLoop.RunFor(1.05f);
+        }
+        Assert.True(EngineLoop.RunUntil(() => ctrl.playerIsDeath && ctrl.ETCControl.Button_Search.activeSelf, 3));
+
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Search");
+        Vector3 first = ctrl.player.transform.position;
+        Assert.True(Vector3.Distance(first, ctrl.HideTeamMates[0].transform.position) < 3);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Search");
+        Assert.True(Vector3.Distance(ctrl.player.transform.position, ctrl.HideTeamMates[1].transform.position) < 3);
+    }
+
+    [Fact]
+    public void TheForcedChange_OffersThreeObjects_ARerollForGold_AndTheChosenOneDisguisesTheHider() => GameTest.Run(ForcedChange);
+
+    private static void ForcedChange()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1, 5);
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ChangePanel.activeSelf, 10));
+        int gold = User.Local.PbCurrency.gold, reroll = GameSettings.DMMPropertyCfg.GetData(12).value;
+        EngineLoop.Command("tap UI Root/ChangePanel/submit");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold - reroll).ToString(), 5));
+
+        string choice = GameTest.Label("UI Root/ChangePanel/1/name");
+        EngineLoop.Command("tap UI Root/ChangePanel/1");
+        Assert.False(UIMgr.GetInstance().ChangePanel.activeSelf);
+        CharacterBase self = ctrl.realityPlayerObj.GetComponent<CharacterBase>();
+        Assert.True(EngineLoop.RunUntil(() => GameSettings.DMMObjectsCfg.GetData(self.AIData.role.cosPlayId).englishName == choice, 5));
+    }
+
+    [Fact]
+    public void TheBombsCoolDown_IsClearedForGold_AndRefusedWithoutIt() => GameTest.Run(BombCoolDown);
+
+    private static void BombCoolDown()
+    {
+        GameCtrlManager ctrl = Seeking();
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Bomb");
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.Button_BombTips.activeSelf && !GL.HaveBoom, 5));
+        int gold = User.Local.PbCurrency.gold, price = GameSettings.DMMPropertyCfg.GetData(29).value;
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_BombTips");
         Assert.True(EngineLoop.RunUntil(() => GL.HaveBoom && User.Local.PbCurrency.gold == gold - price, 5));
 
-        // Without the gold: the toast, the cooldown stays.
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Bomb");
-        Assert.True(EngineLoop.RunUntil(() => !GL.HaveBoom, 5));
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.Button_BombTips.activeSelf && !GL.HaveBoom, 5));
         User.Local.PbCurrency.gold = price - 1;
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_BombTips");
         Assert.Equal("05133", GameTest.Label("UI Root/Toast(Clone)"));
@@ -142,146 +253,89 @@ public class RoundTests
     }
 
     [Fact]
-    public void ABombKills_TheHidersWithinSixUnitsInSight_NotThoseFartherOrBehindAWall() => GameTest.Run(BombRange);
+    public void TheSeekersButtons_CrouchAndSwitchBetweenThirdAndFirstPerson() => GameTest.Run(SeekerViews);
 
-    private static void BombRange()
+    private static void SeekerViews()
     {
-        IntoRound(2);
-        GameObject[] hiders = Ctrl.HideTeamMates.Where(h => h != null).Take(3).ToArray();
-        string[] ids = hiders.Select(h => h.GetComponent<CharacterBase>().AIData.id).ToArray();
-        Vector3 spot = Ctrl.player.transform.position + new Vector3(30, 0, 30);
-        hiders[0].transform.position = spot + new Vector3(5, 0, 0);
-        hiders[1].transform.position = spot + new Vector3(-7, 0, 0);
-        hiders[2].transform.position = spot + new Vector3(0, 0, 5);
-        GameObject wall = new GameObject("wall");
-        wall.layer = 14;
-        wall.AddComponent<BoxCollider>().size = Vector3.one * 2;
-        wall.transform.position = spot + new Vector3(0, 0, 2.5f);
-        foreach (GameObject h in hiders)
-            h.GetComponent<CharacterBase>().enabled = false;
+        GameCtrlManager ctrl = Seeking();
+        Transform camera = ctrl.mainCamera.transform;
+        Assert.Equal(ctrl.cameraLocationThird, camera.localPosition);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Crouch");
+        Assert.True(ctrl.playerCrouchState);
+        Assert.Equal(ctrl.cameraLocationThird.y / 2, camera.localPosition.y, 3);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Crouch");
+        Assert.Equal(ctrl.cameraLocationThird, camera.localPosition);
 
-        Ctrl.ThrowBomb(User.Local.PrimaryKey, spot + Vector3.up, Vector3.zero, Vector3.zero);
-        Assert.True(EngineLoop.RunUntil(() => User.Local.UsersDict[ids[0]].isDeath, 8));
-        EngineLoop.RunFor(0.5f);
-        Assert.False(User.Local.UsersDict[ids[1]].isDeath);
-        Assert.False(User.Local.UsersDict[ids[2]].isDeath);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_FirstPerson");
+        Assert.Equal(GameCtrlManager.OperateMode.FirstPerson_Search, GameCtrlManager.operateMode);
+        Assert.Equal(ctrl.cameraLocationFirst, camera.localPosition);
+        Assert.True(ctrl.ETCControl.Button_ThirdPerson.activeSelf && !ctrl.ETCControl.Button_FirstPerson.activeSelf);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_ThirdPerson");
+        Assert.Equal(GameCtrlManager.OperateMode.ThirdPerson_Search, GameCtrlManager.operateMode);
+        Assert.Equal(ctrl.cameraLocationThird, camera.localPosition);
     }
 
     /// <summary>Holds the stick forward, the player turned toward the target, until the condition holds.</summary>
-    private static bool WalkTo(Transform target, System.Func<bool> done, float seconds)
+    private static bool WalkTo(GameCtrlManager ctrl, Transform target, System.Func<bool> done, float seconds)
     {
         EngineLoop.Command("stick 0 1");
         bool reached = EngineLoop.RunUntil(() =>
         {
-            Vector3 to = target.position - Ctrl.player.transform.position;
-            Ctrl.player.transform.forward = new Vector3(to.x, 0, to.z);
-            return done();
+            if (done())
+                return true;
+            Vector3 to = target.position - ctrl.player.transform.position;
+            ctrl.player.transform.forward = new Vector3(to.x, 0, to.z);
+            return false;
         }, seconds);
         EngineLoop.Command("stick 0 0");
         return reached;
     }
 
     [Fact]
-    public void WalkingOntoASpeedBuff_PicksItUp_AndSpeedsTheHiderForItsFiveSeconds() => GameTest.Run(SpeedBuff);
+    public void TheJumpButton_LiftsTheHider_AndItLandsWhereItStood() => GameTest.Run(Jumping);
 
-    private static void SpeedBuff()
+    private static void Jumping()
     {
-        Server.BuffKinds.Add(140004);
-        IntoRound(1);
-        float speed = Ctrl.ETCControl.JoystickMove.axisY.speed;
-        GameObject buff = Ctrl.BuffsObject.Values.OrderBy(b => (b.transform.position - Ctrl.player.transform.position).magnitude).First();
-        Assert.True(WalkTo(buff.transform, () => buff == null, 10));
-        Assert.Equal(speed + GameSettings.DMMBuffCfg.GetData(140004).add, Ctrl.ETCControl.JoystickMove.axisY.speed);
-        EngineLoop.RunFor(4.5f);
-        Assert.NotEqual(speed, Ctrl.ETCControl.JoystickMove.axisY.speed);
-        EngineLoop.RunFor(1f);
-        Assert.Equal(speed, Ctrl.ETCControl.JoystickMove.axisY.speed);
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Vector3 start = ctrl.player.transform.position;
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Jump");
+        EngineLoop.RunFor(0.2f);
+        Assert.True(ctrl.player.transform.position.y > start.y + 0.5f);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.player.transform.position == start, 3));
     }
 
     [Fact]
-    public void AHiderOnATrapBuff_IsHeldThreeSeconds_GetsATrap_AndPlacesIt() => GameTest.Run(Trap);
+    public void AHiderOnATrapBuff_GetsATrap_AndTheTrapButtonPlacesItAtItsFeet() => GameTest.Run(Trap);
 
     private static void Trap()
     {
         Server.BuffKinds.Add(140012);
-        IntoRound(1);
-        GameObject buff = Ctrl.BuffsObject.Values.First();
-        Assert.True(WalkTo(buff.transform, () => buff == null, 10));
-        Assert.False(Ctrl.ETCControl.JoystickMove.activated);
-        Assert.True(EngineLoop.RunUntil(() => Ctrl.ETCControl.Button_Trap.activeSelf, 3));
-        EngineLoop.RunFor(2.5f);
-        Assert.False(Ctrl.ETCControl.JoystickMove.activated);
-        EngineLoop.RunFor(0.6f);
-        Assert.True(Ctrl.ETCControl.JoystickMove.activated);
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.BuffsObject.Count > 0 && GameCtrlManager.canControlPlayer, 5));
+        GameObject buff = ctrl.BuffsObject.Values.OrderBy(b => (b.transform.position - ctrl.player.transform.position).magnitude).First();
+        Assert.True(WalkTo(ctrl, buff.transform, () => buff == null, 10));
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.Button_Trap.activeSelf, 3));
 
-        int buffs = Ctrl.BuffsObject.Count;
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Trap");
-        Assert.True(EngineLoop.RunUntil(() => Ctrl.BuffsObject.Count == buffs + 1 && !Ctrl.ETCControl.Button_Trap.activeSelf, 5));
-        GameObject trap = Ctrl.BuffsObject.Values.Last();
-        Assert.True((trap.transform.position - Ctrl.player.transform.position).magnitude < 0.01f);
+        Assert.True(EngineLoop.RunUntil(() => GL.buffPos != null && ctrl.BuffsObject.ContainsKey(GL.buffPos.id) && !ctrl.ETCControl.Button_Trap.activeSelf, 5));
+        Assert.True((ctrl.BuffsObject[GL.buffPos.id].transform.position - ctrl.player.transform.position).magnitude < 0.05f);
     }
 
     [Fact]
-    public void AFrozenTeammate_IsRescuedOnlyWithinOneAndAHalfUnits() => GameTest.Run(Rescue);
+    public void ACaughtHider_HoldsThePlayerList_AndTheRankingsPutTheSeekerWhoCaughtItFirst() => GameTest.Run(Caught);
 
-    private static void Rescue()
+    private static void Caught()
     {
-        Server.IceSeconds = 2;
-        IntoRound(1, "frozenGame", hide: 4, search: 40);
-        string me = User.Local.PrimaryKey;
-        GameObject mate = Ctrl.HideTeamMates.Last(h => h.GetComponent<CharacterBase>().AIData.id != me);
-        CharacterBase ice = mate.GetComponent<CharacterBase>();
-        System.Func<float> apart = () => (Ctrl.realityPlayerObj.transform.position - mate.transform.position).magnitude;
-
-        // Two units from the teammate that freezes first, by the time the seekers start (their AIs hunt what moves).
-        Assert.True(EngineLoop.RunUntil(() =>
-        {
-            if (apart() > 2.3f)
-                WalkTo(mate.transform, () => apart() < 2f, 4);
-            return GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch;
-        }, 8));
-        // The other hiders hide far from it, and the seekers search far away.
-        int away = 0;
-        foreach (GameObject other in Ctrl.HideTeamMates.Where(h => h != mate && h != Ctrl.realityPlayerObj).Concat(Ctrl.SearchTeamMates))
-            other.transform.position = mate.transform.position + new Vector3(30, 0, 5 * away++);
-        Assert.True(EngineLoop.RunUntil(() => ice.AIData.isDeath, 4));
-        EngineLoop.RunFor(1.5f);
-        Assert.True(ice.AIData.isDeath && apart() > 1.5f);
-
-        // Within one and a half units: rescued.
-        Assert.True(WalkTo(mate.transform, () => apart() < 1.4f, 2));
-        Assert.True(EngineLoop.RunUntil(() => !ice.AIData.isDeath, 3));
-        Assert.False(User.Local.UsersDict[me].isDeath);
-    }
-
-    [Fact]
-    public void ACaughtHider_CyclesTheHidersToWatch_HoldsThePlayerList_AndSeesTheRankings() => GameTest.Run(Spectate);
-
-    private static void Spectate()
-    {
-        IntoRound(1, hide: 1, search: 30);
-        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 5));
-        // Caught by walking up to a seeker.
-        Assert.True(WalkTo(Ctrl.SearchTeamMates[0].transform, () => Ctrl.playerIsDeath, 20));
-        Assert.True(Ctrl.ETCControl.Button_Search.activeSelf);
-        GameObject[] hiders = Ctrl.HideTeamMates.Where(h => h != null).ToArray();
-        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Search");
-        Vector3 first = Ctrl.player.transform.position;
-        Assert.Contains(hiders, h => (h.transform.position - first).magnitude < 3f);
-        if (hiders.Length > 1)
-        {
-            EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Search");
-            Assert.NotEqual(first, Ctrl.player.transform.position);
-        }
-
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1, 30);
+        // Caught by walking up to a seeker (the AI seekers hunt what moves).
+        Assert.True(WalkTo(ctrl, ctrl.SearchTeamMates[0].transform, () => ctrl.playerIsDeath, 20));
         EngineLoop.Command("press UI Root/GamePanel/playinfo");
         Assert.True(UIMgr.GetInstance().InfoPanel.activeSelf);
         EngineLoop.Command("release UI Root/GamePanel/playinfo");
         Assert.False(UIMgr.GetInstance().InfoPanel.activeSelf);
 
-        // The rankings: the hiders by time, the seekers by kills, the one who caught the player first.
+        Assert.True(EngineLoop.RunUntil(() => User.Local.RankSeekUsers[0].killNumTotal > 0, 3));
         Assert.Equal(User.Local.RankSeekUsers.Max(u => u.killNumTotal), User.Local.RankSeekUsers[0].killNumTotal);
-        Assert.True(User.Local.RankSeekUsers[0].killNumTotal > 0);
         Assert.Equal("[ffffff]" + User.Local.RankSeekUsers[0].userInfo.nickName + "[-]", GameTest.Label("UI Root/GamePanel/Ranklist/seeklist/name(Clone)"));
     }
 }
