@@ -488,8 +488,13 @@ namespace GameServerStandIn
             return choices;
         }
 
+        /// <summary>When set (a Buff table id), every buff a round spawns is of that kind.</summary>
+        public static int OnlyBuff;
+
         private int RandomBuff()
         {
+            if (OnlyBuff != 0)
+                return OnlyBuff;
             var ids = Tables.Column("Buff", "name").Keys.ToList();
             return ids[random.Next(ids.Count)];
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -272,5 +273,26 @@ public class RoundTests
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_ThirdPerson");
         Assert.Equal(GameCtrlManager.OperateMode.ThirdPerson_Search, GameCtrlManager.operateMode);
         Assert.Equal(ctrl.cameraLocationThird, camera.localPosition);
+    }
+
+    [Fact]
+    public void AHiderWithATrap_SetsItWhereItStands_AndTheTrapButtonGoes() => GameTest.Run(Trapping);
+
+    private static void Trapping()
+    {
+        Server.OnlyBuff = 140012;
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.BuffsObject.Count > 0, 5));
+        GameObject trap = null;
+        foreach (GameObject b in ctrl.BuffsObject.Values)
+            trap = b;
+        trap.transform.position = ctrl.realityPlayerObj.transform.position + new Vector3(-0.5f, 0, 0);   // away from the seekers beside it
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.Button_Trap.activeSelf, 3));
+
+        int traps = ctrl.BuffsObject.Count;
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Trap");
+        Assert.True(EngineLoop.RunUntil(() => !ctrl.ETCControl.Button_Trap.activeSelf && ctrl.BuffsObject.Count == traps + 1, 3));
+        Vector3 set = ctrl.BuffsObject[User.Local.Buffers.Keys.Last()].transform.position;
+        Assert.True(Vector3.Distance(set, ctrl.player.transform.position) < 0.1f);
     }
 }
