@@ -295,4 +295,20 @@ public class RoundTests
         Vector3 set = ctrl.BuffsObject[User.Local.Buffers.Keys.Last()].transform.position;
         Assert.True(Vector3.Distance(set, ctrl.player.transform.position) < 0.1f);
     }
+
+    [Fact]
+    public void AHintPickedUpByTheSeeker_NamesTheObjectALiveHiderIs() => GameTest.Run(Hint);
+
+    private static void Hint()
+    {
+        Server.OnlyBuff = 140001;
+        GameCtrlManager ctrl = Seeking();
+        GameObject hint = null;
+        foreach (GameObject b in ctrl.BuffsObject.Values)
+            hint = b;
+        hint.transform.position = ctrl.realityPlayerObj.transform.position;
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.propID != 0, 5));
+        Assert.Contains(ctrl.HideTeamMates, h => GameSettings.DMMObjectsCfg.GetData(h.GetComponent<CharacterBase>().AIData.role.cosPlayId).prefabName == GameCtrlManager.propID);
+        Assert.StartsWith("有玩家变成了", GameCtrlManager.buffHintTxt);
+    }
 }
