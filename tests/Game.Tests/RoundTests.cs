@@ -86,8 +86,11 @@ public class RoundTests
     {
         GameCtrlManager ctrl = Seeking();
         CharacterBase near = HiderOnTheHitLine(ctrl, 3);
+        int gold = User.Local.PbCurrency.gold, hiders = int.Parse(GameTest.Label("UI Root/GamePanel/top/hiderNum"));
         EngineLoop.Command("tap UI Root/GamePanel/attack");
         Assert.True(EngineLoop.RunUntil(() => !ctrl.AllTeamMates.ContainsKey(near.AIData.id), 5));
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold + Server.KillGold).ToString()
+            && GameTest.Label("UI Root/GamePanel/top/hiderNum") == (hiders - 1).ToString(), 3));
 
         // Within the second after a hit, a tap does nothing; past 4 units, a hit reaches no one.
         CharacterBase next = HiderOnTheHitLine(ctrl, 3);
