@@ -96,6 +96,17 @@ public static class Program
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireSocial(uiRoot);
+    }
+
+    /// <summary>
+    /// Friends and invitations: the main menu's friend notice dialog and the friends button's red dot
+    /// start hidden.
+    /// </summary>
+    private static void WireSocial(GameObject uiRoot)
+    {
+        uiRoot.transform.Find("MainPanel/FriendMessageDialog").gameObject.SetActive(false);
+        uiRoot.transform.Find("MainPanel/FriendMessage/red").gameObject.SetActive(false);
     }
 
     /// <summary>
