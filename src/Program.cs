@@ -72,6 +72,16 @@ public static class Program
     }
 
     /// <summary>
+    /// Friends and invitations: the main menu's friend notice dialog and the friends button's red dot
+    /// start hidden.
+    /// </summary>
+    private static void WireSocial(GameObject uiRoot)
+    {
+        uiRoot.transform.Find("MainPanel/FriendMessageDialog").gameObject.SetActive(false);
+        uiRoot.transform.Find("MainPanel/FriendMessage/red").gameObject.SetActive(false);
+    }
+
+    /// <summary>
     /// The Game scene: the UIMgr "UI Root" (the kept root of the loading scene) with its panels, the game
     /// controller, the maps and the touch controls.
     /// </summary>
@@ -92,21 +102,11 @@ public static class Program
         uiRoot.transform.Find("ControlPanel/SetPanel").gameObject.AddComponent<UISet>();
         uiRoot.transform.Find("GeneralFrame").gameObject.AddComponent<GeneralFrame>();
         uiRoot.AddComponent<UIMgr>();
+        WireSocial(uiRoot);
 
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
-        WireSocial(uiRoot);
-    }
-
-    /// <summary>
-    /// Friends and invitations: the main menu's friend notice dialog and the friends button's red dot
-    /// start hidden.
-    /// </summary>
-    private static void WireSocial(GameObject uiRoot)
-    {
-        uiRoot.transform.Find("MainPanel/FriendMessageDialog").gameObject.SetActive(false);
-        uiRoot.transform.Find("MainPanel/FriendMessage/red").gameObject.SetActive(false);
     }
 
     /// <summary>

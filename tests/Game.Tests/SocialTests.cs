@@ -35,6 +35,51 @@ public class SocialTests
         Assert.Equal("Bob", GameTest.Label("UI Root/MainPanel/FriendMessageDialog/Content/friendName"));
     }
 
+    [Fact]
+    public void CreatingARoomWithAFriendSelected_SendsItTheInvitation() => GameTest.Run(Invites);
+
+    private static void Invites()
+    {
+        UserState me = GameTest.ReturningUser("Tester");
+        UserState bob = Friend(me, "Bob");
+        var bobGets = new Dictionary<int, byte[]>();
+        LogIn(bob, bobGets);
+        GameTest.StartToMainMenu();
+
+        EngineLoop.Command("tap UI Root/MainPanel/customGame");
+        EngineLoop.Command("type UI Root/RoomPanel/JoinRoom/room/password 1234");
+        EngineLoop.Command("tap UI Root/RoomPanel/JoinRoom/joinRoom");
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/RoomPanel/CreateRoom") != null, 5));
+        EngineLoop.Command("tap UI Root/RoomPanel/CreateRoom/FriendList/creatRoom");
+
+        Assert.True(EngineLoop.RunUntil(() => { lock (bobGets) return bobGets.ContainsKey((int)ProtocolEnum.S2C_InvitFriends); }, 5));
+        var invite = Server.Read<S2CInviteFriends>(bobGets[(int)ProtocolEnum.S2C_InvitFriends]);
+        Assert.Equal("Tester", invite.friend.friendName);
+        Assert.Contains(me, GameTest.Server.RoomByCode(invite.roomId).Members);
+    }
+
+    [Fact]
+    public void AFriendsInvitation_ShowsItsDialog_AndAcceptingJoinsThatRoom() => GameTest.Run(Invited);
+
+    private static void Invited()
+    {
+        UserState me = GameTest.ReturningUser("Tester");
+        UserState bob = Friend(me, "Bob");
+        GameTest.StartToMainMenu();
+        Link bobClient = LogIn(bob);
+        bobClient.Send((int)ProtocolEnum.C2S_createOrJoinRoom, new C2SCreatOrJoinRoom { roomId = "5678" });
+        var invite = new C2SInviteFriends { fightServer = GameTest.Server.GameAddress, roomId = "5678", ratioType = 1 };
+        invite.friends.Add(new PBFriend { friendId = me.Key, friendName = "Tester" });
+        bobClient.Send((int)ProtocolEnum.C2S_InvitFriends, invite);
+
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/MainPanel/FriendMessageDialog") != null, 5));
+        Assert.Equal("Bob", GameTest.Label("UI Root/MainPanel/FriendMessageDialog/Content/friendName"));
+        EngineLoop.Command("tap UI Root/MainPanel/FriendMessageDialog/Content/ConfirmBtn");
+
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().GamePanel.activeSelf, 10));
+        Assert.Contains(me, GameTest.Server.RoomByCode("5678").Members);
+    }
+
     /// <summary>Another named user the server knows.</summary>
     private static UserState Other(string nickname)
     {
@@ -43,14 +88,22 @@ public class SocialTests
         return user;
     }
 
-    /// <summary>The other user's client: logged in on the lobby port; what it receives, by id.</summary>
-    private static Dictionary<int, byte[]> LogIn(UserState user)
+    private static UserState Friend(UserState me, string nickname)
     {
-        var received = new Dictionary<int, byte[]>();
+        UserState friend = Other(nickname);
+        me.Friends.Add(friend.Key);
+        friend.Friends.Add(me.Key);
+        return friend;
+    }
+
+    /// <summary>The other user's client, logged in on the lobby port; what it receives goes by id into received.</summary>
+    private static Link LogIn(UserState user, Dictionary<int, byte[]> received = null)
+    {
+        received = received ?? new Dictionary<int, byte[]>();
         var link = new Link(GameTest.Server, new TcpClient("127.0.0.1", Server.LobbyPort));
         link.Start((l, id, body) => { lock (received) received[id] = body; });
         link.Send((int)ProtocolEnum.C2S_Login, new C2SLogin { userId = user.UserId, versionCode = 1 });
         Assert.True(EngineLoop.RunUntil(() => user.Lobby != null, 5));
-        return received;
+        return link;
     }
 }
