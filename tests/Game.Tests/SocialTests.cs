@@ -80,6 +80,23 @@ public class SocialTests
         Assert.Contains(me, GameTest.Server.RoomByCode("5678").Members);
     }
 
+    [Fact]
+    public void Shares_AreCountedByTheServer_AndTheCountsComeBack() => GameTest.Run(Shares);
+
+    private static void Shares()
+    {
+        UserState me = GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+
+        // What the share buttons call: they stay hidden on this host, which has no chat app (MM.isHaveWeChat).
+        User.Local.WechatShare(0);
+        Assert.True(EngineLoop.RunUntil(() => me.Profile.userExtra.isBuySkinShare, 5));
+        User.Local.MainShare();
+        Assert.True(EngineLoop.RunUntil(() => GL.shareTotal == 2 && GL.shareToday == 2, 5));
+        User.Local.FacebookShare();
+        Assert.True(EngineLoop.RunUntil(() => GL.facebookShare == 1, 5));
+    }
+
     /// <summary>Another named user the server knows.</summary>
     private static UserState Other(string nickname)
     {
