@@ -72,13 +72,20 @@ public static class Program
     }
 
     /// <summary>
-    /// Friends and invitations: the main menu's friend notice dialog and the friends button's red dot
-    /// start hidden.
+    /// Friends, invitations and chat: the main menu's friend notice dialog and the friends button's red
+    /// dot start hidden; the chat panel's send button and inputs call UIChat.
     /// </summary>
     private static void WireSocial(GameObject uiRoot)
     {
         uiRoot.transform.Find("MainPanel/FriendMessageDialog").gameObject.SetActive(false);
         uiRoot.transform.Find("MainPanel/FriendMessage/red").gameObject.SetActive(false);
+
+        // The chat panel's send button and its two inputs' submit (the Enter key).
+        Transform chatPanel = uiRoot.transform.Find("ChatPanel");
+        UIChat chat = chatPanel.GetComponent<UIChat>();
+        UIEventListener.Get(chatPanel.Find("send").gameObject).onClick = chat.SendChatMessage;
+        EventDelegate.Add(chatPanel.Find("inputfield/msg").GetComponent<UIInput>().onSubmit, chat.SendRetrunMessage);
+        EventDelegate.Add(chatPanel.Find("maskPanel/sendBig/msg").GetComponent<UIInput>().onSubmit, chat.SendBigRetrunMessage);
     }
 
     /// <summary>

@@ -50,12 +50,12 @@ public static class GameTest
         return user;
     }
 
-    /// <summary>Starts the game and waits until the main menu shows, logged in.</summary>
+    /// <summary>Starts the game and waits until the main menu shows, logged in, with the loading hidden.</summary>
     public static void StartToMainMenu()
     {
         Program.Start();
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance() != null && UIMgr.GetInstance().MainPanel.activeInHierarchy
-            && Label("UI Root/MainPanel/money/moneyNum") != "", 30), "the main menu never showed");
+            && Label("UI Root/MainPanel/money/moneyNum") != "" && !GL.isHideLoading, 30), "the main menu never showed");
     }
 
     public static string Label(string path)

@@ -65,8 +65,8 @@ public class SocialTests
     {
         UserState me = GameTest.ReturningUser("Tester");
         UserState bob = Friend(me, "Bob");
-        GameTest.StartToMainMenu();
         Link bobClient = LogIn(bob);
+        GameTest.StartToMainMenu();
         bobClient.Send((int)ProtocolEnum.C2S_createOrJoinRoom, new C2SCreatOrJoinRoom { roomId = "5678" });
         var invite = new C2SInviteFriends { fightServer = GameTest.Server.GameAddress, roomId = "5678", ratioType = 1 };
         invite.friends.Add(new PBFriend { friendId = me.Key, friendName = "Tester" });

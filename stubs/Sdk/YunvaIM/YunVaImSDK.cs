@@ -1,11 +1,14 @@
 // Stand-in for the Yunva IM SDK (YunVaImSDK): voice messages as files, with no microphone or speaker. A recording
 // is an AMR-NB file of silent (no-data) frames as long as the recording lasted; upload copies it into a local
-// folder standing in for the voice server and answers its file:// URL; download fetches a URL into a file;
+// folder standing in for the voice server, served over http on 127.0.0.1, and answers its http:// URL as the
+// voice server does; download fetches a URL into a file;
 // playback lasts as long as the clip; recognition hears no speech. Answers come on a later frame.
 using System;
 using System.Collections;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 
 namespace YunvaIM
@@ -24,6 +27,57 @@ namespace YunvaIM
         private static string ServerFolder
         {
             get { return Path.Combine(Application.persistentDataPath, "YunvaServer"); }
+        }
+
+        // The voice server: the uploaded files by name, from the first upload until this object goes.
+        private HttpListener server;
+        private string serverUrl;
+
+        private string ServerUrl
+        {
+            get
+            {
+                if (server == null)
+                {
+                    TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                    probe.Start();
+                    serverUrl = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+                    probe.Stop();
+                    server = new HttpListener();
+                    server.Prefixes.Add(serverUrl);
+                    server.Start();
+                    HttpListener listening = server;
+                    new Thread(() => Serve(listening)) { IsBackground = true, Name = "YunvaIM server" }.Start();
+                }
+                return serverUrl;
+            }
+        }
+
+        private static void Serve(HttpListener listening)
+        {
+            while (listening.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = listening.GetContext(); }
+                catch (Exception) { return; }
+                string file = Path.Combine(ServerFolder, Path.GetFileName(context.Request.Url.AbsolutePath));
+                try
+                {
+                    byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+                    context.Response.StatusCode = File.Exists(file) ? 200 : 404;
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+                catch (Exception) { }
+            }
+        }
+
+        private void OnDestroy()
+        {
+            if (server != null)
+            {
+                server.Close();
+            }
         }
 
         public void RecordStartRequest(string filePath, int mode, string ext)
@@ -58,9 +112,9 @@ namespace YunvaIM
             try
             {
                 Directory.CreateDirectory(ServerFolder);
-                string stored = Path.GetFullPath(Path.Combine(ServerFolder, Guid.NewGuid().ToString("N") + Path.GetExtension(filePath)));
-                File.Copy(filePath, stored);
-                resp.fileurl = new Uri(stored).AbsoluteUri;
+                string stored = Guid.NewGuid().ToString("N") + Path.GetExtension(filePath);
+                File.Copy(filePath, Path.Combine(ServerFolder, stored));
+                resp.fileurl = ServerUrl + stored;
             }
             catch (Exception e)
             {
