@@ -1,3 +1,4 @@
+using System.IO;
 using com.dorsavik.protobuf;
 using UnityEngine;
 using Xunit;
@@ -33,10 +34,26 @@ public class ChatTests
     {
         GameTest.ReturningUser("Tester");
         StartARound();
+        System.DateTime start = System.DateTime.Now;
+        System.Func<string[]> clips = () => System.Array.FindAll(Directory.GetFiles(Application.persistentDataPath, "*.amr"), f => File.GetLastWriteTime(f) >= start);
+        try
+        {
+            EngineLoop.Command("tap " + Chat + "/voice");
+            Assert.True(EngineLoop.RunUntil(() => GameTest.Label(Chat + "/message/speak") == "[[ffffff]Tester[-]]is speaking", 15));
+            Assert.Null(GameObject.Find(Chat + "/ChatScroll/0"));
+            // The recording, then the received message downloaded to be played.
+            Assert.True(EngineLoop.RunUntil(() => clips().Length == 2, 5));
 
-        EngineLoop.Command("tap " + Chat + "/voice");
-        Assert.True(EngineLoop.RunUntil(() => GameTest.Label(Chat + "/message/speak") == "[[ffffff]Tester[-]]is speaking", 15));
-        Assert.Null(GameObject.Find(Chat + "/ChatScroll/0"));
+            EngineLoop.Command("tap " + Chat + "/mute");
+            Assert.True(EngineLoop.RunUntil(() => GL.isMute && GameObject.Find(Chat + "/mute").GetComponent<UISprite>().spriteName == "close", 1));
+        }
+        finally
+        {
+            System.Array.ForEach(clips(), File.Delete);
+            string voiceServer = Path.Combine(Application.persistentDataPath, "YunvaServer");
+            if (Directory.Exists(voiceServer))
+                Directory.Delete(voiceServer, true);
+        }
     }
 
     [Fact]

@@ -12,27 +12,32 @@ using Xunit;
 public class SocialTests
 {
     [Fact]
-    public void AnApplicationAgreedInTheFriendsPanel_MakesAFriend_ShownOnlineWhenItLogsIn() => GameTest.Run(Friends);
+    public void AFriendsApplication_PutOffMarksTheButton_AgreedInThePanelShowsTheFriend_OnlineWhileLoggedIn() => GameTest.Run(Friends);
 
     private static void Friends()
     {
         UserState me = GameTest.ReturningUser("Tester");
         UserState bob = Other("Bob");
-        me.Applies.Add(bob.Key);
         GameTest.StartToMainMenu();
+        Link bobClient = LogIn(bob);
+        bobClient.Send((int)ProtocolEnum.C2S_Add_Friend, new C2SAddFriend { friendId = me.Key });
+
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/FriendMessageDialog/Content/friendName") == "Bob", 5));
+        EngineLoop.Command("tap UI Root/MainPanel/FriendMessageDialog/Content/close");
+        Assert.NotNull(GameObject.Find("UI Root/MainPanel/FriendMessage/red"));
 
         EngineLoop.Command("tap UI Root/MainPanel/FriendMessage");
         const string apply = "UI Root/SocialFriendsPanel/ApplyList/Grid/itemBase(Clone)";
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label(apply + "/friendName") == "Bob", 5));
         EngineLoop.Command("tap " + apply + "/agree");
         const string row = "UI Root/SocialFriendsPanel/FriendList/Grid/itemBase(Clone)";
-        Assert.True(EngineLoop.RunUntil(() => GameTest.Label(row + "/friendName") == "Bob", 5));
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label(row + "/friendName") == "Bob" && GameObject.Find(row + "/online") != null, 5));
         Assert.Contains(bob.Key, me.Friends);
-        Assert.Null(GameObject.Find(row + "/online"));
 
+        bobClient.Close();
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find(row + "/online") == null, 5));
         LogIn(bob);
         Assert.True(EngineLoop.RunUntil(() => GameObject.Find(row + "/online") != null, 5));
-        Assert.Equal("Bob", GameTest.Label("UI Root/MainPanel/FriendMessageDialog/Content/friendName"));
     }
 
     [Fact]
