@@ -114,6 +114,35 @@ public static class Program
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireShop(uiRoot);
+        WireMoney(uiRoot);
+    }
+
+    /// <summary>
+    /// Scene content of the diamond and real-money screens: the shop's charge tab showing its page, the
+    /// gift panel's packs and the packs' "bought" marks hidden until the code shows them, and the atlases
+    /// GameCtrlManager holds by name for the purchase pop-up (so it runs once GameCtrl is made).
+    /// </summary>
+    private static void WireMoney(GameObject uiRoot)
+    {
+        Transform shop = uiRoot.transform.Find("ShopPanel");
+        UIToggle charge = shop.Find("charge").gameObject.AddComponent<UIToggle>();
+        charge.group = 1;
+        charge.gameObject.AddComponent<UIToggledObjects>().activate.Add(shop.Find("chargePanel").gameObject);
+        shop.Find("chargePanel").gameObject.SetActive(false);
+        foreach (string item in new[] { "1_", "2_", "3_", "4_", "5_", "13_" })
+        {
+            shop.Find("chargePanel/scrollGift/" + item + "/select/text").gameObject.SetActive(false);
+        }
+        foreach (string pack in new[] { "AdsRemove", "DoubleCoins", "FatalityGirl", "KoIriGirl", "FirstPack", "SantaPack" })
+        {
+            uiRoot.transform.Find("GiftPanel/" + pack).gameObject.SetActive(false);
+        }
+        GameCtrlManager ctrl = GameObject.Find("GameCtrl").GetComponent<GameCtrlManager>();
+        foreach (string atlas in new[] { "Charge", "DemandShop", "GiftAtlas", "Advertisement" })
+        {
+            ctrl.atlasDict.Add(atlas, new GameObject(atlas).AddComponent<UIAtlas>());
+        }
     }
 
     /// <summary>
@@ -126,5 +155,34 @@ public static class Program
         GameObject uiRoot = GameObject.Find("UI Root");
         uiRoot.AddComponent<TinyFrameWork.UIManager>();
         uiRoot.AddComponent<InitUIPrefabs>();
+    }
+
+    /// <summary>
+    /// The shop's tabs (one group, each showing its page) and the pages' scripts; the skin page also holds
+    /// the two character slots.
+    /// </summary>
+    private static void WireShop(GameObject uiRoot)
+    {
+        Transform shop = uiRoot.transform.Find("ShopPanel");
+        string[] tabs = { "change", "title", "skin", "track", "box" };
+        System.Type[] pages = { typeof(UINewShopChange), typeof(UIShopTitle), typeof(UIShopSkinR), typeof(UIShopTrack), typeof(UIBoxAward) };
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            UIToggle tab = shop.Find(tabs[i]).gameObject.AddComponent<UIToggle>();
+            tab.group = 1;
+            GameObject page = shop.Find(tabs[i] + "Panel").gameObject;
+            page.SetActive(false);
+            page.AddComponent(pages[i]);
+            tab.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
+        }
+        shop.Find("skinPanel/role").gameObject.AddComponent<UIShopSkin>();
+        shop.Find("skinPanel/role/0/toggle").gameObject.AddComponent<UIToggle>().group = 2;
+        shop.Find("skinPanel/role/1/toggle").gameObject.AddComponent<UIToggle>().group = 2;
+        shop.Find("changePanel/sceneToggle/sceneToggleBase").gameObject.AddComponent<UIToggle>().group = 3;
+        foreach (string popup in new[] { "SkinShowPanel", "PopWinName" })
+        {
+            shop.Find(popup).gameObject.SetActive(false);
+        }
+        shop.Find("skinPanel/PopWinSkin").gameObject.SetActive(false);
     }
 }

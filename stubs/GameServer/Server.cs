@@ -35,6 +35,7 @@ namespace GameServerStandIn
             Listen(LobbyPort, lobby);
             MatchPort = Listen(0, match);
             GamePort = Listen(0, game);
+            StartTicker();
         }
 
         private int Listen(int port, Dictionary<int, Action<Link, byte[]>> handlers)
@@ -87,7 +88,8 @@ namespace GameServerStandIn
 
         public void Stop()
         {
-            ticker.Dispose();
+            if (ticker != null)
+                ticker.Dispose();
             foreach (var listener in listeners)
                 listener.Stop();
             listeners.Clear();
@@ -114,7 +116,11 @@ namespace GameServerStandIn
                 server.LatestVersionCode = int.Parse(args[latest + 1]);
             server.Start();
             Console.WriteLine("GameServer: lobby on 127.0.0.1:" + LobbyPort + ", matchmaking on " + server.MatchPort + ", gameplay on " + server.GamePort);
-            while (Console.In.ReadLine() != null) { }
+            // Lines on stdin: "pings off" / "pings on" (the gameplay link looks lost while off).
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+                if (line == "pings off" || line == "pings on")
+                    server.AnswerPings = line == "pings on";
             Thread.Sleep(Timeout.Infinite);
         }
     }
