@@ -33,18 +33,23 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        Start();
+        Start(args.Length > 0 ? args[0] : null);
         EngineLoop.Run(System.Console.In);
         // Quitting ends the app with its network threads, as on a phone.
         System.Environment.Exit(0);
     }
 
     /// <summary>
-    /// Builds the loading scene, the game's first, and registers the scenes it goes on to.
+    /// Builds the loading scene, the game's first, and registers the scenes it goes on to. Asked for the
+    /// window framework's scene ("InitUIPrefabs"), the scene the loading scene opens holds it too.
     /// </summary>
-    public static void Start()
+    public static void Start(string scene = null)
     {
-        EngineLoop.RegisterScene("Game", BuildGame);
+        EngineLoop.RegisterScene("Game", scene == "InitUIPrefabs" ? (System.Action)BuildInitUIPrefabs : BuildGame);
+        EngineLoop.RegisterPrefab("UILoading", window => window.AddComponent<Loading>());
+        EngineLoop.RegisterPrefab("UIShezhi", window => window.AddComponent<UIShezhi>());
+        EngineLoop.RegisterPrefab("UIUserMain", window => window.AddComponent<UIUserMain>());
+        EngineLoop.RegisterPrefab("UILoading11", window => window.AddComponent<TinyFrameWork.UICommonMessageBox>());
 
         GameObject uiRoot = EngineLoop.CreateSceneObject("UI Root");
         uiRoot.AddComponent<UIRoot>();
@@ -91,7 +96,77 @@ public static class Program
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireShop(uiRoot);
+        WireMoney(uiRoot);
         WireRewards(uiRoot);
+    }
+
+    /// <summary>
+    /// Scene content of the diamond and real-money screens: the shop's charge tab showing its page, the
+    /// gift panel's packs and the packs' "bought" marks hidden until the code shows them, and the atlases
+    /// GameCtrlManager holds by name for the purchase pop-up (so it runs once GameCtrl is made).
+    /// </summary>
+    private static void WireMoney(GameObject uiRoot)
+    {
+        Transform shop = uiRoot.transform.Find("ShopPanel");
+        UIToggle charge = shop.Find("charge").gameObject.AddComponent<UIToggle>();
+        charge.group = 1;
+        charge.gameObject.AddComponent<UIToggledObjects>().activate.Add(shop.Find("chargePanel").gameObject);
+        shop.Find("chargePanel").gameObject.SetActive(false);
+        foreach (string item in new[] { "1_", "2_", "3_", "4_", "5_", "13_" })
+        {
+            shop.Find("chargePanel/scrollGift/" + item + "/select/text").gameObject.SetActive(false);
+        }
+        foreach (string pack in new[] { "AdsRemove", "DoubleCoins", "FatalityGirl", "KoIriGirl", "FirstPack", "SantaPack" })
+        {
+            uiRoot.transform.Find("GiftPanel/" + pack).gameObject.SetActive(false);
+        }
+        GameCtrlManager ctrl = GameObject.Find("GameCtrl").GetComponent<GameCtrlManager>();
+        foreach (string atlas in new[] { "Charge", "DemandShop", "GiftAtlas", "Advertisement" })
+        {
+            ctrl.atlasDict.Add(atlas, new GameObject(atlas).AddComponent<UIAtlas>());
+        }
+    }
+
+    /// <summary>
+    /// The scene holding InitUIPrefabs: the Game scene's roots (its windows read UIMgr and the logged-in
+    /// user) with the window framework's UIManager on "UI Root", under which the windows are made.
+    /// </summary>
+    private static void BuildInitUIPrefabs()
+    {
+        BuildGame();
+        GameObject uiRoot = GameObject.Find("UI Root");
+        uiRoot.AddComponent<TinyFrameWork.UIManager>();
+        uiRoot.AddComponent<InitUIPrefabs>();
+    }
+
+    /// <summary>
+    /// The shop's tabs (one group, each showing its page) and the pages' scripts; the skin page also holds
+    /// the two character slots.
+    /// </summary>
+    private static void WireShop(GameObject uiRoot)
+    {
+        Transform shop = uiRoot.transform.Find("ShopPanel");
+        string[] tabs = { "change", "title", "skin", "track", "box" };
+        System.Type[] pages = { typeof(UINewShopChange), typeof(UIShopTitle), typeof(UIShopSkinR), typeof(UIShopTrack), typeof(UIBoxAward) };
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            UIToggle tab = shop.Find(tabs[i]).gameObject.AddComponent<UIToggle>();
+            tab.group = 1;
+            GameObject page = shop.Find(tabs[i] + "Panel").gameObject;
+            page.SetActive(false);
+            page.AddComponent(pages[i]);
+            tab.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
+        }
+        shop.Find("skinPanel/role").gameObject.AddComponent<UIShopSkin>();
+        shop.Find("skinPanel/role/0/toggle").gameObject.AddComponent<UIToggle>().group = 2;
+        shop.Find("skinPanel/role/1/toggle").gameObject.AddComponent<UIToggle>().group = 2;
+        shop.Find("changePanel/sceneToggle/sceneToggleBase").gameObject.AddComponent<UIToggle>().group = 3;
+        foreach (string popup in new[] { "SkinShowPanel", "PopWinName" })
+        {
+            shop.Find(popup).gameObject.SetActive(false);
+        }
+        shop.Find("skinPanel/PopWinSkin").gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -115,12 +190,14 @@ public static class Program
             uiRoot.transform.Find(hidden).gameObject.SetActive(false);
         }
         uiRoot.AddComponent<YumiAdvertisement>();
-        // The settings window's tabs: Exchange shows the gift code panel, Set (selected on opening) hides it.
+        // The settings window's tabs Set (selected on opening) and Exchange, each showing its page.
         Transform control = uiRoot.transform.Find("ControlPanel");
         control.Find("ExchangePanel").gameObject.AddComponent<UIExchange>();
         control.Find("ExchangePanel").gameObject.SetActive(false);
-        control.Find("Set").gameObject.AddComponent<UIToggle>().group = 1;
-        control.Find("Exchange").gameObject.AddComponent<UIToggle>().group = 1;
-        control.Find("Exchange").gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find("ExchangePanel").gameObject);
+        foreach (string tab in new[] { "Set", "Exchange" })
+        {
+            control.Find(tab).gameObject.AddComponent<UIToggle>().group = 1;
+            control.Find(tab).gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find(tab + "Panel").gameObject);
+        }
     }
 }

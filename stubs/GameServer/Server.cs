@@ -26,6 +26,8 @@ namespace GameServerStandIn
         public Server()
         {
             RegisterLobby(lobby);
+            RegisterMatch(match);
+            RegisterGame(game);
         }
 
         public void Start()
@@ -33,6 +35,7 @@ namespace GameServerStandIn
             Listen(LobbyPort, lobby);
             MatchPort = Listen(0, match);
             GamePort = Listen(0, game);
+            StartTicker();
         }
 
         private int Listen(int port, Dictionary<int, Action<Link, byte[]>> handlers)
@@ -85,6 +88,8 @@ namespace GameServerStandIn
 
         public void Stop()
         {
+            if (ticker != null)
+                ticker.Dispose();
             foreach (var listener in listeners)
                 listener.Stop();
             listeners.Clear();
@@ -101,6 +106,9 @@ namespace GameServerStandIn
 
         public static void Main(string[] args)
         {
+            // "--fast": short phases for manual runs (see Fast()).
+            if (Array.IndexOf(args, "--fast") >= 0)
+                Fast();
             var server = new Server();
             // "--latest-version N": logins with an older version code get the upgrade info.
             int latest = Array.IndexOf(args, "--latest-version");
@@ -108,7 +116,11 @@ namespace GameServerStandIn
                 server.LatestVersionCode = int.Parse(args[latest + 1]);
             server.Start();
             Console.WriteLine("GameServer: lobby on 127.0.0.1:" + LobbyPort + ", matchmaking on " + server.MatchPort + ", gameplay on " + server.GamePort);
-            while (Console.In.ReadLine() != null) { }
+            // Lines on stdin: "pings off" / "pings on" (the gameplay link looks lost while off).
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+                if (line == "pings off" || line == "pings on")
+                    server.AnswerPings = line == "pings on";
             Thread.Sleep(Timeout.Infinite);
         }
     }
