@@ -321,12 +321,14 @@ public static class Program
             uiRoot.transform.Find(hidden).gameObject.SetActive(false);
         }
         uiRoot.AddComponent<YumiAdvertisement>();
-        // The settings window's tabs: Exchange shows the gift code panel, Set (selected on opening) hides it.
+        // The settings window's tabs Set (selected on opening) and Exchange, each showing its page.
         Transform control = uiRoot.transform.Find("ControlPanel");
         control.Find("ExchangePanel").gameObject.AddComponent<UIExchange>();
         control.Find("ExchangePanel").gameObject.SetActive(false);
-        control.Find("Set").gameObject.AddComponent<UIToggle>().group = 4;
-        control.Find("Exchange").gameObject.AddComponent<UIToggle>().group = 4;
-        control.Find("Exchange").gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find("ExchangePanel").gameObject);
+        foreach (string tab in new[] { "Set", "Exchange" })
+        {
+            control.Find(tab).gameObject.AddComponent<UIToggle>().group = 4;
+            control.Find(tab).gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find(tab + "Panel").gameObject);
+        }
     }
 }
