@@ -73,6 +73,23 @@ public static class Program
     }
 
     /// <summary>
+    /// Friends, invitations and chat: the main menu's friend notice dialog and the friends button's red
+    /// dot start hidden; the chat panel's send button and inputs call UIChat.
+    /// </summary>
+    private static void WireSocial(GameObject uiRoot)
+    {
+        uiRoot.transform.Find("MainPanel/FriendMessageDialog").gameObject.SetActive(false);
+        uiRoot.transform.Find("MainPanel/FriendMessage/red").gameObject.SetActive(false);
+
+        // The chat panel's send button and its two inputs' submit (the Enter key).
+        Transform chatPanel = uiRoot.transform.Find("ChatPanel");
+        UIChat chat = chatPanel.GetComponent<UIChat>();
+        UIEventListener.Get(chatPanel.Find("send").gameObject).onClick = chat.SendChatMessage;
+        EventDelegate.Add(chatPanel.Find("inputfield/msg").GetComponent<UIInput>().onSubmit, chat.SendRetrunMessage);
+        EventDelegate.Add(chatPanel.Find("maskPanel/sendBig/msg").GetComponent<UIInput>().onSubmit, chat.SendBigRetrunMessage);
+    }
+
+    /// <summary>
     /// The Game scene: the UIMgr "UI Root" (the kept root of the loading scene) with its panels, the game
     /// controller, the maps and the touch controls.
     /// </summary>
@@ -93,6 +110,7 @@ public static class Program
         uiRoot.transform.Find("ControlPanel/SetPanel").gameObject.AddComponent<UISet>();
         uiRoot.transform.Find("GeneralFrame").gameObject.AddComponent<GeneralFrame>();
         uiRoot.AddComponent<UIMgr>();
+        WireSocial(uiRoot);
 
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         WireMatch(uiRoot);
@@ -313,12 +331,14 @@ public static class Program
             uiRoot.transform.Find(hidden).gameObject.SetActive(false);
         }
         uiRoot.AddComponent<YumiAdvertisement>();
-        // The settings window's tabs: Exchange shows the gift code panel, Set (selected on opening) hides it.
+        // The settings window's tabs Set (selected on opening) and Exchange, each showing its page.
         Transform control = uiRoot.transform.Find("ControlPanel");
         control.Find("ExchangePanel").gameObject.AddComponent<UIExchange>();
         control.Find("ExchangePanel").gameObject.SetActive(false);
-        control.Find("Set").gameObject.AddComponent<UIToggle>().group = 4;
-        control.Find("Exchange").gameObject.AddComponent<UIToggle>().group = 4;
-        control.Find("Exchange").gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find("ExchangePanel").gameObject);
+        foreach (string tab in new[] { "Set", "Exchange" })
+        {
+            control.Find(tab).gameObject.AddComponent<UIToggle>().group = 4;
+            control.Find(tab).gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find(tab + "Panel").gameObject);
+        }
     }
 }

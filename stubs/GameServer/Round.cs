@@ -283,8 +283,7 @@ namespace GameServerStandIn
                 NextIce(round);
         }
 
-        /// <summary>Frozen mode: one live hider at a time freezes gradually unless it rescues a teammate in time;
-        /// the last of the room's list first (the AIs before the humans).</summary>
+        /// <summary>Frozen mode: one live hider at a time freezes gradually unless it rescues a teammate in time.</summary>
         private void NextIce(Round round)
         {
             var ice = round.Alive(Hider).Where(p => p.IceDeadline != DateTime.MaxValue).ToList();
@@ -293,7 +292,7 @@ namespace GameServerStandIn
                 var hiders = round.Alive(Hider);
                 if (hiders.Count > 1)
                 {
-                    var next = hiders[hiders.Count - 1];
+                    var next = hiders[random.Next(hiders.Count)];
                     next.IceDeadline = DateTime.Now.AddSeconds(IceSeconds);
                     ice.Add(next);
                 }
@@ -489,12 +488,14 @@ namespace GameServerStandIn
             return choices;
         }
 
-        /// <summary>The buff kinds a round's buffs are drawn from (tests narrow it); empty: all of the Buff table.</summary>
-        public static readonly List<int> BuffKinds = new List<int>();
+        /// <summary>When set (a Buff table id), every buff a round spawns is of that kind.</summary>
+        public static int OnlyBuff;
 
         private int RandomBuff()
         {
-            var ids = BuffKinds.Count > 0 ? BuffKinds : Tables.Column("Buff", "name").Keys.ToList();
+            if (OnlyBuff != 0)
+                return OnlyBuff;
+            var ids = Tables.Column("Buff", "name").Keys.ToList();
             return ids[random.Next(ids.Count)];
         }
 

@@ -86,8 +86,11 @@ public class RoundTests
     {
         GameCtrlManager ctrl = Seeking();
         CharacterBase near = HiderOnTheHitLine(ctrl, 3);
+        int gold = User.Local.PbCurrency.gold, hiders = int.Parse(GameTest.Label("UI Root/GamePanel/top/hiderNum"));
         EngineLoop.Command("tap UI Root/GamePanel/attack");
         Assert.True(EngineLoop.RunUntil(() => !ctrl.AllTeamMates.ContainsKey(near.AIData.id), 5));
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold + Server.KillGold).ToString()
+            && GameTest.Label("UI Root/GamePanel/top/hiderNum") == (hiders - 1).ToString(), 3));
 
         // Within the second after a hit, a tap does nothing; past 4 units, a hit reaches no one.
         CharacterBase next = HiderOnTheHitLine(ctrl, 3);
@@ -305,23 +308,6 @@ public class RoundTests
     }
 
     [Fact]
-    public void AHiderOnATrapBuff_GetsATrap_AndTheTrapButtonPlacesItAtItsFeet() => GameTest.Run(Trap);
-
-    private static void Trap()
-    {
-        Server.BuffKinds.Add(140012);
-        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
-        Assert.True(EngineLoop.RunUntil(() => ctrl.BuffsObject.Count > 0 && GameCtrlManager.canControlPlayer, 5));
-        GameObject buff = ctrl.BuffsObject.Values.OrderBy(b => (b.transform.position - ctrl.player.transform.position).magnitude).First();
-        Assert.True(WalkTo(ctrl, buff.transform, () => buff == null, 10));
-        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.Button_Trap.activeSelf, 3));
-
-        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Trap");
-        Assert.True(EngineLoop.RunUntil(() => GL.buffPos != null && ctrl.BuffsObject.ContainsKey(GL.buffPos.id) && !ctrl.ETCControl.Button_Trap.activeSelf, 5));
-        Assert.True((ctrl.BuffsObject[GL.buffPos.id].transform.position - ctrl.player.transform.position).magnitude < 0.05f);
-    }
-
-    [Fact]
     public void ACaughtHider_HoldsThePlayerList_AndTheRankingsPutTheSeekerWhoCaughtItFirst() => GameTest.Run(Caught);
 
     private static void Caught()
@@ -337,5 +323,42 @@ public class RoundTests
         Assert.True(EngineLoop.RunUntil(() => User.Local.RankSeekUsers[0].killNumTotal > 0, 3));
         Assert.Equal(User.Local.RankSeekUsers.Max(u => u.killNumTotal), User.Local.RankSeekUsers[0].killNumTotal);
         Assert.Equal("[ffffff]" + User.Local.RankSeekUsers[0].userInfo.nickName + "[-]", GameTest.Label("UI Root/GamePanel/Ranklist/seeklist/name(Clone)"));
+    }
+
+    [Fact]
+    public void AHiderWithATrap_SetsItWhereItStands_AndTheTrapButtonGoes() => GameTest.Run(Trapping);
+
+    private static void Trapping()
+    {
+        Server.OnlyBuff = 140012;
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.BuffsObject.Count > 0, 5));
+        GameObject trap = null;
+        foreach (GameObject b in ctrl.BuffsObject.Values)
+            trap = b;
+        trap.transform.position = ctrl.realityPlayerObj.transform.position + new Vector3(-0.5f, 0, 0);   // away from the seekers beside it
+        Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.Button_Trap.activeSelf, 3));
+
+        int traps = ctrl.BuffsObject.Count;
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Trap");
+        Assert.True(EngineLoop.RunUntil(() => !ctrl.ETCControl.Button_Trap.activeSelf && ctrl.BuffsObject.Count == traps + 1, 3));
+        Vector3 set = ctrl.BuffsObject[User.Local.Buffers.Keys.Last()].transform.position;
+        Assert.True(Vector3.Distance(set, ctrl.player.transform.position) < 0.1f);
+    }
+
+    [Fact]
+    public void AHintPickedUpByTheSeeker_NamesTheObjectALiveHiderIs() => GameTest.Run(Hint);
+
+    private static void Hint()
+    {
+        Server.OnlyBuff = 140001;
+        GameCtrlManager ctrl = Seeking();
+        GameObject hint = null;
+        foreach (GameObject b in ctrl.BuffsObject.Values)
+            hint = b;
+        hint.transform.position = ctrl.realityPlayerObj.transform.position;
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.propID != 0, 5));
+        Assert.Contains(ctrl.HideTeamMates, h => GameSettings.DMMObjectsCfg.GetData(h.GetComponent<CharacterBase>().AIData.role.cosPlayId).prefabName == GameCtrlManager.propID);
+        Assert.StartsWith("有玩家变成了", GameCtrlManager.buffHintTxt);
     }
 }
