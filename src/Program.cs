@@ -87,9 +87,34 @@ public static class Program
         uiRoot.transform.Find("ControlPanel/SetPanel").gameObject.AddComponent<UISet>();
         uiRoot.transform.Find("GeneralFrame").gameObject.AddComponent<GeneralFrame>();
         uiRoot.AddComponent<UIMgr>();
+        WireSettings(uiRoot);
 
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+    }
+
+    /// <summary>
+    /// The settings menu: its tabs show their panels, the perspective and language toggles are pairs, the
+    /// sliders report to UISet, and the About tab carries the about page.
+    /// </summary>
+    private static void WireSettings(GameObject uiRoot)
+    {
+        Transform control = uiRoot.transform.Find("ControlPanel");
+        foreach (string tab in new[] { "Set", "About", "Exchange" })
+        {
+            control.Find(tab).gameObject.AddComponent<UIToggle>().group = 3;
+            control.Find(tab).gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find(tab + "Panel").gameObject);
+        }
+        control.Find("AboutPanel").gameObject.AddComponent<UIAbout>();
+        control.Find("ConfirmExitPanel").gameObject.SetActive(false);
+        Transform setPanel = control.Find("SetPanel");
+        UISet set = setPanel.GetComponent<UISet>();
+        foreach (string pair in new[] { "third", "first", "chinese", "english" })
+        {
+            setPanel.Find(pair).gameObject.AddComponent<UIToggle>().group = pair == "third" || pair == "first" ? 1 : 2;
+        }
+        EventDelegate.Add(setPanel.Find("musicSlider/slider").gameObject.AddComponent<UISlider>().onChange, set.GetMusicValue);
+        EventDelegate.Add(setPanel.Find("barrageSlider/slider").gameObject.AddComponent<UISlider>().onChange, set.GetBarrageValue);
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UICamera, which turns touches into events: the device lines `tap <path>`,
-// `press <path>`, `release <path>` and `type <path> <text>` deliver what a touch on the object at
-// that path delivers (the messages OnPress(true), OnPress(false), OnClick() to the object's
+// `press <path>`, `release <path>`, `type <path> <text>` and `slide <path> <value>` deliver what a touch on
+// the object at that path delivers (a slide drags a slider's thumb to a value from 0 to 1) (the messages OnPress(true), OnPress(false), OnClick() to the object's
 // components: UIEventListener, UIButton, UIToggle and the game's own scripts), and the `screen`
 // line lists the state of the active widgets.
 using System.Collections.Generic;
@@ -17,6 +17,7 @@ namespace NGUIStandIn
             EngineLoop.RegisterVerb("press", path => Press(path, true));
             EngineLoop.RegisterVerb("release", path => Press(path, false));
             EngineLoop.RegisterVerb("type", Type);
+            EngineLoop.RegisterVerb("slide", Slide);
             EngineLoop.RegisterDescriber(Describe);
         }
 
@@ -52,6 +53,15 @@ namespace NGUIStandIn
             }
             input.value = text;
             input.Submit();
+        }
+
+        static void Slide(string rest)
+        {
+            int split = rest.LastIndexOf(' ');
+            GameObject go = Touched("slide", rest.Substring(0, split));
+            UISlider slider = NGUITools.Own<UISlider>(go);
+            if (slider != null) slider.value = float.Parse(rest.Substring(split + 1), CultureInfo.InvariantCulture);
+            else if (go != null) Debug.Log("slide: no UISlider at " + rest.Substring(0, split));
         }
 
         // The object a touch at path reaches: an active one, whose buttons take touches.
