@@ -63,6 +63,7 @@ public static class Program
             loading.transform.Find(panel).gameObject.SetActive(false);
         }
         loading.transform.Find("DisconPanel").gameObject.AddComponent<UIReLogin>();
+        loading.transform.Find("UpdatePanel").gameObject.AddComponent<UIUpdate>();
         loading.AddComponent<UIMainLoading>();
     }
 

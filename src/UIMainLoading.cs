@@ -69,11 +69,12 @@ public class UIMainLoading : MonoBehaviour
             text.gameObject.SetActive(true);
         }
 
-        // Activation only happens once the bar has reached 99 and GL.isChangeScene is set; until
-        // then the loaded scene waits.
+        // Activation only happens once the bar has reached 99 and GL.isChangeScene is set, and no
+        // update prompt holds it; until then the loaded scene waits.
         if (progress >= 99)
         {
-            if (GL.isChangeScene)
+            UpdatePanel.SetActive(GL.isUpdate);
+            if (GL.isChangeScene && !GL.isUpdate)
             {
                 async.allowSceneActivation = true; 
             }
