@@ -200,6 +200,10 @@ namespace GameServerStandIn
             RollDay(user);
             RollWeek();
             user.Profile.matchurl = "127.0.0.1:" + MatchPort;
+            // The version is checked first: the upgrade info comes before the login's reply (on which the
+            // client's loading screen goes on into the game).
+            if (request.versionCode < LatestVersionCode)
+                link.Send((int)ProtocolEnum.S2C_Upgrade_Info, new S2CUpdateInfo { androidUrl = UpdateUrl, iosUrl = UpdateUrl, info = "Version " + LatestVersionCode });
             link.Send((int)ProtocolEnum.S2C_Login, user.Profile);
             user.Profile.isNewUser = false;
             var notice = new S2CNoticeMsg();
@@ -216,8 +220,6 @@ namespace GameServerStandIn
             ads.id.Add(1001);
             link.Send((int)ProtocolEnum.S2C_ALLOW_PLAY_ADVERTISEMENT, ads);
             link.Send((int)ProtocolEnum.S2C_Friend_Update, FriendLists(user));
-            if (request.versionCode < LatestVersionCode)
-                link.Send((int)ProtocolEnum.S2C_Upgrade_Info, new S2CUpdateInfo { androidUrl = UpdateUrl, iosUrl = UpdateUrl, info = "Version " + LatestVersionCode });
             foreach (string key in user.Friends)
             {
                 var friend = UserByKey(key);
