@@ -91,6 +91,7 @@ public static class Program
         WireSettings(uiRoot);
 
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
+        WireTutorial(uiRoot);
         EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
         EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
     }
@@ -117,5 +118,63 @@ public static class Program
         }
         EventDelegate.Add(setPanel.Find("musicSlider/slider").gameObject.AddComponent<UISlider>().onChange, set.GetMusicValue);
         EventDelegate.Add(setPanel.Find("barrageSlider/slider").gameObject.AddComponent<UISlider>().onChange, set.GetBarrageValue);
+    }
+
+    /// <summary>
+    /// The tutorial: its hint panel under "UI Root" (the bottom pop-up with its skip button, the arrow pop-up,
+    /// each showing with its frame's tween and hiding with its own, the other hints hidden) and the offline
+    /// level Lv0_Office under "Maps" with its hiding points, prop, doors and AI.
+    /// </summary>
+    private static void WireTutorial(GameObject uiRoot)
+    {
+        GameObject hintPanel = uiRoot.transform.Find("TutorialHint").gameObject;
+        hintPanel.AddComponent<UIPanel>();
+        TutorialHint hint = hintPanel.AddComponent<TutorialHint>();
+        GameObject bottom = hintPanel.transform.Find("popup_Bottom").gameObject;
+        hint.popupFrame = new[] { PopupFrame(hint, bottom), PopupFrame(hint, hint.popup_Arrow.gameObject) };
+        hint.popupFrame[0].button = new[] { hint.popupFrame[0].button[0], hint.skip_btn.AddComponent<UIButton>() };
+        UIEventListener.Get(hint.skip_btn).onClick = hint.TutorialSkip;
+        hint.blackUI.AddComponent<UITexture>();
+        foreach (GameObject hidden in new[] { hint.blackUI, hint.directionIcon, hint.gameHint.gameObject, hint.searchWin, hint.hideWin, hint.skip_btn })
+        {
+            hidden.SetActive(false);
+        }
+        hint.gameHint.gameObject.AddComponent<UILocalize>();
+        hintPanel.transform.Find("hitHint_/wenzi_2/Text").gameObject.AddComponent<UILocalize>();
+        hintPanel.transform.Find("hitHint_").gameObject.SetActive(false);
+
+        Transform level = GameObject.Find("Maps").transform.Find("Lv0_Office");
+        level.gameObject.AddComponent<DoorControl>();
+        level.Find("hidePoint_Item").position = new Vector3(-9f, 0f, -5f);
+        level.Find("hidePoint_Circle1").position = new Vector3(-5f, 0f, -3f);
+        level.Find("hidePoint_Circle2").position = new Vector3(-5f, 0f, -7f);
+        foreach (string hidden in new[] { "hidePoint_Circle1", "hidePoint_Circle2", "Tuition_Hide_player", "Tutorial_Ai" })
+        {
+            level.Find(hidden).gameObject.SetActive(false);
+        }
+        level.Find("Tutorial_Ai").gameObject.AddComponent<TutorialAi>();
+    }
+
+    /// <summary>A pop-up of the tutorial's hints: shown by its frame's tween, hidden by its own, with a label and a button.</summary>
+    private static TutorialHint.FrameData PopupFrame(TutorialHint hint, GameObject popup)
+    {
+        popup.SetActive(false);
+        EventDelegate.Add(PopupTween(popup).onFinished, () => hint.HideAnimaFinish(popup));
+        EventDelegate.Add(PopupTween(popup.transform.Find("frame").gameObject).onFinished, () => hint.ShowAnimaFinish(popup));
+        TutorialHint.FrameData frame = new TutorialHint.FrameData();
+        frame.popup = popup;
+        frame.label = popup.transform.Find("label").gameObject.AddComponent<UILabel>();
+        frame.label.gameObject.AddComponent<UILocalize>();
+        frame.button = new[] { popup.transform.Find("confirm").gameObject.AddComponent<UIButton>() };
+        UIEventListener.Get(frame.button[0].gameObject).onClick = hint.TutorialHintClick;
+        return frame;
+    }
+
+    private static TweenScale PopupTween(GameObject go)
+    {
+        TweenScale tween = go.AddComponent<TweenScale>();
+        tween.duration = 0.3f;
+        tween.enabled = false;
+        return tween;
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's tweens: UITweener and TweenAlpha, TweenPosition, TweenScale, TweenRotation. An
-// enabled tween runs over game time (Time.deltaTime) from its start to its end value in duration
-// seconds, after delay, and when it reaches its end fires onFinished and disables itself.
+// enabled tween runs over real time (as NGUI's tweens, which ignore the time scale, so a paused game's
+// pop-ups still play) from its start to its end value in duration seconds, after delay, and when it
+// reaches its end fires onFinished and disables itself.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,6 +21,7 @@ public class UITweener : MonoBehaviour
     [System.NonSerialized] float mDuration;
     [System.NonSerialized] float mAmountPerDelta = 1000f;
     [System.NonSerialized] float mFactor;
+    [System.NonSerialized] float mLastTime;
 
     float amountPerDelta
     {
@@ -38,8 +40,9 @@ public class UITweener : MonoBehaviour
 
     void Update()
     {
-        float delta = Time.deltaTime;
-        float time = Time.time;
+        float time = Time.realtimeSinceStartup;
+        float delta = Mathf.Clamp(time - mLastTime, 0f, 0.3333333f);
+        mLastTime = time;
         if (!mStarted)
         {
             delta = 0f;
