@@ -1,5 +1,5 @@
 // Stand-in for Easy Touch Controls' ETCJoystick, ETCTouchPad and ETCButton. The move joystick's axes
-// follow the `stick` device line and move their direct transform; a button is pressed by a touch on
+// follow the `stick` device line and move their direct transform, the touch pad's follow `look`; a button is pressed by a touch on
 // its object (the OnPress message that a `tap` delivers, see the NGUI stand-in) and raises onDown
 // and onUp.
 using UnityEngine;
@@ -56,7 +56,22 @@ public class ETCTouchPad : ETCBase
     public ETCAxis axisX = new ETCAxis("Horizontal");
     public ETCAxis axisY = new ETCAxis("Vertical");
 
+    [System.NonSerialized] Vector2 mSwipe;
+
     internal override ETCAxis[] axes { get { return new[] { axisX, axisY }; } }
+
+    // A finger swiping the pad, each axis from -1 to 1 (0, 0: no finger).
+    internal void Hold(Vector2 swipe)
+    {
+        mSwipe = new Vector2(Mathf.Clamp(swipe.x, -1f, 1f), Mathf.Clamp(swipe.y, -1f, 1f));
+        Update();
+    }
+
+    void Update()
+    {
+        axisX.axisValue = activated ? mSwipe.x : 0f;
+        axisY.axisValue = activated ? mSwipe.y : 0f;
+    }
 }
 
 public class ETCButton : ETCBase
