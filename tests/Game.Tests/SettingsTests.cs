@@ -22,6 +22,7 @@ public class SettingsTests
 
         Assert.Equal(0.3f, GL.Volume);
         Assert.Equal(0.3f, AudioManger.Instance.mBackAudioPlayer.volume);
+        Assert.Equal(0f, GL.Barrage);
         Assert.Equal(2, GL.ControlType);
         Assert.False(GameObject.Find("UI Root/ControlPanel/SetPanel/third").GetComponent<UIToggle>().value);
         Assert.Equal("Chinese", Localization.language);
@@ -39,6 +40,8 @@ public class SettingsTests
         EngineLoop.Frame();
         EngineLoop.Command("tap UI Root/ControlPanel/About");
         Assert.Equal("1.8.1", GameTest.Label("UI Root/ControlPanel/AboutPanel/content/version"));
+        // The host has no real-name check, so the main menu's real-name and agreement links stay hidden.
+        Assert.Null(GameObject.Find("UI Root/MainPanel/other"));
 
         Stopwatch clock = Stopwatch.StartNew();
         EngineLoop.Run(new StringReader("tap UI Root/ControlPanel/exit\nwait 20\n"));
