@@ -1,7 +1,7 @@
 // Stand-in for Easy Touch Controls' ETCJoystick, ETCTouchPad and ETCButton. The move joystick's axes
-// follow the `stick` device line and move their direct transform, the touch pad's follow `look`; a button is pressed by a touch on
-// its object (the OnPress message that a `tap` delivers, see the NGUI stand-in) and raises onDown
-// and onUp.
+// follow the `stick` device line and move their direct transform; the touch pad's axes follow `look`;
+// a button is pressed by a touch on its object (the OnPress message that a `tap` delivers, see the
+// NGUI stand-in) and raises onDown and onUp.
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,7 +1,6 @@
 // Stand-in for Easy Touch Controls' touch handling: the device line `stick <x> <y>` holds the move
-// joystick at x, y (each from -1 to 1; `stick 0 0` lets it go), `look <x> <y>` swipes the touch pad
-// (the free look) likewise. Buttons take the OnPress messages of
-// NGUI's `tap`/`press`/`release`.
+// joystick at x, y (each from -1 to 1; `stick 0 0` lets it go), and `look <x> <y>` likewise swipes
+// the touch pad (the free look). Buttons take the OnPress messages of NGUI's `tap`/`press`/`release`.
 using System.Globalization;
 using UnityEngine;
 

@@ -1,8 +1,9 @@
 // Stand-in for NGUI's UICamera, which turns touches into events: the device lines `tap <path>`,
-// `press <path>`, `release <path>`, `type <path> <text>` and `slide <path> <value>` deliver what a touch on
-// the object at that path delivers (a slide drags a slider's thumb to a value from 0 to 1) (the messages OnPress(true), OnPress(false), OnClick() to the object's
-// components: UIEventListener, UIButton, UIToggle and the game's own scripts), and the `screen`
-// line lists the state of the active widgets.
+// `press <path>`, `release <path>` and `type <path> <text>` deliver what a touch on the object at
+// that path delivers (the messages OnPress(true), OnPress(false), OnClick() to the object's
+// components: UIEventListener, UIButton, UIToggle and the game's own scripts), `slide <path> <value>`
+// drags the thumb of the slider at that path to a value from 0 to 1, and the `screen` line lists the
+// state of the active widgets.
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
@@ -58,9 +59,15 @@ namespace NGUIStandIn
         static void Slide(string rest)
         {
             int split = rest.LastIndexOf(' ');
+            float value;
+            if (split < 0 || !float.TryParse(rest.Substring(split + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            {
+                Debug.Log("slide: expected `slide <path> <value>`");
+                return;
+            }
             GameObject go = Touched("slide", rest.Substring(0, split));
             UISlider slider = NGUITools.Own<UISlider>(go);
-            if (slider != null) slider.value = float.Parse(rest.Substring(split + 1), CultureInfo.InvariantCulture);
+            if (slider != null) slider.value = value;
             else if (go != null) Debug.Log("slide: no UISlider at " + rest.Substring(0, split));
         }
 
