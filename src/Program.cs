@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -97,10 +98,110 @@ public static class Program
 
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
         WireTutorial(uiRoot);
-        EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
-        EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireMatch(uiRoot);
         WireShop(uiRoot);
         WireMoney(uiRoot);
+        WireRewards(uiRoot);
+    }
+
+    /// <summary>
+    /// The match content of the Game scene: GameCtrl's GameCtrlManager with its inspector values (the player
+    /// with its CharacterController and the MainCamera, the models of the hiders and seekers, the buffs, the
+    /// bomb, the name tag), and the touch controls with their axes and buttons wired to GameCtrlManager.
+    /// </summary>
+    private static void WireMatch(GameObject uiRoot)
+    {
+        GameObject gameCtrl = EngineLoop.CreateSceneObject("GameCtrl");
+        gameCtrl.SetActive(false);
+        GameCtrlManager ctrl = gameCtrl.AddComponent<GameCtrlManager>();
+
+        ctrl.player.tag = "Player";
+        ctrl.player.AddComponent<CharacterController>();
+        GameObject camera = ctrl.player.transform.Find("Main Camera").gameObject;
+        camera.tag = "MainCamera";
+        ctrl.mainCamera = camera.AddComponent<Camera>();
+        ctrl.MapLevels = GameObject.Find("Maps");
+
+        // The prefabs the scene held: kept under an inactive holder, so their copies come out active.
+        Transform prefabs = gameCtrl.transform.Find("Prefabs");
+        prefabs.gameObject.SetActive(false);
+        foreach (int model in GameSettings.DMMObjectsCfg.datas.Values.Select(r => ((ObjectsCfgRowData)r).prefabName).Distinct())
+        {
+            GameObject item = prefabs.Find("Items/" + model).gameObject;
+            item.AddComponent<MeshRenderer>();
+            item.AddComponent<BoxCollider>();
+            ctrl.AllItemsObj.Add(item);
+        }
+        ctrl.PlayerSkins = prefabs.Find("PlayerSkins").gameObject;
+        foreach (RowDataBase row in GameSettings.DMMSkinCfg.datas.Values)
+        {
+            GameObject model = ctrl.PlayerSkins.transform.Find(((SkinCfgRowData)row).prefabName + "/model").gameObject;
+            model.AddComponent<Animator>();
+            model.AddComponent<SkinnedMeshRenderer>();
+            model.AddComponent<BoxCollider>();
+            model.AddComponent<AnimatorControl>();
+        }
+        ctrl.BuffPrefabs = prefabs.Find("Buffs");
+        foreach (RowDataBase row in GameSettings.DMMBuffCfg.datas.Values)
+        {
+            GameObject buff = ctrl.BuffPrefabs.Find(((BuffCfgRowData)row).prefabname).gameObject;
+            buff.AddComponent<MeshRenderer>();
+            buff.AddComponent<BuffItem>();
+        }
+        ctrl.bombPrefab = prefabs.Find("Bomb").gameObject;
+        ctrl.bombPrefab.AddComponent<MeshRenderer>();
+        ctrl.bombPrefab.AddComponent<BuffBomb>();
+        ctrl.namePrefab = prefabs.Find("NamePanel").gameObject;
+        AutoLookCamera nameTag = ctrl.namePrefab.AddComponent<AutoLookCamera>();
+        nameTag.NameLabel = ctrl.namePrefab.transform.Find("name").gameObject.AddComponent<UILabel>();
+        ctrl.namePrefab.transform.Find("lv").gameObject.AddComponent<UISprite>();
+        nameTag.LevelNumLabel = ctrl.namePrefab.transform.Find("lv/num").gameObject.AddComponent<UILabel>();
+        ctrl.arrowBuffPrefab = prefabs.Find("Arrow").gameObject;
+
+        GameObject touch = EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
+        ETCUIControl controls = touch.AddComponent<ETCUIControl>();
+        ctrl.EasyTouch = touch;
+        ctrl.ETCControl = controls;
+        controls.playerControl = ctrl.player.GetComponent<CharacterController>();
+        controls.JoystickMove.axisX.name = "HorizontalLeft";
+        controls.JoystickMove.axisY.name = "VerticalLeft";
+        controls.JoystickMove.axisX.directTransform = ctrl.player.transform;
+        controls.JoystickMove.axisY.directTransform = ctrl.player.transform;
+        controls.touchPad.axisX.name = "HorizontalFreeLook";
+        controls.touchPad.axisY.name = "VerticalFreeLook";
+        controls.jumpScript = Button(controls.Button_Jump, ctrl.PlayerJumpAction);
+        Button(controls.Button_Crouch, ctrl.PlayerCrouchAction);
+        Button(controls.Button_Lock, ctrl.LockItem);
+        Button(controls.Button_Unlock, ctrl.LockItem);
+        Button(controls.Button_Search, ctrl.PlayerSearch);
+        Button(controls.Button_Attack, ctrl.ClickHit);
+        Button(controls.Button_Bomb, ctrl.ClickThrowBomb).gameObject.AddComponent<TweenScale>();
+        Button(controls.Button_Trap, ctrl.ClickThrowTrap).gameObject.AddComponent<TweenScale>();
+        Button(controls.Button_ThirdPerson, controls.SwitchView);
+        Button(controls.Button_FirstPerson, controls.SwitchView);
+        Button(controls.Button_UP, ctrl.CameraMoveUp).onUp.AddListener(ctrl.StopCameraMove);
+        Button(controls.Button_Down, ctrl.CameraMoveDown).onUp.AddListener(ctrl.StopCameraMove);
+
+        gameCtrl.SetActive(true);
+
+        uiRoot.transform.Find("GamePanel/warningPanel").gameObject.SetActive(false);
+
+        // The custom room's map choices, one item a map, named by its id.
+        Transform maps = uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Map/map/UIWrap Content");
+        foreach (int map in GameSettings.DMMMapCfg.datas.Keys)
+        {
+            maps.Find(map.ToString()).gameObject.AddComponent<UISprite>();
+        }
+        uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType").gameObject.AddComponent<UIPopupList>()
+            .items.AddRange(new[] { "8 vs 8", "5 vs 10", "4 vs 12" });
+    }
+
+    /// <summary>A touch button of the controls, calling the action when pressed.</summary>
+    private static ETCButton Button(GameObject button, UnityEngine.Events.UnityAction action)
+    {
+        ETCButton etc = button.AddComponent<ETCButton>();
+        etc.onDown.AddListener(action);
+        return etc;
     }
 
     /// <summary>
@@ -172,15 +273,16 @@ public static class Program
     }
 
     /// <summary>
-    /// The settings menu: its tabs show their panels, the perspective and language toggles are pairs, the
-    /// sliders report to UISet, and the About tab carries the about page.
+    /// The settings menu: the Set and About tabs show their panels (About joins the tabs' group of
+    /// WireRewards), the perspective and language toggles are pairs, the sliders report to UISet, and the
+    /// About tab carries the about page.
     /// </summary>
     private static void WireSettings(GameObject uiRoot)
     {
         Transform control = uiRoot.transform.Find("ControlPanel");
-        foreach (string tab in new[] { "Set", "About", "Exchange" })
+        control.Find("About").gameObject.AddComponent<UIToggle>().group = 4;
+        foreach (string tab in new[] { "Set", "About" })
         {
-            control.Find(tab).gameObject.AddComponent<UIToggle>().group = 3;
             control.Find(tab).gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find(tab + "Panel").gameObject);
         }
         control.Find("AboutPanel").gameObject.AddComponent<UIAbout>();
@@ -189,7 +291,7 @@ public static class Program
         UISet set = setPanel.GetComponent<UISet>();
         foreach (string pair in new[] { "third", "first", "chinese", "english" })
         {
-            setPanel.Find(pair).gameObject.AddComponent<UIToggle>().group = pair == "third" || pair == "first" ? 1 : 2;
+            setPanel.Find(pair).gameObject.AddComponent<UIToggle>().group = pair == "third" || pair == "first" ? 5 : 6;
         }
         EventDelegate.Add(setPanel.Find("musicSlider/slider").gameObject.AddComponent<UISlider>().onChange, set.GetMusicValue);
         EventDelegate.Add(setPanel.Find("barrageSlider/slider").gameObject.AddComponent<UISlider>().onChange, set.GetBarrageValue);
@@ -251,5 +353,35 @@ public static class Program
         tween.duration = 0.3f;
         tween.enabled = false;
         return tween;
+    }
+
+    /// <summary>
+    /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items,
+    /// the pop-ups and reward buttons that start hidden, the rewarded ads on the UI Root.
+    /// </summary>
+    private static void WireRewards(GameObject uiRoot)
+    {
+        UISignIn signIn = uiRoot.transform.Find("SignInPanel").GetComponent<UISignIn>();
+        signIn.firstReward = new GameObject[7];
+        signIn.cycleReward = new GameObject[7];
+        for (int i = 0; i < 7; i++)
+        {
+            signIn.firstReward[i] = signIn.transform.Find("xinren/award/" + (i + 1) + "/reward").gameObject;
+            signIn.cycleReward[i] = signIn.transform.Find("meiri/award/" + (i + 1) + "/reward").gameObject;
+        }
+        foreach (string hidden in new[] { "MainPanel/RankList/tishi", "RankListPanel/lastRank", "RankListPanel/rule",
+            "RankListPanel/bg/SV/UIWrap Content/jushu/scene/rail/reward", "RankListPanel/bg/SV/UIWrap Content/cishu/scene/rail/reward",
+            "NoticePanel/text", "NoticePanel/pages/pagePrefab" })
+        {
+            uiRoot.transform.Find(hidden).gameObject.SetActive(false);
+        }
+        uiRoot.AddComponent<YumiAdvertisement>();
+        // The settings window's tabs: Exchange shows the gift code panel, Set (selected on opening) hides it.
+        Transform control = uiRoot.transform.Find("ControlPanel");
+        control.Find("ExchangePanel").gameObject.AddComponent<UIExchange>();
+        control.Find("ExchangePanel").gameObject.SetActive(false);
+        control.Find("Set").gameObject.AddComponent<UIToggle>().group = 4;
+        control.Find("Exchange").gameObject.AddComponent<UIToggle>().group = 4;
+        control.Find("Exchange").gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find("ExchangePanel").gameObject);
     }
 }
