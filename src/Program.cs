@@ -170,8 +170,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items,
-    /// the pop-ups and reward buttons that start hidden, the rewarded ads on the UI Root.
+    /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items
+    /// and their days' marks, the pop-ups and reward buttons that start hidden, the rewarded ads on the UI Root.
     /// </summary>
     private static void WireRewards(GameObject uiRoot)
     {
@@ -182,6 +182,8 @@ public static class Program
         {
             signIn.firstReward[i] = signIn.transform.Find("xinren/award/" + (i + 1) + "/reward").gameObject;
             signIn.cycleReward[i] = signIn.transform.Find("meiri/award/" + (i + 1) + "/reward").gameObject;
+            signIn.transform.Find("xinren/award/" + (i + 1) + "/blue").gameObject.SetActive(false);
+            signIn.transform.Find("meiri/award/" + (i + 1) + "/blue").gameObject.SetActive(false);
         }
         foreach (string hidden in new[] { "MainPanel/RankList/tishi", "RankListPanel/lastRank", "RankListPanel/rule",
             "RankListPanel/bg/SV/UIWrap Content/jushu/scene/rail/reward", "RankListPanel/bg/SV/UIWrap Content/cishu/scene/rail/reward",

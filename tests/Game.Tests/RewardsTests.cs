@@ -38,6 +38,30 @@ public class RewardsTests
         return text;
     }
 
+    [Fact]
+    public void SignIn_AfterTheFirstWeek_ShowsTheCycleRewards_MarksTheDaysSigned_AndGrantsTodaysCycleReward() => GameTest.Run(SignsInTheCycle);
+
+    private static void SignsInTheCycle()
+    {
+        UserState user = GameTest.ReturningUser("Tester");
+        user.Profile.userSign.signType = 1;
+        user.SignCycle = 2;
+        user.LastSign = System.DateTime.Today.AddDays(-1);
+        GameTest.StartToMainMenu();
+        const string days = "UI Root/SignInPanel/meiri/award/";
+        Assert.True(EngineLoop.RunUntil(() => Active("UI Root/SignInPanel/meiri/confirm"), 5));
+        Assert.False(Active("UI Root/SignInPanel/xinren"));
+        Assert.Equal("×50", GameTest.Label(days + "1/reward/count"));
+        Assert.True(Active(days + "2/blue"));
+        Assert.False(Active(days + "3/blue"));
+
+        EngineLoop.Command("tap UI Root/SignInPanel/meiri/confirm");
+        Assert.True(EngineLoop.RunUntil(() => User.Local.PbCurrency.PartsCoupon == 1 && User.Local.IsConfirm, 5));
+        EngineLoop.Command("tap UI Root/MainPanel/signIn");
+        Assert.True(Active(days + "3/blue"));
+        Assert.False(Active(days + "4/blue"));
+    }
+
     /// <summary>A returning user already signed in today, so the sign-in window stays shut.</summary>
     private static UserState SignedUser()
     {
