@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -72,6 +73,23 @@ public static class Program
     }
 
     /// <summary>
+    /// Friends, invitations and chat: the main menu's friend notice dialog and the friends button's red
+    /// dot start hidden; the chat panel's send button and inputs call UIChat.
+    /// </summary>
+    private static void WireSocial(GameObject uiRoot)
+    {
+        uiRoot.transform.Find("MainPanel/FriendMessageDialog").gameObject.SetActive(false);
+        uiRoot.transform.Find("MainPanel/FriendMessage/red").gameObject.SetActive(false);
+
+        // The chat panel's send button and its two inputs' submit (the Enter key).
+        Transform chatPanel = uiRoot.transform.Find("ChatPanel");
+        UIChat chat = chatPanel.GetComponent<UIChat>();
+        UIEventListener.Get(chatPanel.Find("send").gameObject).onClick = chat.SendChatMessage;
+        EventDelegate.Add(chatPanel.Find("inputfield/msg").GetComponent<UIInput>().onSubmit, chat.SendRetrunMessage);
+        EventDelegate.Add(chatPanel.Find("maskPanel/sendBig/msg").GetComponent<UIInput>().onSubmit, chat.SendBigRetrunMessage);
+    }
+
+    /// <summary>
     /// The Game scene: the UIMgr "UI Root" (the kept root of the loading scene) with its panels, the game
     /// controller, the maps and the touch controls.
     /// </summary>
@@ -92,13 +110,136 @@ public static class Program
         uiRoot.transform.Find("ControlPanel/SetPanel").gameObject.AddComponent<UISet>();
         uiRoot.transform.Find("GeneralFrame").gameObject.AddComponent<GeneralFrame>();
         uiRoot.AddComponent<UIMgr>();
+        WireSocial(uiRoot);
 
         EngineLoop.CreateSceneObject("Maps").transform.Find("Lv0_Office").gameObject.SetActive(false);
-        EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
-        EngineLoop.CreateSceneObject("GameCtrl").AddComponent<GameCtrlManager>();
+        WireMatch(uiRoot);
+        WireRound(uiRoot);
         WireShop(uiRoot);
         WireMoney(uiRoot);
         WireRewards(uiRoot);
+    }
+
+    /// <summary>
+    /// The match content of the Game scene: GameCtrl's GameCtrlManager with its inspector values (the player
+    /// with its CharacterController and the MainCamera, the models of the hiders and seekers, the buffs, the
+    /// bomb, the name tag), and the touch controls with their axes and buttons wired to GameCtrlManager.
+    /// </summary>
+    private static void WireMatch(GameObject uiRoot)
+    {
+        GameObject gameCtrl = EngineLoop.CreateSceneObject("GameCtrl");
+        gameCtrl.SetActive(false);
+        GameCtrlManager ctrl = gameCtrl.AddComponent<GameCtrlManager>();
+
+        // The local player is a root of its own (the bomb knows it by its root's name).
+        ctrl.player = EngineLoop.CreateSceneObject("Player");
+        ctrl.player.tag = "Player";
+        ctrl.player.AddComponent<CharacterController>();
+        GameObject camera = ctrl.player.transform.Find("Main Camera").gameObject;
+        camera.tag = "MainCamera";
+        ctrl.mainCamera = camera.AddComponent<Camera>();
+        ctrl.MapLevels = GameObject.Find("Maps");
+        // The ground the maps stand on, for what falls (the bomb); rays pass it (layer 2, Ignore Raycast).
+        GameObject ground = ctrl.MapLevels.transform.Find("Ground").gameObject;
+        ground.layer = 2;
+        BoxCollider groundCollider = ground.AddComponent<BoxCollider>();
+        groundCollider.size = Vector3.one * 1000f;
+        groundCollider.center = Vector3.down * 500f;
+
+        // The prefabs the scene held: kept under an inactive holder, so their copies come out active.
+        Transform prefabs = gameCtrl.transform.Find("Prefabs");
+        prefabs.gameObject.SetActive(false);
+        foreach (int model in GameSettings.DMMObjectsCfg.datas.Values.Select(r => ((ObjectsCfgRowData)r).prefabName).Distinct())
+        {
+            GameObject item = prefabs.Find("Items/" + model).gameObject;
+            item.AddComponent<MeshRenderer>();
+            item.AddComponent<BoxCollider>();
+            ctrl.AllItemsObj.Add(item);
+        }
+        ctrl.PlayerSkins = prefabs.Find("PlayerSkins").gameObject;
+        foreach (RowDataBase row in GameSettings.DMMSkinCfg.datas.Values)
+        {
+            GameObject model = ctrl.PlayerSkins.transform.Find(((SkinCfgRowData)row).prefabName + "/model").gameObject;
+            model.AddComponent<Animator>();
+            model.AddComponent<SkinnedMeshRenderer>();
+            model.AddComponent<BoxCollider>();
+            model.AddComponent<AnimatorControl>();
+        }
+        ctrl.BuffPrefabs = prefabs.Find("Buffs");
+        foreach (RowDataBase row in GameSettings.DMMBuffCfg.datas.Values)
+        {
+            GameObject buff = ctrl.BuffPrefabs.Find(((BuffCfgRowData)row).prefabname).gameObject;
+            buff.AddComponent<MeshRenderer>();
+            buff.AddComponent<BuffItem>();
+        }
+        ctrl.bombPrefab = prefabs.Find("Bomb").gameObject;
+        ctrl.bombPrefab.AddComponent<MeshRenderer>();
+        ctrl.bombPrefab.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+        ctrl.bombPrefab.AddComponent<BuffBomb>().myRigidbody = ctrl.bombPrefab.AddComponent<Rigidbody>();
+        ctrl.namePrefab = prefabs.Find("NamePanel").gameObject;
+        AutoLookCamera nameTag = ctrl.namePrefab.AddComponent<AutoLookCamera>();
+        nameTag.NameLabel = ctrl.namePrefab.transform.Find("name").gameObject.AddComponent<UILabel>();
+        ctrl.namePrefab.transform.Find("lv").gameObject.AddComponent<UISprite>();
+        nameTag.LevelNumLabel = ctrl.namePrefab.transform.Find("lv/num").gameObject.AddComponent<UILabel>();
+        ctrl.arrowBuffPrefab = prefabs.Find("Arrow").gameObject;
+        ctrl.OutLineShader = Shader.Find("OutLine");
+        ctrl.FrozenMat = new Material(Shader.Find("Frozen"));
+        ctrl.TransparentMat = new Material(Shader.Find("Transparent"));
+
+        GameObject touch = EngineLoop.CreateSceneObject("EasyTouchControlsCanvas");
+        ETCUIControl controls = touch.AddComponent<ETCUIControl>();
+        ctrl.EasyTouch = touch;
+        ctrl.ETCControl = controls;
+        controls.playerControl = ctrl.player.GetComponent<CharacterController>();
+        controls.JoystickMove.axisX.name = "HorizontalLeft";
+        controls.JoystickMove.axisY.name = "VerticalLeft";
+        controls.JoystickMove.axisX.directTransform = ctrl.player.transform;
+        controls.JoystickMove.axisY.directTransform = ctrl.player.transform;
+        controls.touchPad.axisX.name = "HorizontalFreeLook";
+        controls.touchPad.axisY.name = "VerticalFreeLook";
+        controls.jumpScript = Button(controls.Button_Jump, ctrl.PlayerJumpAction);
+        Button(controls.Button_Crouch, ctrl.PlayerCrouchAction);
+        Button(controls.Button_Lock, ctrl.LockItem);
+        Button(controls.Button_Unlock, ctrl.LockItem);
+        Button(controls.Button_Search, ctrl.PlayerSearch);
+        Button(controls.Button_Attack, ctrl.ClickHit);
+        Button(controls.Button_Bomb, ctrl.ClickThrowBomb).gameObject.AddComponent<TweenScale>();
+        Button(controls.Button_BombTips, ctrl.ClickThrowBomb);
+        Button(controls.Button_Trap, ctrl.ClickThrowTrap).gameObject.AddComponent<TweenScale>();
+        Button(controls.Button_ThirdPerson, controls.SwitchView);
+        Button(controls.Button_FirstPerson, controls.SwitchView);
+        Button(controls.Button_UP, ctrl.CameraMoveUp).onUp.AddListener(ctrl.StopCameraMove);
+        Button(controls.Button_Down, ctrl.CameraMoveDown).onUp.AddListener(ctrl.StopCameraMove);
+
+        gameCtrl.SetActive(true);
+
+        uiRoot.transform.Find("GamePanel/warningPanel").gameObject.SetActive(false);
+
+        // The custom room's map choices, one item a map, named by its id.
+        Transform maps = uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Map/map/UIWrap Content");
+        foreach (int map in GameSettings.DMMMapCfg.datas.Keys)
+        {
+            maps.Find(map.ToString()).gameObject.AddComponent<UISprite>();
+        }
+        uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType").gameObject.AddComponent<UIPopupList>()
+            .items.AddRange(new[] { "8 vs 8", "5 vs 10", "4 vs 12" });
+    }
+
+    /// <summary>
+    /// The round's content of the Game scene: the jump button's axis jumps the player.
+    /// </summary>
+    private static void WireRound(GameObject uiRoot)
+    {
+        GameCtrlManager ctrl = GameObject.Find("GameCtrl").GetComponent<GameCtrlManager>();
+        ctrl.ETCControl.jumpScript.axis.directTransform = ctrl.player.transform;
+    }
+
+    /// <summary>A touch button of the controls, calling the action when pressed.</summary>
+    private static ETCButton Button(GameObject button, UnityEngine.Events.UnityAction action)
+    {
+        ETCButton etc = button.AddComponent<ETCButton>();
+        etc.onDown.AddListener(action);
+        return etc;
     }
 
     /// <summary>
@@ -198,7 +339,7 @@ public static class Program
         control.Find("ExchangePanel").gameObject.SetActive(false);
         foreach (string tab in new[] { "Set", "Exchange" })
         {
-            control.Find(tab).gameObject.AddComponent<UIToggle>().group = 1;
+            control.Find(tab).gameObject.AddComponent<UIToggle>().group = 4;
             control.Find(tab).gameObject.AddComponent<UIToggledObjects>().activate.Add(control.Find(tab + "Panel").gameObject);
         }
     }
