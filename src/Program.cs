@@ -74,12 +74,14 @@ public static class Program
 
     /// <summary>
     /// Friends, invitations and chat: the main menu's friend notice dialog and the friends button's red
-    /// dot start hidden; the chat panel's send button and inputs call UIChat.
+    /// dot start hidden; the friends panel's search field; the chat panel's send button and inputs call
+    /// UIChat.
     /// </summary>
     private static void WireSocial(GameObject uiRoot)
     {
         uiRoot.transform.Find("MainPanel/FriendMessageDialog").gameObject.SetActive(false);
         uiRoot.transform.Find("MainPanel/FriendMessage/red").gameObject.SetActive(false);
+        uiRoot.transform.Find("SocialFriendsPanel/Search/input").gameObject.AddComponent<UIInput>();
 
         // The chat panel's send button and its two inputs' submit (the Enter key).
         Transform chatPanel = uiRoot.transform.Find("ChatPanel");

@@ -12,7 +12,7 @@ using Xunit;
 public class SocialTests
 {
     [Fact]
-    public void AFriendsApplication_PutOffMarksTheButton_AgreedInThePanelShowsTheFriend_OnlineWhileLoggedIn() => GameTest.Run(Friends);
+    public void AFriendsApplication_PutOffMarksTheButton_AgreedInThePanelShowsTheFriend_OnlineWhileLoggedIn_UntilDeleted() => GameTest.Run(Friends);
 
     private static void Friends()
     {
@@ -38,6 +38,13 @@ public class SocialTests
         Assert.True(EngineLoop.RunUntil(() => GameObject.Find(row + "/online") == null, 5));
         LogIn(bob);
         Assert.True(EngineLoop.RunUntil(() => GameObject.Find(row + "/online") != null, 5));
+
+        EngineLoop.Command("tap " + row + "/delete");
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find(row) == null, 5));
+        Assert.DoesNotContain(me.Key, bob.Friends);
+        EngineLoop.Command("type UI Root/SocialFriendsPanel/Search/input " + bob.Key);
+        EngineLoop.Command("tap UI Root/SocialFriendsPanel/Search/searchBtn");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/SocialFriendsPanel/Search/result/friendName") == "Bob", 5));
     }
 
     [Fact]
