@@ -20,11 +20,11 @@ public class ChatTests
         StartARound();
 
         EngineLoop.Command("type " + Chat + "/inputfield/msg hello");
-        Assert.True(EngineLoop.RunUntil(() => GameTest.Label(Chat + "/ChatScroll/0/message") == "[[ffffff]Tester[-]]:hello", 5));
-        const string barrage = Chat + "/BarrageScroll/itemBase(Clone)";
-        Assert.Equal("[[ffffff]Tester[-]]:hello", GameTest.Label(barrage + "/item"));
-        Assert.Equal(0.5f, GameObject.Find(barrage + "/item").GetComponent<UILabel>().color.a);
-        Assert.Equal("6", GameObject.Find(barrage + "/ch-danmu/bg").GetComponent<UISprite>().spriteName);
+        Assert.True(EngineLoop.RunUntil(() => Rows().Contains("[[ffffff]Tester[-]]:hello"), 5));
+        Transform barrage = UIMgr.GetInstance().uiChat.barrageItems[0].transform;
+        Assert.Equal("[[ffffff]Tester[-]]:hello", barrage.Find("item").GetComponent<UILabel>().text);
+        Assert.Equal(0.5f, barrage.Find("item").GetComponent<UILabel>().color.a);
+        Assert.Equal("6", barrage.Find("ch-danmu/bg").GetComponent<UISprite>().spriteName);
     }
 
     [Fact]
@@ -40,7 +40,7 @@ public class ChatTests
         {
             EngineLoop.Command("tap " + Chat + "/voice");
             Assert.True(EngineLoop.RunUntil(() => GameTest.Label(Chat + "/message/speak") == "[[ffffff]Tester[-]]is speaking", 15));
-            Assert.Null(GameObject.Find(Chat + "/ChatScroll/0"));
+            Assert.DoesNotContain(Rows(), row => row.Contains("http://"));
             // The recording, then the received message downloaded to be played.
             Assert.True(EngineLoop.RunUntil(() => clips().Length == 2, 5));
 
@@ -80,6 +80,13 @@ public class ChatTests
         NGUITools.SetActive(UIMgr.GetInstance().ChatPanel, true);
         UIMgr.GetInstance().uiChat.ShowChatMessage(new S2CChat { userName = "Bob", contentType = 1, contentId = 1 });
         Assert.Equal("Bob joined the room", GameTest.Label(Chat + "/ChatScroll/0/message"));
+    }
+
+    /// <summary>The texts of the chat panel's rows (the first quick message, the user's own joining, may be
+    /// among them when it comes after the panel opened).</summary>
+    private static System.Collections.Generic.List<string> Rows()
+    {
+        return UIMgr.GetInstance().uiChat.chatMessageItems.ConvertAll(row => row.transform.Find("message").GetComponent<UILabel>().text);
     }
 
     /// <summary>Starts a quick match from the main menu and waits until the roles are allotted.</summary>
