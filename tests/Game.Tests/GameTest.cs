@@ -54,6 +54,10 @@ public static class GameTest
 
     private static void Stop()
     {
+        // The sockets' threads end before their domain goes, as when the app quits.
+        MMOGameSocketThread_Login.Instance.destroy();
+        MMOGameSocketThread_MatchMaking.Instance.destroy();
+        MMOGameSocketThread_GamePlay.Instance.destroy();
         Server.Stop();
         EngineLoop.Reset();
     }
