@@ -144,12 +144,17 @@ public class RoundTests
         EngineLoop.Command("tap UI Root/MainPanel/frozenGame");
         Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
         GameCtrlManager ctrl = GameCtrlManager.Instance;
+        // The hiders stay far apart and out of the seekers' reach, until the test brings two together.
+        for (int i = 0; i < ctrl.HideTeamMates.Count; i++)
+        {
+            NavMeshAgent walk = ctrl.HideTeamMates[i].GetComponent<NavMeshAgent>();
+            if (walk != null) walk.enabled = false;
+            ctrl.HideTeamMates[i].transform.position = new Vector3(40 + 20 * i, 0, 40);
+        }
         CharacterBase frozen = null;
         Assert.True(EngineLoop.RunUntil(() => (frozen = ctrl.HideTeamMates.ConvertAll(h => h.GetComponent<CharacterBase>()).Find(c => c.AIData.isDeath)) != null, 8));
         CharacterBase mate = ctrl.HideTeamMates.ConvertAll(h => h.GetComponent<CharacterBase>()).Find(c => !c.AIData.isDeath && c.AIData.ai.aiType != 0);
 
-        foreach (NavMeshAgent walk in new[] { mate.GetComponent<NavMeshAgent>(), frozen.GetComponent<NavMeshAgent>() })
-            if (walk != null) walk.enabled = false;   // both stay where they are put
         mate.transform.position = frozen.transform.position + new Vector3(2, 0, 0);
         EngineLoop.RunFor(1.2f);
         Assert.True(frozen.AIData.isDeath);
@@ -221,7 +226,8 @@ public class RoundTests
 
     private static void ForcedChange()
     {
-        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1, 5);
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding, 1, 5);
+        ctrl.realityPlayerObj.transform.position += new Vector3(40, 0, 40);   // hidden far from the seekers
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ChangePanel.activeSelf, 10));
         int gold = User.Local.PbCurrency.gold, reroll = GameSettings.DMMPropertyCfg.GetData(12).value;
         EngineLoop.Command("tap UI Root/ChangePanel/submit");
