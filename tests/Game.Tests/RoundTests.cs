@@ -284,6 +284,53 @@ public class RoundTests
         Assert.Equal(ctrl.cameraLocationThird, camera.localPosition);
     }
 
+    /// <summary>Holds the stick forward, the player turned toward the target, until the condition holds.</summary>
+    private static bool WalkTo(GameCtrlManager ctrl, Transform target, System.Func<bool> done, float seconds)
+    {
+        EngineLoop.Command("stick 0 1");
+        bool reached = EngineLoop.RunUntil(() =>
+        {
+            if (done())
+                return true;
+            Vector3 to = target.position - ctrl.player.transform.position;
+            ctrl.player.transform.forward = new Vector3(to.x, 0, to.z);
+            return false;
+        }, seconds);
+        EngineLoop.Command("stick 0 0");
+        return reached;
+    }
+
+    [Fact]
+    public void TheJumpButton_LiftsTheHider_AndItLandsWhereItStood() => GameTest.Run(Jumping);
+
+    private static void Jumping()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        Vector3 start = ctrl.player.transform.position;
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Jump");
+        EngineLoop.RunFor(0.2f);
+        Assert.True(ctrl.player.transform.position.y > start.y + 0.5f);
+        Assert.True(EngineLoop.RunUntil(() => ctrl.player.transform.position == start, 3));
+    }
+
+    [Fact]
+    public void ACaughtHider_HoldsThePlayerList_AndTheRankingsPutTheSeekerWhoCaughtItFirst() => GameTest.Run(Caught);
+
+    private static void Caught()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1, 30);
+        // Caught by walking up to a seeker (the AI seekers hunt what moves).
+        Assert.True(WalkTo(ctrl, ctrl.SearchTeamMates[0].transform, () => ctrl.playerIsDeath, 20));
+        EngineLoop.Command("press UI Root/GamePanel/playinfo");
+        Assert.True(UIMgr.GetInstance().InfoPanel.activeSelf);
+        EngineLoop.Command("release UI Root/GamePanel/playinfo");
+        Assert.False(UIMgr.GetInstance().InfoPanel.activeSelf);
+
+        Assert.True(EngineLoop.RunUntil(() => User.Local.RankSeekUsers[0].killNumTotal > 0, 3));
+        Assert.Equal(User.Local.RankSeekUsers.Max(u => u.killNumTotal), User.Local.RankSeekUsers[0].killNumTotal);
+        Assert.Equal("[ffffff]" + User.Local.RankSeekUsers[0].userInfo.nickName + "[-]", GameTest.Label("UI Root/GamePanel/Ranklist/seeklist/name(Clone)"));
+    }
+
     [Fact]
     public void AHiderWithATrap_SetsItWhereItStands_AndTheTrapButtonGoes() => GameTest.Run(Trapping);
 
