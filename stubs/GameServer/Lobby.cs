@@ -31,6 +31,9 @@ namespace GameServerStandIn
         public int SignCycle;
         public int SharesToday;
         public int SharesTotal;
+        /// <summary>The gold earned in rounds today (up to Server.DailyRoundGold) and whether today's first win is paid.</summary>
+        public int RoundGoldToday;
+        public bool WonToday;
         /// <summary>Ranks of last week (0: none), for its rank rewards.</summary>
         public int LastVictoryRank;
         public int LastKillRank;
@@ -174,6 +177,8 @@ namespace GameServerStandIn
             profile.userStatistics.mainAdvertisementCount = 0;
             profile.userStatistics.partAdvertisementCount = 0;
             user.SharesToday = 0;
+            user.RoundGoldToday = 0;
+            user.WonToday = false;
             profile.userActive.active = 0;
             profile.userActive.boxList.Clear();
             foreach (var task in profile.userActive.activeTasks)

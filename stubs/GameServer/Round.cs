@@ -59,6 +59,9 @@ namespace GameServerStandIn
     {
         public const int Hider = 1, Seeker = 2, SeekerHp = 5, RoomSize = 6, SeekerSlots = 2, BuffCount = 6;
         public const int KillGold = 10, KillExp = 10, WinGold = 20, WinExp = 20, StreakSeconds = 10;
+        /// <summary>The bonus of a user's first win of the day (3071), and the gold a user can earn in rounds
+        /// a day: past it a reward pays no gold and says so (3105).</summary>
+        public static int FirstWinGold = 50, DailyRoundGold = 1000;
 
         /// <summary>Phase lengths in seconds (tests and `--fast` shorten them): the wait for a quick match,
         /// the waiting countdown, the hiders' phase, the seekers' phase, the result screen, the gradual
@@ -387,7 +390,15 @@ namespace GameServerStandIn
                 p.Pb.secondTotal += p.Pb.second;
             }
             foreach (var p in round.Players.Where(p => p.Is(seekWin ? Seeker : Hider)))
-                Reward(p, WinGold, WinExp);
+            {
+                bool firstWin = p.User != null && p.Link != null && !p.User.WonToday;
+                if (firstWin)
+                {
+                    p.User.WonToday = true;
+                    p.Link.Send((int)ProtocolEnum.S2C_FIRST_WIN, new S2CFirstWinReward { glod = FirstWinGold });
+                }
+                Reward(p, WinGold + (firstWin ? FirstWinGold : 0), WinExp);
+            }
             Rankings(round);
             round.Send((int)ProtocolEnum.S2C_TEAM_WIN, new S2CTeamWin { isSeekWin = seekWin });
             var winners = round.Players.Where(p => p.Is(seekWin ? Seeker : Hider)).OrderByDescending(p => seekWin ? p.Pb.killNum : p.Pb.second).ToList();
@@ -432,12 +443,20 @@ namespace GameServerStandIn
                 inGame.Remove(human.Link);
         }
 
-        /// <summary>Gold and exp to a human (3013 with the level-up the Lv table gives); AIs earn nothing.</summary>
+        /// <summary>Gold (up to the day's cap, 3105 past it) and exp to a human (3013 with the level-up the Lv
+        /// table gives); AIs earn nothing.</summary>
         private void Reward(Player player, int gold, int exp)
         {
+            if (player.User != null && player.User.RoundGoldToday + gold > DailyRoundGold)
+            {
+                gold = Math.Max(0, DailyRoundGold - player.User.RoundGoldToday);
+                if (player.Link != null)
+                    player.Link.Send((int)ProtocolEnum.S2C_Reward_UpperLimit, new S2CRewardUpperLimit { roleType = player.Pb.role.roleType });
+            }
             player.Gold += gold;
             if (player.User == null)
                 return;
+            player.User.RoundGoldToday += gold;
             var profile = player.User.Profile;
             profile.pbCurrency.gold += gold;
             profile.userLevel.exploit += exp;

@@ -32,13 +32,36 @@ public class MatchTests
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().OverPanel.activeSelf, 10));
         Assert.True(EngineLoop.RunUntil(() => User.Local.PbCurrency.gold > Server.StartGold, 5));
         Assert.False(GL.whichWin);
-        Assert.Equal("X" + (GameCtrlManager.Instance.playerIsDeath ? 0 : Server.WinGold), GameTest.Label("UI Root/OverPanel/hider/money"));
+        Assert.Equal("X" + (GameCtrlManager.Instance.playerIsDeath ? 0 : Server.WinGold + Server.FirstWinGold), GameTest.Label("UI Root/OverPanel/hider/money"));
 
         EngineLoop.Command("tap UI Root/GamePanel/control");
         EngineLoop.Command("tap UI Root/ControlPanel/exit");
         EngineLoop.Command("tap UI Root/ControlPanel/ConfirmExitPanel/confirm");
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf
-            && GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + Server.WinGold).ToString(), 15));
+            && GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + Server.WinGold + Server.FirstWinGold).ToString(), 15));
+    }
+
+    [Fact]
+    public void TheDaysFirstWin_ShowsItsNoticeAndTheLevelUp_AndTheMainMenuItsBonus() => GameTest.Run(FirstWin);
+
+    private static void FirstWin()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 3; Server.ResultSeconds = 30;
+        UserState user = GameTest.ReturningUser("Tester");
+        int level = user.Profile.userLevel.levelId;
+        user.Profile.userLevel.exploit = Tables.Int("Lv", level, "exp") - 1;
+        GameTest.StartToMainMenu();
+
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/GamePanel/messageFirstWin") != null, 25));
+        Assert.True(EngineLoop.RunUntil(() => User.Local.UserLevel.levelId == level + 1, 5));
+        Assert.True(user.WonToday);
+
+        EngineLoop.Command("tap UI Root/GamePanel/control");
+        EngineLoop.Command("tap UI Root/ControlPanel/exit");
+        EngineLoop.Command("tap UI Root/ControlPanel/ConfirmExitPanel/confirm");
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf
+            && GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + Server.WinGold + Server.FirstWinGold).ToString(), 15));
     }
 
     [Fact]
