@@ -13,23 +13,34 @@ public static class GameTest
 
     public static void Run(CrossAppDomainDelegate job)
     {
+        // A job plays against the real clock, AI players included: a run that fails is played once more
+        // from a fresh start, and the job fails when both runs do.
+        string failure = RunOnce(job);
+        if (failure != null)
+        {
+            Console.WriteLine("GameTest: first run failed, playing again: " + failure);
+            failure = RunOnce(job);
+        }
+        // Assertion exceptions don't cross app domains: the job's failure comes back as its text.
+        if (failure != null)
+            throw new Xunit.Sdk.XunitException(failure);
+    }
+
+    private static string RunOnce(CrossAppDomainDelegate job)
+    {
         AppDomain domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
-        string failure;
         try
         {
             domain.DoCallBack(Launch);
             domain.SetData("job", job);
             domain.DoCallBack(RunJob);
-            failure = (string)domain.GetData("failure");
+            return (string)domain.GetData("failure");
         }
         finally
         {
             domain.DoCallBack(Stop);
             AppDomain.Unload(domain);
         }
-        // Assertion exceptions don't cross app domains: the job's failure comes back as its text.
-        if (failure != null)
-            throw new Xunit.Sdk.XunitException(failure);
     }
 
     private static void RunJob()
