@@ -26,7 +26,7 @@ public class MM : MonoBehaviour
 	/// </summary>
 	private static bool init;
 
-	public static bool isHaveWeChat;
+	public static bool isHaveWeChat = getIsHaveShare();
 
 	public static bool isHaveCheck;
 

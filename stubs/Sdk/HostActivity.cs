@@ -89,7 +89,7 @@ namespace Sdk
             return 0;
         }
 
-        // Features this host has: login, ads (Yumi) and analytics (TalkingData); no share, QQ or real-name check.
+        // Features this host has: login, ads (Yumi), analytics (TalkingData) and a chat app to share to; no QQ or real-name check.
         public bool getIsHaveAd(string unused)
         {
             return true;
@@ -97,7 +97,7 @@ namespace Sdk
 
         public bool getIsHaveShare(string unused)
         {
-            return false;
+            return true;
         }
 
         public bool getIsHaveQq(string unused)

@@ -100,9 +100,14 @@ public class SocialTests
         UserState me = GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
 
-        // What the share buttons call: they stay hidden on this host, which has no chat app (MM.isHaveWeChat).
-        User.Local.WechatShare(0);
+        // The shop's character-slot share card (1021), shown as the host has a chat app to share to.
+        EngineLoop.Command("tap UI Root/MainPanel/changeShape");
+        EngineLoop.Frame();
+        EngineLoop.Command("tap UI Root/ShopPanel/skin");
+        EngineLoop.Frame();
+        EngineLoop.Command("tap UI Root/ShopPanel/skinPanel/role/2/select");
         Assert.True(EngineLoop.RunUntil(() => me.Profile.userExtra.isBuySkinShare, 5));
+        // Nothing in the game calls the main-screen and Facebook shares; their replies are counted.
         User.Local.MainShare();
         Assert.True(EngineLoop.RunUntil(() => GL.shareTotal == 2 && GL.shareToday == 2, 5));
         User.Local.FacebookShare();
