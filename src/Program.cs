@@ -231,12 +231,14 @@ public static class Program
     }
 
     /// <summary>
-    /// The round's content of the Game scene: the jump button's axis jumps the player.
+    /// The round's content of the Game scene: the jump button's axis jumps the player; the shield effect
+    /// is the prefab the code finds its clone by.
     /// </summary>
     private static void WireRound(GameObject uiRoot)
     {
         GameCtrlManager ctrl = GameObject.Find("GameCtrl").GetComponent<GameCtrlManager>();
         ctrl.ETCControl.jumpScript.axis.directTransform = ctrl.player.transform;
+        uiRoot.transform.Find("EffectPanel").GetComponent<UIEffect>().yxn_hudun.name = "buff_hudun";
     }
 
     /// <summary>A touch button of the controls, calling the action when pressed.</summary>

@@ -91,19 +91,37 @@ namespace GameServerStandIn
         }
 
         /// <summary>3005: the map is loaded: the first human starts the waiting; a later one gets the
-        /// waiting countdown, or watches a round already on (3006) until the next.</summary>
+        /// waiting countdown, joins the seekers' phase halfway while more than InvisibleSeconds are left, or
+        /// watches a round already on (3006) until the next.</summary>
         private void EnterSceneComplete(Player player, Round round, byte[] body)
         {
             if (round.Phase == Phase.Idle)
                 StartWaiting(round);
             else if (round.Phase == Phase.Waiting)
                 player.Link.Send((int)ProtocolEnum.S2C_ROOM_WAIT_USER, new S2CWaitUser { second = round.SecondsLeft });
+            else if (round.Phase == Phase.Searching && player.Pb == null && round.SecondsLeft > InvisibleSeconds)
+                JoinHalfWay(round, player);
             else if (round.Phase != Phase.Result && player.Pb == null)
             {
                 var watch = new S2CWatchRoom { second = round.SecondsLeft };
                 watch.users.AddRange(round.Users);
                 player.Link.Send((int)ProtocolEnum.S2C_WATCH_ROOM, watch);
             }
+        }
+
+        /// <summary>A hider joining the seekers' phase: the round as allotted and started for it (3008, 3009),
+        /// then 3072 to the room; it stays invisible for InvisibleSeconds (3073 ends it).</summary>
+        private void JoinHalfWay(Round round, Player player)
+        {
+            player.Pb = NewUser(round, player.Key, Info(player.User), Hider, 0, "", 0);
+            player.Pb.role.cosPlayId = RandomObject(round.MapId, 0, player.User);
+            player.Pb.invisible = true;
+            player.InvisibleUntil = DateTime.Now.AddSeconds(InvisibleSeconds);
+            player.LastActive = DateTime.Now;
+            round.Players.Add(player);
+            player.Link.Send((int)ProtocolEnum.S2C_ROLE_ALLOT, Allotment(round, round.SecondsLeft));
+            player.Link.Send((int)ProtocolEnum.S2C_GAME_START, Allotment(round, round.SecondsLeft));
+            round.Send((int)ProtocolEnum.S2C_JOIN_HALFWAY, new S2CJoinHalfWay { user = player.Pb, explosion = round.Explosion, hiderNum = round.Alive(Hider).Count, seekerNum = round.Alive(Seeker).Count });
         }
 
         /// <summary>3037: the heartbeat -> 3038 its echo.</summary>

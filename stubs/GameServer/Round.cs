@@ -20,7 +20,7 @@ namespace GameServerStandIn
         public Link Link;
         public PBHideUser Pb;
         public int Gold, Streak, Traps;
-        public DateTime LastKill, LastActive = DateTime.Now, ShieldUntil, IceDeadline = DateTime.MaxValue;
+        public DateTime LastKill, LastActive = DateTime.Now, ShieldUntil, IceDeadline = DateTime.MaxValue, InvisibleUntil;
         public bool Warned;
 
         public string Key { get { return User != null ? User.Key : Pb.id; } }
@@ -68,6 +68,8 @@ namespace GameServerStandIn
         /// freeze of the frozen mode, and the idle time before the warning.</summary>
         public static int MatchSeconds = 2, WaitSeconds = 10, HideSeconds = 30, SearchSeconds = 180,
             ResultSeconds = 10, IceSeconds = 40, IdleSeconds = 60;
+        /// <summary>How long a hider who joins the seekers' phase halfway stays invisible.</summary>
+        public static int InvisibleSeconds = 20;
 
         public static void Fast()
         {
@@ -149,6 +151,11 @@ namespace GameServerStandIn
             {
                 p.ShieldUntil = default(DateTime);
                 round.Send((int)ProtocolEnum.S2C_BUFF_DISAPPEAR, new S2CBuffDisappear());
+            }
+            foreach (var p in round.Players.Where(p => p.Pb.invisible && now >= p.InvisibleUntil))
+            {
+                p.Pb.invisible = false;
+                round.Send((int)ProtocolEnum.S2C_INVISIBLE_END, new S2CInvisibleEnd { user = p.Pb });
             }
             foreach (var p in round.Alive(Hider).Where(p => now >= p.IceDeadline).ToList())
             {

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Transform: the hierarchy (parent, children, Find/FindChild by "a/b" path, which on a
-// scene object makes missing steps as blank active scene children), position/rotation/scale as plain values
+// scene object makes missing steps as blank active scene children, save a "(Clone)" that only Instantiate
+// makes at run time), position/rotation/scale as plain values
 // with the parents' transforms applied.
 using System.Collections;
 using System.Collections.Generic;
@@ -89,7 +90,8 @@ namespace UnityEngine
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
         bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
-        // Path lookup; on a scene object each missing step is made as a blank active scene child.
+        // Path lookup; on a scene object each missing step is made as a blank active scene child, save a
+        // "(Clone)": a scene never holds one, Instantiate names it so at run time.
         public Transform Find(string name)
         {
             Transform t = this;
@@ -100,7 +102,7 @@ namespace UnityEngine
                 foreach (Transform c in t.children) if (c.name == step) { next = c; break; }
                 if (next == null)
                 {
-                    if (!t.go.isScene || t.destroyed) return null;
+                    if (!t.go.isScene || t.destroyed || step.EndsWith("(Clone)")) return null;
                     next = EngineLoop.NewSceneChild(t, step);
                 }
                 t = next;

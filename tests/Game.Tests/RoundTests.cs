@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Net.Sockets;
+using com.dorsavik.protobuf;
+using DorsaVik;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -63,6 +66,34 @@ public class RoundTests
         EngineLoop.RunFor(0.3f);
         EngineLoop.Command("stick 0 0");
         Assert.Equal(model, ctrl.realityPlayerObj.transform.position);
+    }
+
+    [Fact]
+    public void AUserJoiningTheSearchHalfWay_HidesInvisible_UntilTheServerEndsIt() => GameTest.Run(JoiningHalfWay);
+
+    private static void JoiningHalfWay()
+    {
+        Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.InvisibleSeconds = 3;
+        // Another user's client has started the rounds of a friend's room with AI players.
+        Room room = GameTest.Server.CreateRoom("5555", true);
+        var other = new Link(GameTest.Server, new TcpClient("127.0.0.1", GameTest.Server.GamePort));
+        other.Start((l, id, body) => { });
+        other.Send((int)ProtocolEnum.C2S_ENTER_READY, new C2SEnterReady { userId = GameTest.Server.FindOrCreate("other-device").Key, roomId = room.Id, isAI = true });
+        other.Send((int)ProtocolEnum.C2S_ENTER_SCENE_COMPLETE, null);
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.RunFor(2.5f);
+
+        EngineLoop.Command("tap UI Root/MainPanel/customGame");
+        EngineLoop.Command("type UI Root/RoomPanel/JoinRoom/room/password 5555");
+        EngineLoop.Command("tap UI Root/RoomPanel/JoinRoom/joinRoom");
+        UIGame game = UIMgr.GetInstance().uiGame;
+        Assert.True(EngineLoop.RunUntil(() => game.isInvincible && GameCtrlManager.gameState == GameCtrlManager.GameState.GameSearch, 15));
+        Assert.Equal(1, GameCtrlManager.Instance.playerRoleType);
+        Assert.True(GameCtrlManager.canControlPlayer && game.invincibleTime.activeSelf);
+        Assert.True(EngineLoop.RunUntil(() => !game.isInvincible, 5));
+        Assert.False(User.Local.UsersDict[User.Local.PrimaryKey].invisible);
+        other.Close();
     }
 
     [Fact]
@@ -194,6 +225,25 @@ public class RoundTests
         Assert.True(body.enabled && ctrl.ETCControl.JoystickMove.activated);
         Assert.Equal(speed + GameSettings.DMMBuffCfg.GetData(140004).add, ctrl.ETCControl.JoystickMove.axisX.speed);
         Assert.True(EngineLoop.RunUntil(() => ctrl.ETCControl.JoystickMove.axisX.speed == speed, 2.2f));
+    }
+
+    [Fact]
+    public void AShieldWalkedOnto_CoversTheHider_UntilTheServerSaysItsTimeIsOver() => GameTest.Run(Shield);
+
+    private static void Shield()
+    {
+        Server.OnlyBuff = 140011;
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1);
+        GameObject buff = null;
+        foreach (GameObject b in ctrl.BuffsObject.Values)
+            buff = b;
+        Assert.Null(ctrl.realityPlayerObj.transform.Find("buff_hudun(Clone)"));
+        buff.transform.position = ctrl.realityPlayerObj.transform.position + new Vector3(-0.5f, 0, 0);
+        Transform shield = null;
+        Assert.True(EngineLoop.RunUntil(() => (shield = ctrl.realityPlayerObj.transform.Find("buff_hudun(Clone)")) != null, 3));
+        EngineLoop.RunFor(GameSettings.DMMBuffCfg.GetData(140011).time - 1);
+        Assert.True(shield != null);
+        Assert.True(EngineLoop.RunUntil(() => shield == null, 2));
     }
 
     [Fact]
