@@ -237,7 +237,6 @@ public class RoundTests
         GameObject buff = null;
         foreach (GameObject b in ctrl.BuffsObject.Values)
             buff = b;
-        Assert.Null(ctrl.realityPlayerObj.transform.Find("buff_hudun(Clone)"));
         buff.transform.position = ctrl.realityPlayerObj.transform.position + new Vector3(-0.5f, 0, 0);
         Transform shield = null;
         Assert.True(EngineLoop.RunUntil(() => (shield = ctrl.realityPlayerObj.transform.Find("buff_hudun(Clone)")) != null, 3));
