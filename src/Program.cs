@@ -143,6 +143,9 @@ public static class Program
         GameObject camera = ctrl.player.transform.Find("Main Camera").gameObject;
         camera.tag = "MainCamera";
         ctrl.mainCamera = camera.AddComponent<Camera>();
+        // The third-person camera's resting place behind the player.
+        ctrl.thirdPerson.idleTransform = ctrl.player.transform.Find("idleTransform");
+        ctrl.thirdPerson.idleTransform.localPosition = ctrl.cameraLocationThird;
         ctrl.MapLevels = GameObject.Find("Maps");
         // The ground the maps stand on, for what falls (the bomb); rays pass it (layer 2, Ignore Raycast).
         GameObject ground = ctrl.MapLevels.transform.Find("Ground").gameObject;
@@ -343,7 +346,8 @@ public static class Program
     /// <summary>
     /// The tutorial: its hint panel under "UI Root" (the bottom pop-up with its skip button, the arrow pop-up,
     /// each showing with its frame's tween and hiding with its own, the other hints hidden) and the offline
-    /// level Lv0_Office under "Maps" with its hiding points, prop, doors and AI.
+    /// level Lv0_Office under "Maps" with its hiding points (the item one tappable: a collider on layer "item"),
+    /// prop, doors and AI.
     /// </summary>
     private static void WireTutorial(GameObject uiRoot)
     {
@@ -366,6 +370,7 @@ public static class Program
         Transform level = GameObject.Find("Maps").transform.Find("Lv0_Office");
         level.gameObject.AddComponent<DoorControl>();
         level.Find("hidePoint_Item").position = new Vector3(-9f, 0f, -5f);
+        level.Find("hidePoint_Item").gameObject.AddComponent<BoxCollider>().gameObject.layer = LayerMask.NameToLayer("item");
         level.Find("hidePoint_Circle1").position = new Vector3(-5f, 0f, -3f);
         level.Find("hidePoint_Circle2").position = new Vector3(-5f, 0f, -7f);
         foreach (string hidden in new[] { "hidePoint_Circle1", "hidePoint_Circle2", "Tuition_Hide_player", "Tutorial_Ai" })

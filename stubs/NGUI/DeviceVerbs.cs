@@ -1,7 +1,8 @@
 // Stand-in for NGUI's UICamera, which turns touches into events: the device lines `tap <path>`,
 // `press <path>`, `release <path>` and `type <path> <text>` deliver what a touch on the object at
 // that path delivers (the messages OnPress(true), OnPress(false), OnClick() to the object's
-// components: UIEventListener, UIButton, UIToggle and the game's own scripts), `slide <path> <value>`
+// components: UIEventListener, UIButton, UIToggle and the game's own scripts; a tap on a world object
+// is a touch at its screen point, seen by Input as mouse button 0), `slide <path> <value>`
 // drags the thumb of the slider at that path to a value from 0 to 1, and the `screen` line lists the
 // state of the active widgets.
 using System.Collections.Generic;
@@ -26,6 +27,13 @@ namespace NGUIStandIn
         {
             GameObject go = Touched("tap", path);
             if (go == null) return;
+            // A touch on the world (outside the UI roots, on an object that rays strike) is no UICamera event:
+            // the device reports it as mouse button 0 at the object's screen point.
+            if (go.transform.root.GetComponents<UIRoot>().Length == 0 && go.GetComponents<Collider>().Length > 0 && Camera.main != null)
+            {
+                EngineLoop.Touch(Camera.main.WorldToScreenPoint(go.transform.position));
+                return;
+            }
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

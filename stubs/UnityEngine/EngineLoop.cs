@@ -65,6 +65,8 @@ namespace UnityEngine
         public static bool IsSceneObject(GameObject go) { return !Object.IsNull(go) && go.isScene; }
         public static void RegisterVerb(string verb, Action<string> handler) { verbs[verb] = handler; }
         public static void RegisterDescriber(Func<GameObject, string> describe) { describers.Add(describe); }
+        // A touch on the screen at a point (pixels, origin bottom left), as a stand-in's verb delivers it to Input.
+        public static void Touch(Vector3 screenPoint) { Input.Touch(screenPoint); }
 
         public static void Command(string line)
         {

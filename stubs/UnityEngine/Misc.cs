@@ -1,4 +1,4 @@
-// Stand-in for Unity's small static services: Time (real clock), Input (the `key` device line), Debug (stdout),
+// Stand-in for Unity's small static services: Time (real clock), Input (the `key` device line; a touch as mouse button 0), Debug (stdout),
 // Application (Android, paths beside the executable, Quit ends the loop), Screen, SystemInfo, LayerMask, Gizmos and
 // GUI (editor drawing: nothing is drawn), the inspector attributes and enums the scripts name.
 using System;
@@ -50,14 +50,28 @@ namespace UnityEngine
     public static class Input
     {
         static HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
-        internal static void Reset() { lock (pending) pending.Clear(); down.Clear(); }
+        static Vector3? pendingTouch;
+        static bool mouseDown, mouseUp;
+        static Vector3 mouse;
+        internal static void Reset() { lock (pending) { pending.Clear(); pendingTouch = null; } down.Clear(); mouseDown = mouseUp = false; mouse = Vector3.zero; }
         internal static void Press(KeyCode key) { lock (pending) pending.Add(key); }
-        internal static void BeginFrame() { lock (pending) { down = pending; pending = new HashSet<KeyCode>(); } }
+        internal static void Touch(Vector3 position) { lock (pending) pendingTouch = position; }
+        internal static void BeginFrame()
+        {
+            lock (pending)
+            {
+                down = pending; pending = new HashSet<KeyCode>();
+                mouseUp = mouseDown; mouseDown = pendingTouch.HasValue;
+                if (mouseDown) mouse = pendingTouch.Value;
+                pendingTouch = null;
+            }
+        }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        // The device has a touch screen only: no mouse buttons are pressed.
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        // The device has a touch screen: a touch is also reported as mouse button 0 (Input.simulateMouseWithTouches),
+        // down for the frame after EngineLoop.Touch at the touch's screen point, up the frame after that.
+        public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+        public static Vector3 mousePosition { get { return mouse; } }
     }
 
     public static class Debug
@@ -129,7 +143,8 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        // The built-in layers and the project's own: "item" (user layer 8), what a seeker taps.
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "item" };
         public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
     }
 

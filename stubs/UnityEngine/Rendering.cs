@@ -29,6 +29,14 @@ namespace UnityEngine
             float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             return new Ray(transform.position, transform.rotation * new Vector3(nx * h * aspect, ny * h, 1f));
         }
+
+        // The screen point (pixels, origin bottom left; z the depth in front of the camera) of a world point.
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 v = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            return new Vector3((v.x / (v.z * h * aspect) + 1f) * 0.5f * Screen.width, (v.y / (v.z * h) + 1f) * 0.5f * Screen.height, v.z);
+        }
     }
 
     public abstract class Renderer : Component

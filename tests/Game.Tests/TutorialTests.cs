@@ -22,20 +22,57 @@ public class TutorialTests : EngineTest
     {
         NamesANewUser();
         EngineLoop.Command("tap UI Root/TutorialHint/popup_Bottom/confirm");
-        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/TutorialHint/popup_Arrow/label") == "01003", 5), "no move hint");
+        Confirms("popup_Arrow", "01003");
         Assert.True(GameObject.Find("Maps/Lv0_Office") != null);
         Assert.True(UIMgr.GetInstance().GamePanel.activeSelf);
-
-        EngineLoop.RunFor(1.2f);
-        EngineLoop.Command("tap UI Root/TutorialHint/popup_Arrow/confirm");
         EngineLoop.Command("stick 0 1");
-        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/TutorialHint/popup_Arrow/label") == "01004", 5), "no look hint");
+        Confirms("popup_Arrow", "01004");
         EngineLoop.Command("stick 0 0");
-        EngineLoop.RunFor(1.2f);
-        EngineLoop.Command("tap UI Root/TutorialHint/popup_Arrow/confirm");
         EngineLoop.Command("look 1 0");
-        Assert.True(EngineLoop.RunUntil(() => TutorialManager.StepNum == 5, 5), "no step 5");
+        Confirms("popup_Arrow", "01005");
+        EngineLoop.Command("look 0 0");
         Assert.True(EngineLoop.RunUntil(() => ServerUser().Profile.userStatistics.guideStep == 4, 5), "step 4 not reported");
+        Confirms("popup_Arrow", "01006");
+        Confirms("popup_Bottom", "01007");
+        Confirms("popup_Bottom", "01009");
+        Confirms("popup_Arrow", "01010");
+        Confirms("popup_Bottom", "01012");
+
+        // The seeker walks up to the item, then taps it.
+        EngineLoop.Command("stick 0 0.3");
+        Confirms("popup_Arrow", "01013");
+        EngineLoop.Command("stick 0 0");
+        Assert.True(EngineLoop.RunUntil(() => TutorialManager.StepNum == 12, 5), "no step 12");
+        EngineLoop.RunFor(0.8f);
+        EngineLoop.Command("tap Maps/Lv0_Office/hidePoint_Item");
+        Confirms("popup_Bottom", "01016");
+        Assert.True(EngineLoop.RunUntil(() => ServerUser().Profile.userStatistics.guideStep == 12, 5), "step 12 not reported");
+
+        // The hider walks into the circle, locks, and watches the AI find the item.
+        Confirms("popup_Bottom", "01018");
+        Confirms("popup_Arrow", "01019");
+        EngineLoop.Command("stick 0.3 0");
+        Confirms("popup_Arrow", "01020");
+        EngineLoop.Command("stick 0 0");
+        EngineLoop.RunFor(0.8f);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Lock");
+        Confirms("popup_Bottom", "01022");
+        Confirms("popup_Bottom", "01024");
+        Confirms("popup_Bottom", "01026");
+        Confirms("popup_Bottom", "01027");
+
+        Assert.True(EngineLoop.RunUntil(() => ServerUser().Profile.userStatistics.guideStep == 21, 5), "the server never got step 21");
+        Assert.False(TutorialManager.IsTutorial);
+        Assert.True(UIMgr.GetInstance().MainPanel.activeSelf);
+    }
+
+    /// <summary>Waits for the tutorial's hint with that text on the pop-up, reads it a moment and taps its confirm.</summary>
+    private static void Confirms(string popup, string text)
+    {
+        string path = "UI Root/TutorialHint/" + popup;
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label(path + "/label") == text && !TutorialHint.Instance.isAnimating, 25), "no hint " + text + " at step " + TutorialManager.StepNum);
+        EngineLoop.RunFor(1.1f);
+        EngineLoop.Command("tap " + path + "/confirm");
     }
 
     /// <summary>A first play: the new user's name, then the tutorial's first hint, ready for a touch.</summary>
