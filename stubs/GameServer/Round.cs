@@ -147,10 +147,12 @@ namespace GameServerStandIn
                 round.Explosion = true;
                 round.Send((int)ProtocolEnum.S2C_EXPLOSION, null);
             }
+            // 3070 names nobody: it goes to the one whose shield is over.
             foreach (var p in round.Players.Where(p => p.ShieldUntil != default(DateTime) && now >= p.ShieldUntil).ToList())
             {
                 p.ShieldUntil = default(DateTime);
-                round.Send((int)ProtocolEnum.S2C_BUFF_DISAPPEAR, new S2CBuffDisappear());
+                if (p.Link != null)
+                    p.Link.Send((int)ProtocolEnum.S2C_BUFF_DISAPPEAR, new S2CBuffDisappear());
             }
             foreach (var p in round.Players.Where(p => p.Pb.invisible && now >= p.InvisibleUntil))
             {
