@@ -119,8 +119,9 @@ namespace GameServerStandIn
             player.InvisibleUntil = DateTime.Now.AddSeconds(InvisibleSeconds);
             player.LastActive = DateTime.Now;
             round.Players.Add(player);
-            player.Link.Send((int)ProtocolEnum.S2C_ROLE_ALLOT, Allotment(round, round.SecondsLeft));
-            player.Link.Send((int)ProtocolEnum.S2C_GAME_START, Allotment(round, round.SecondsLeft));
+            var started = Allotment(round, round.SecondsLeft);
+            player.Link.Send((int)ProtocolEnum.S2C_ROLE_ALLOT, started);
+            player.Link.Send((int)ProtocolEnum.S2C_GAME_START, started);
             round.Send((int)ProtocolEnum.S2C_JOIN_HALFWAY, new S2CJoinHalfWay { user = player.Pb, explosion = round.Explosion, hiderNum = round.Alive(Hider).Count, seekerNum = round.Alive(Seeker).Count });
         }
 

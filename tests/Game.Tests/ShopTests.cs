@@ -10,7 +10,7 @@ public class ShopTests
     private const string Shop = "UI Root/ShopPanel/";
 
     /// <summary>A returning user at the main menu opens the shop on one of its tabs.</summary>
-    private static void OpenTab(string tab)
+    internal static void OpenTab(string tab)
     {
         GameTest.StartToMainMenu();
         EngineLoop.Command("tap UI Root/MainPanel/changeShape");

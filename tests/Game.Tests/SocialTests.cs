@@ -98,13 +98,9 @@ public class SocialTests
     private static void Shares()
     {
         UserState me = GameTest.ReturningUser("Tester");
-        GameTest.StartToMainMenu();
 
         // The shop's character-slot share card (1021), shown as the host has a chat app to share to.
-        EngineLoop.Command("tap UI Root/MainPanel/changeShape");
-        EngineLoop.Frame();
-        EngineLoop.Command("tap UI Root/ShopPanel/skin");
-        EngineLoop.Frame();
+        ShopTests.OpenTab("skin");
         EngineLoop.Command("tap UI Root/ShopPanel/skinPanel/role/2/select");
         Assert.True(EngineLoop.RunUntil(() => me.Profile.userExtra.isBuySkinShare, 5));
         // Nothing in the game calls the main-screen and Facebook shares; their replies are counted.
