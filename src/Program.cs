@@ -99,12 +99,15 @@ public static class Program
     private static void BuildGame()
     {
         GameObject uiRoot = GameObject.Find("UI Root") ?? EngineLoop.CreateSceneObject("UI Root");
+        // As a scene loads, every panel holds its script before the first Awake runs.
         for (int i = 0; i < GamePanels.Length; i++)
         {
             GameObject panel = uiRoot.transform.Find(GamePanelNames[i]).gameObject;
-            panel.SetActive(GamePanelNames[i] == "MainPanel" || GamePanelNames[i] == "LoadingPanel");
+            panel.SetActive(false);
             panel.AddComponent(GamePanels[i]);
         }
+        uiRoot.transform.Find("MainPanel").gameObject.SetActive(true);
+        uiRoot.transform.Find("LoadingPanel").gameObject.SetActive(true);
         GameObject loadingPanel = uiRoot.transform.Find("LoadingPanel").gameObject;
         loadingPanel.AddComponent<UIPanel>();
         TweenAlpha fade = loadingPanel.AddComponent<TweenAlpha>();
@@ -205,6 +208,9 @@ public static class Program
         controls.JoystickMove.axisY.directTransform = ctrl.player.transform;
         controls.touchPad.axisX.name = "HorizontalFreeLook";
         controls.touchPad.axisY.name = "VerticalFreeLook";
+        // The touch pad turns the player and tilts the camera.
+        controls.touchPad.axisX.directTransform = ctrl.player.transform;
+        controls.touchPad.axisY.directTransform = camera.transform;
         controls.jumpScript = Button(controls.Button_Jump, ctrl.PlayerJumpAction);
         Button(controls.Button_Crouch, ctrl.PlayerCrouchAction);
         Button(controls.Button_Lock, ctrl.LockItem);
@@ -223,7 +229,8 @@ public static class Program
 
         uiRoot.transform.Find("GamePanel/warningPanel").gameObject.SetActive(false);
 
-        // The custom room's map choices, one item a map, named by its id.
+        // The custom room's map choices (a scroll view), one item a map, named by its id.
+        uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Map/map").gameObject.AddComponent<MapChangeScrollView>();
         Transform maps = uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Map/map/UIWrap Content");
         foreach (int map in GameSettings.DMMMapCfg.datas.Keys)
         {
@@ -253,8 +260,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Scene content of the diamond and real-money screens: the shop's charge tab showing its page, the
-    /// gift panel's packs and the packs' "bought" marks hidden until the code shows them, and the atlases
+    /// Scene content of the diamond and real-money screens: the shop's charge tab showing its page (with its
+    /// script), the gift panel's packs and the packs' "bought" marks hidden until the code shows them, and the atlases
     /// GameCtrlManager holds by name for the purchase pop-up (so it runs once GameCtrl is made).
     /// </summary>
     private static void WireMoney(GameObject uiRoot)
@@ -264,6 +271,7 @@ public static class Program
         charge.group = 1;
         charge.gameObject.AddComponent<UIToggledObjects>().activate.Add(shop.Find("chargePanel").gameObject);
         shop.Find("chargePanel").gameObject.SetActive(false);
+        shop.Find("chargePanel").gameObject.AddComponent<UIShopCharge>();
         foreach (string item in new[] { "1_", "2_", "3_", "4_", "5_", "13_" })
         {
             shop.Find("chargePanel/scrollGift/" + item + "/select/text").gameObject.SetActive(false);
@@ -407,7 +415,8 @@ public static class Program
 
     /// <summary>
     /// Scene content of the sign-in, rewards and information windows: the sign-in calendars' reward items
-    /// and their days' marks, the pop-ups and reward buttons that start hidden, the rewarded ads on the UI Root.
+    /// and their days' marks, the pop-ups and reward buttons that start hidden, the notice's and rank list's
+    /// scroll views, the rewarded ads on the UI Root.
     /// </summary>
     private static void WireRewards(GameObject uiRoot)
     {
@@ -427,6 +436,8 @@ public static class Program
         {
             uiRoot.transform.Find(hidden).gameObject.SetActive(false);
         }
+        uiRoot.transform.Find("NoticePanel/Content").gameObject.AddComponent<ChangeScrollView>();
+        uiRoot.transform.Find("RankListPanel/bg/SV").gameObject.AddComponent<RankListScrollView>();
         uiRoot.AddComponent<YumiAdvertisement>();
         // The settings window's tabs Set (selected on opening) and Exchange, each showing its page.
         Transform control = uiRoot.transform.Find("ControlPanel");

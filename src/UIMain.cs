@@ -166,6 +166,7 @@ public class UIMain : MonoBehaviour
         suggest = transform.Find("suggest").gameObject;
         UIEventListener.Get(suggest).onClick = OpenSuggest;
         shareWechat = transform.Find("shareWechat").gameObject;
+        UIEventListener.Get(shareWechat).onClick = OpenShareWechat;
         shareWechat.SetActive(false);
 
         // 好友按鈕

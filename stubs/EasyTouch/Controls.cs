@@ -1,8 +1,9 @@
 // Stand-in for Easy Touch Controls' ETCJoystick, ETCTouchPad and ETCButton. The move joystick's axes
-// follow the `stick` device line and move their direct transform; the touch pad's axes follow `look`;
-// a button is pressed by a touch on its object (the OnPress message that a `tap` delivers, see the
-// NGUI stand-in) and raises onDown and onUp. A button whose axis has a direct transform makes it jump: up at
-// the axis speed, pulled down by the axis gravity, through its CharacterController, until it stands again.
+// follow the `stick` device line and move their direct transform; the touch pad's axes follow `look` and
+// turn theirs; a button is pressed by a touch on its object (the OnPress message that a `tap` delivers, see
+// the NGUI stand-in), raises onDown and onUp, and is let go when disabled. A button whose axis has a direct
+// transform makes it jump: up at the axis speed, pulled down by the axis gravity, through its
+// CharacterController, until it stands again.
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -68,10 +69,22 @@ public class ETCTouchPad : ETCBase
         Update();
     }
 
+    // Each frame the axes turn their direct transform at speed degrees per second: X about the world's up
+    // (the player), Y tilting it about its own right axis (the camera), by up to maxAngle upward and
+    // minAngle downward.
     void Update()
     {
         axisX.axisValue = activated ? mSwipe.x : 0f;
         axisY.axisValue = activated ? mSwipe.y : 0f;
+        if (axisX.directTransform != null && axisX.axisValue != 0f)
+            axisX.directTransform.Rotate(0f, axisX.axisValue * axisX.speed * Time.deltaTime, 0f, Space.World);
+        if (axisY.directTransform != null && axisY.axisValue != 0f)
+        {
+            Vector3 angles = axisY.directTransform.localEulerAngles;
+            float pitch = (angles.x > 180f ? angles.x - 360f : angles.x) - axisY.axisValue * axisY.speed * Time.deltaTime;
+            angles.x = Mathf.Clamp(pitch, -axisY.maxAngle, axisY.minAngle);
+            axisY.directTransform.localEulerAngles = angles;
+        }
     }
 }
 
@@ -126,6 +139,13 @@ public class ETCButton : ETCBase
             axis.axisValue = 0f;
             onUp.Invoke();
         }
+    }
+
+    // A button disabled while held (one that hides itself when pressed) is let go.
+    protected override void OnDisable()
+    {
+        OnPress(false);
+        base.OnDisable();
     }
 
     void LateUpdate()

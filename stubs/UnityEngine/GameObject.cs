@@ -71,10 +71,12 @@ namespace UnityEngine
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
             return null;
         }
+        // A scene object lacking a library's or the engine's component gets it, as the scene's art carried it;
+        // the game's own scripts (the types of its executable) are only those the scene added, else null.
         public Component GetComponent(Type type)
         {
             Component c = FindComponent(type);
-            if (c == null && isScene && !destroyed && EngineLoop.ConcreteType(type) != null) c = AddComponent(type);
+            if (c == null && isScene && !destroyed && type.Assembly.EntryPoint == null && EngineLoop.ConcreteType(type) != null) c = AddComponent(type);
             return c;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

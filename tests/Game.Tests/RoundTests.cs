@@ -66,6 +66,29 @@ public class RoundTests
         EngineLoop.RunFor(0.3f);
         EngineLoop.Command("stick 0 0");
         Assert.Equal(model, ctrl.realityPlayerObj.transform.position);
+        // The Lock button hid itself while pressed: it was let go, so it locks again after an unlock.
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Unlock");
+        Assert.False(ctrl.isLock);
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Lock");
+        Assert.True(ctrl.isLock);
+    }
+
+    [Fact]
+    public void TheTouchPad_TurnsThePlayer_AndTiltsTheCameraUpToItsLimit() => GameTest.Run(LookingAround);
+
+    private static void LookingAround()
+    {
+        GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding);
+        float yaw = ctrl.player.transform.eulerAngles.y;
+        EngineLoop.Command("look 1 0");
+        EngineLoop.RunFor(0.5f);
+        EngineLoop.Command("look 0 0");
+        Assert.InRange(Mathf.Abs(ctrl.player.transform.eulerAngles.y - yaw), 5f, 15f);
+        // Looking down tilts the camera by at most minAngle.
+        EngineLoop.Command("look 0 -1");
+        EngineLoop.RunFor(3f);
+        EngineLoop.Command("look 0 0");
+        Assert.Equal(ctrl.ETCControl.touchPad.axisY.minAngle, ctrl.mainCamera.transform.localEulerAngles.x, 3);
     }
 
     [Fact]
@@ -251,15 +274,15 @@ public class RoundTests
     private static void Spectating()
     {
         GameCtrlManager ctrl = Seeking();
-        // Five hits on the scenery cost its five hp.
-        GameObject scenery = new GameObject("scenery");
-        scenery.AddComponent<BoxCollider>();
-        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        scenery.transform.position = ray.origin + ray.direction.normalized * (Vector3.Distance(ray.origin, ctrl.realityPlayerObj.transform.position) + 1);
-        for (int i = 0; i < Server.SeekerHp && !ctrl.playerIsDeath; i++)
+        // Aimed at its own body (the attack's ray goes through the last touch), five misses cost its five hp, one each.
+        EngineLoop.Command("tap Player");
+        EngineLoop.RunFor(0.1f);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        Assert.True(EngineLoop.RunUntil(() => GL.playerBlood == Server.SeekerHp - 1, 2));
+        for (int i = 1; i < Server.SeekerHp && !ctrl.playerIsDeath; i++)
         {
-            EngineLoop.Command("tap UI Root/GamePanel/attack");
             EngineLoop.RunFor(1.05f);
+            EngineLoop.Command("tap UI Root/GamePanel/attack");
         }
         Assert.True(EngineLoop.RunUntil(() => ctrl.playerIsDeath && ctrl.ETCControl.Button_Search.activeSelf, 3));
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Sockets;
 using com.dorsavik.protobuf;
 using DorsaVik;
@@ -33,6 +34,9 @@ public class SocialTests
         const string row = "UI Root/SocialFriendsPanel/FriendList/Grid/itemBase(Clone)";
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label(row + "/friendName") == "Bob" && GameObject.Find(row + "/online") != null, 5));
         Assert.Contains(bob.Key, me.Friends);
+        EngineLoop.RunFor(0.5f);
+        Assert.Equal(1, Rows("FriendList"));
+        Assert.Equal(0, Rows("ApplyList"));
 
         bobClient.Close();
         Assert.True(EngineLoop.RunUntil(() => GameObject.Find(row + "/online") == null, 5));
@@ -108,6 +112,26 @@ public class SocialTests
         Assert.True(EngineLoop.RunUntil(() => GL.shareTotal == 2 && GL.shareToday == 2, 5));
         User.Local.FacebookShare();
         Assert.True(EngineLoop.RunUntil(() => GL.facebookShare == 1, 5));
+    }
+
+    [Fact]
+    public void TheMainMenusWeChatShare_ShowsInChinese_AndATapLogsItsEvent() => GameTest.Run(WeChatShare);
+
+    private static void WeChatShare()
+    {
+        GameTest.ReturningUser("Tester");
+        GL.Language = 1;
+        GameTest.StartToMainMenu();
+        System.IO.StringWriter output = new System.IO.StringWriter();
+        System.Console.SetOut(output);
+        EngineLoop.Command("tap UI Root/MainPanel/shareWechat");
+        Assert.Contains("TalkingData: OnEvent IOS分享", output.ToString());
+    }
+
+    /// <summary>The rows a list of the friends panel shows.</summary>
+    private static int Rows(string list)
+    {
+        return GameObject.Find("UI Root/SocialFriendsPanel/" + list + "/Grid").GetComponentsInChildren<Transform>().Count(t => t.name == "itemBase(Clone)");
     }
 
     /// <summary>Another named user the server knows.</summary>
