@@ -1,6 +1,7 @@
-// Stand-in for NGUI's Localization and UILocalize. The localization table is art that is not here,
-// so Localization.Get gives back the key itself; the language is kept (in PlayerPrefs "Language", as
-// NGUI keeps it) and changing it relabels every active UILocalize.
+// Stand-in for NGUI's Localization and UILocalize. Localization.Get reads the game's table (the TextAsset
+// "Localization", CSV with the header `KEY,English,Chinese`) in the current language and gives back the key
+// itself for a key the table lacks; the language is kept (in PlayerPrefs "Language", as NGUI keeps it) and
+// changing it relabels every active UILocalize.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,9 +18,23 @@ public static class Localization
         }
     }
 
+    // The table's rows by key; the header's row (key "KEY") names the languages of the columns.
+    static Dictionary<string, string[]> mDictionary;
+
     public static string Get(string key)
     {
-        return key;
+        if (mDictionary == null)
+        {
+            mDictionary = new Dictionary<string, string[]>();
+            foreach (string line in Resources.Load<TextAsset>("Localization").text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] values = line.Split(',');
+                mDictionary[values[0]] = values;
+            }
+        }
+        int column = System.Array.IndexOf(mDictionary["KEY"], language);
+        string[] row;
+        return column > 0 && mDictionary.TryGetValue(key, out row) ? row[column] : key;
     }
 }
 
