@@ -3,8 +3,8 @@
 // that path delivers (the messages OnPress(true), OnPress(false), OnClick() to the object's
 // components: UIEventListener, UIButton, UIToggle and the game's own scripts; a tap on a world object
 // is a touch at its screen point, seen by Input as mouse button 0), `slide <path> <value>`
-// drags the thumb of the slider at that path to a value from 0 to 1, and the `screen` line lists the
-// state of the active widgets.
+// drags the thumb of the slider at that path to a value from 0 to 1, `choose <path> <item>` picks an
+// item of the pop-up list at that path, and the `screen` line lists the state of the active widgets.
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
@@ -20,6 +20,7 @@ namespace NGUIStandIn
             EngineLoop.RegisterVerb("release", path => Press(path, false));
             EngineLoop.RegisterVerb("type", Type);
             EngineLoop.RegisterVerb("slide", Slide);
+            EngineLoop.RegisterVerb("choose", Choose);
             EngineLoop.RegisterDescriber(Describe);
         }
 
@@ -77,6 +78,18 @@ namespace NGUIStandIn
             UISlider slider = NGUITools.Own<UISlider>(go);
             if (slider != null) slider.value = value;
             else if (go != null) Debug.Log("slide: no UISlider at " + rest.Substring(0, split));
+        }
+
+        // The item's text follows the path after a space, as in `type`; a pop-up offers only its items.
+        static void Choose(string rest)
+        {
+            int split = PathLength(rest);
+            string path = rest.Substring(0, split);
+            string item = split < rest.Length ? rest.Substring(split + 1) : "";
+            GameObject go = Touched("choose", path);
+            UIPopupList popup = NGUITools.Own<UIPopupList>(go);
+            if (popup != null && popup.items.Contains(item)) popup.value = item;
+            else if (go != null) Debug.Log("choose: no item \"" + item + "\" at " + path);
         }
 
         // The object a touch at path reaches: an active one, whose buttons and colliders take touches.
