@@ -229,8 +229,9 @@ public static class Program
         {
             maps.Find(map.ToString()).gameObject.AddComponent<UISprite>();
         }
-        uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType").gameObject.AddComponent<UIPopupList>()
-            .items.AddRange(new[] { "8 vs 8", "5 vs 10", "4 vs 12" });
+        UIPopupList matchType = uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType").gameObject.AddComponent<UIPopupList>();
+        matchType.items.AddRange(new[] { "8 vs 8", "5 vs 10", "4 vs 12" });
+        EventDelegate.Add(matchType.onChange, () => uiRoot.transform.Find("RoomPanel").GetComponent<UIRoom>().ChangeMatchType(UIPopupList.current.value));
     }
 
     /// <summary>

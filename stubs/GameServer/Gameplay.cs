@@ -51,7 +51,9 @@ namespace GameServerStandIn
         }
 
         /// <summary>3004: enters the room (a quick match's or a lobby room) -> 3001 its map: the first of the maps
-        /// the client chose that the Map table knows, else of all maps in a random order.</summary>
+        /// the client chose that the Map table knows, else of all maps in a random order. A lobby room's sides
+        /// come from the ratio its first entrant (its creator) sends: 1 = 8 vs 8, 2 = 5 vs 10, 3 = 4 vs 12
+        /// (seekers vs hiders).</summary>
         private void EnterReady(Link link, byte[] body)
         {
             var request = Read<C2SEnterReady>(body);
@@ -76,6 +78,11 @@ namespace GameServerStandIn
                     round.Maps.AddRange(maps.OrderBy(_ => random.Next()));
                 round.MapId = round.Maps[0];
                 rounds[room.Id] = round;
+                if (room.Code != null && request.ratioType > 0)
+                {
+                    room.Seekers = new[] { 8, 5, 4 }[request.ratioType - 1];
+                    room.Size = room.Seekers + new[] { 8, 10, 12 }[request.ratioType - 1];
+                }
             }
             var player = round.Humans.FirstOrDefault(h => h.User == user);
             if (player == null)

@@ -5,12 +5,13 @@ using System.Collections.Generic;
 namespace GameServerStandIn
 {
     /// <summary>One room: its id (what the client sends back when entering it), the code players type,
-    /// the maps, whether AI players fill it, the mode, and the users in it.</summary>
+    /// the maps, whether AI players fill it and to how many players and seekers, the mode, and the users in it.</summary>
     public class Room
     {
         public string Id;
         public string Code;
         public bool IsAI;
+        public int Size = Server.RoomSize, Seekers = Server.SeekerSlots;
         public GameMode Mode = GameMode.Normal;
         public readonly List<int> Maps = new List<int>();
         public readonly List<UserState> Members = new List<UserState>();

@@ -182,7 +182,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>Roles: a human alternates round by round (hider first), hiding as an object of the map it
-        /// owns, seeking in the skin it uses; AIs fill the room up to RoomSize (SeekerSlots seekers) when the
+        /// owns, seeking in the skin it uses; AIs fill the room up to its size (and its seekers) when the
         /// room has AIs. AI seekers are driven by a human's client.</summary>
         private void Allot(Round round)
         {
@@ -216,8 +216,8 @@ namespace GameServerStandIn
             }
             if (round.Room.IsAI && round.Humans.Count > 0)
             {
-                int seekers = Math.Max(0, SeekerSlots - roles.Count(r => r == Seeker));
-                int hiders = Math.Max(0, RoomSize - round.Humans.Count - seekers);
+                int seekers = Math.Max(0, round.Room.Seekers - roles.Count(r => r == Seeker));
+                int hiders = Math.Max(0, round.Room.Size - round.Humans.Count - seekers);
                 for (int i = 0; i < seekers + hiders; i++)
                 {
                     string id = "ai" + round.Room.Id + "_" + (++round.NextId);

@@ -137,6 +137,26 @@ public class MatchTests
     }
 
     [Fact]
+    public void ACustomRoomMadeAs4Vs12_IsPlayedWithFourSeekersAndTwelveHiders() => GameTest.Run(CustomSides);
+
+    private static void CustomSides()
+    {
+        Server.WaitSeconds = 1;
+        GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/customGame");
+        EngineLoop.Command("type UI Root/RoomPanel/JoinRoom/room/password 4321");
+        EngineLoop.Command("tap UI Root/RoomPanel/JoinRoom/joinRoom");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/RoomPanel/CreateRoom/RoomSelect/roomPassword/password") == "4321", 5));
+
+        EngineLoop.Command("choose UI Root/RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType 4 vs 12");
+        EngineLoop.Command("tap UI Root/RoomPanel/CreateRoom/FriendList/creatRoom");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameHiding, 10));
+        Assert.Equal("4", GameTest.Label("UI Root/GamePanel/top/seekNum"));
+        Assert.Equal("12", GameTest.Label("UI Root/GamePanel/top/hiderNum"));
+    }
+
+    [Fact]
     public void TheServersStages_SwitchTheLocalPlayersStateViewAndButtons_ForAHiderAndThenASeeker() => GameTest.Run(Stages);
 
     private static void Stages()
