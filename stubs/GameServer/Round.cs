@@ -344,17 +344,18 @@ namespace GameServerStandIn
                     second = hider.Pb.second,
                     continueKill = seeker != null ? seeker.Streak : 0,
                 });
-            HiderBalance(hider);
+            HiderBalance(hider, seeker);
             Rankings(round);
             if (round.Room.Mode == GameMode.Freezing)
                 NextIce(round);
             CheckEnd(round);
         }
 
-        private void HiderBalance(Player hider)
+        /// <summary>3033 names the seeker who caught the hider; a gradual freeze names nobody (an empty name).</summary>
+        private void HiderBalance(Player hider, Player seeker)
         {
             if (hider.Link != null)
-                hider.Link.Send((int)ProtocolEnum.S2C_HIDER_DEATH_BALANCE, new S2CHiderDeathBalance { second = hider.Pb.second, glod = hider.Gold, userInfo = hider.Pb.userInfo });
+                hider.Link.Send((int)ProtocolEnum.S2C_HIDER_DEATH_BALANCE, new S2CHiderDeathBalance { second = hider.Pb.second, glod = hider.Gold, userInfo = seeker != null ? seeker.Pb.userInfo : new PBUserInfo() });
         }
 
         private void SeekerDies(Round round, Player seeker)
@@ -388,9 +389,9 @@ namespace GameServerStandIn
             round.Send((int)ProtocolEnum.S2C_RefreshSeekRanking, seekers);
         }
 
-        /// <summary>The end: survivors' time, the winners' reward, rankings, 3029 team win, each human's
-        /// balance (3032 seeker, 3033 hider), in the frozen mode 3104 with the best player; then the result
-        /// screen until the next round.</summary>
+        /// <summary>The end: survivors' time, the winners' reward, rankings, 3029 team win (the death balances
+        /// went out at the deaths), in the frozen mode 3104 with the best player; then the result screen until
+        /// the next round.</summary>
         private void EndRound(Round round, bool seekWin)
         {
             foreach (var p in round.Alive(Hider))
@@ -413,10 +414,6 @@ namespace GameServerStandIn
             var winners = round.Players.Where(p => p.Is(seekWin ? Seeker : Hider)).OrderByDescending(p => seekWin ? p.Pb.killNum : p.Pb.second).ToList();
             foreach (var p in round.Players.Where(p => p.Link != null))
             {
-                if (p.Is(Seeker))
-                    p.Link.Send((int)ProtocolEnum.S2C_SEEKER_DEATH_BALANCE, new S2CSeekerDeathBalance { killNum = p.Pb.killNum, glod = p.Gold });
-                else if (p.Alive)
-                    HiderBalance(p);
                 if (round.Room.Mode == GameMode.Freezing)
                     p.Link.Send((int)ProtocolEnum.S2C_IceRoom_CalScore, new S2CIceGameEnd { bestUser = winners.Count > 0 ? winners[0].Pb : null, isSeekWin = seekWin, killNum = p.Pb.killNum });
             }

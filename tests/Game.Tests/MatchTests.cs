@@ -26,13 +26,12 @@ public class MatchTests
         Assert.True(UIMgr.GetInstance().GamePanel.activeSelf);
         Assert.True(GameObject.Find("Maps/" + GameSettings.DMMMapCfg.GetData(GameCtrlManager.Instance.currMapID).name) != null);
         Assert.Equal(1, GameCtrlManager.Instance.playerRoleType);
+        GameCtrlManager.Instance.realityPlayerObj.transform.position += new Vector3(40, 0, 40);   // hidden far from the seekers
 
-        // The hiders outlive the seekers' phase and win; the balance shows the gold of the hider's round
-        // (none when the AI seekers caught it first, its balance then coming at its death).
-        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().OverPanel.activeSelf, 10));
+        // The hiders outlive the seekers' phase and win: the result shows, and a survivor gets no death balance.
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/messageGameOver") == "03016", 10));
         Assert.True(EngineLoop.RunUntil(() => User.Local.PbCurrency.gold > Server.StartGold, 5));
-        Assert.False(GL.whichWin);
-        Assert.Equal("X" + (GameCtrlManager.Instance.playerIsDeath ? 0 : Server.WinGold + Server.FirstWinGold), GameTest.Label("UI Root/OverPanel/hider/money"));
+        Assert.False(UIMgr.GetInstance().OverPanel.activeSelf);
 
         EngineLoop.Command("tap UI Root/GamePanel/control");
         EngineLoop.Command("tap UI Root/ControlPanel/exit");

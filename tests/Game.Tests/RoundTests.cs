@@ -363,13 +363,15 @@ public class RoundTests
     }
 
     [Fact]
-    public void ACaughtHider_HoldsThePlayerList_AndTheRankingsPutTheSeekerWhoCaughtItFirst() => GameTest.Run(Caught);
+    public void ACaughtHider_SeesItsCatcherNamed_HoldsThePlayerList_AndTheRankingsPutTheSeekerWhoCaughtItFirst() => GameTest.Run(Caught);
 
     private static void Caught()
     {
         GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1, 30);
         // Caught by walking up to a seeker (the AI seekers hunt what moves).
         Assert.True(WalkTo(ctrl, ctrl.SearchTeamMates[0].transform, () => ctrl.playerIsDeath, 20));
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().OverPanel.activeSelf && User.Local.RankSeekUsers.Exists(u => u.killNum > 0
+            && GameTest.Label("UI Root/OverPanel/hider/name").Contains("[81b525]" + u.userInfo.nickName + "[-]")), 3));
         EngineLoop.Command("press UI Root/GamePanel/playinfo");
         Assert.True(UIMgr.GetInstance().InfoPanel.activeSelf);
         EngineLoop.Command("release UI Root/GamePanel/playinfo");
