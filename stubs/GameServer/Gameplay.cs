@@ -379,11 +379,12 @@ namespace GameServerStandIn
         }
 
         /// <summary>3055: leaves the room -> 3040 to the others; its AIs pass to another human (3039); the
-        /// room closes with its last human. Leaving a round under way costs the Property table's gold (row 24).</summary>
+        /// room closes with its last human. Leaving a quick match's round under way costs the Property table's gold
+        /// (row 24); a custom room (one with a code) takes no fee.</summary>
         private void Leave(Player player, Round round, byte[] body)
         {
             var currency = player.User.Profile.pbCurrency;
-            if (player.Pb != null && (round.Phase == Phase.Hiding || round.Phase == Phase.Searching))
+            if (player.Pb != null && round.Room.Code == null && (round.Phase == Phase.Hiding || round.Phase == Phase.Searching))
                 currency.gold = Math.Max(0, currency.gold - Tables.Int("Property", 24, "value"));
             inGame.Remove(player.Link);
             round.Humans.Remove(player);

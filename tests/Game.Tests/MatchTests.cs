@@ -107,6 +107,29 @@ public class MatchTests
     }
 
     [Fact]
+    public void LeavingACustomRoomMidRound_TakesNoFee() => GameTest.Run(LeavingACustomRoom);
+
+    private static void LeavingACustomRoom()
+    {
+        Server.WaitSeconds = 1; Server.HideSeconds = 30;
+        GameTest.Server.CreateRoom("5555", true);
+        UserState user = GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/customGame");
+        EngineLoop.Command("type UI Root/RoomPanel/JoinRoom/room/password 5555");
+        EngineLoop.Command("tap UI Root/RoomPanel/JoinRoom/joinRoom");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameHiding, 10));
+
+        // The custom room leaves at once, with no fee shown and none taken.
+        EngineLoop.Command("tap UI Root/GamePanel/control");
+        EngineLoop.Command("tap UI Root/ControlPanel/exit");
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 10));
+        Assert.DoesNotContain(GameTest.Server.Rooms.Values, r => r.Members.Contains(user));
+        Assert.Equal(Server.StartGold, user.Profile.pbCurrency.gold);
+        Assert.Equal(Server.StartGold.ToString(), GameTest.Label("UI Root/MainPanel/money/moneyNum"));
+    }
+
+    [Fact]
     public void ARoomCode_IsCheckedForLength_AMissingRoomOffersToCreateIt_AndAnOpenRoomIsJoined() => GameTest.Run(Rooms);
 
     private static void Rooms()
