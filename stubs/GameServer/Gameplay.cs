@@ -188,13 +188,14 @@ namespace GameServerStandIn
         }
 
         /// <summary>3017: a buff picked up -> 3024 to the room, and what the server keeps of it: coin gold,
-        /// heal hp, shield, a trap to place (3069), a bomb (3069), the hint (3020), the scan's arrow (3034).</summary>
+        /// heal hp, shield, a trap to place (3069), a bomb (3069), the hint (3020), the scan's arrow (3034).
+        /// A placed trap is for seekers: a hider's pick-up of it is refused.</summary>
         private void PickUp(Player player, Round round, byte[] body)
         {
             var request = Read<C2SPickBuff>(body);
             var buff = round.Buffs.FirstOrDefault(b => b.id == request.buffId);
             var picker = round.Find(request.userId);
-            if (buff == null || picker == null)
+            if (buff == null || picker == null || (round.Placed.Contains(buff.id) && !picker.Is(Seeker)))
                 return;
             round.Buffs.Remove(buff);
             round.Send((int)ProtocolEnum.S2C_PICK_ACTION, request);
@@ -251,6 +252,7 @@ namespace GameServerStandIn
             player.Traps--;
             var buff = NewBuff(round, request.buffId, request.position);
             round.Buffs.Add(buff);
+            round.Placed.Add(buff.id);
             round.Send((int)ProtocolEnum.S2C_REFRESH_BUFF, new S2CRefreshBuff { buffPosition = buff });
             PropChange(player, 0);
         }

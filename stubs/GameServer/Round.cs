@@ -40,6 +40,8 @@ namespace GameServerStandIn
         public readonly List<Player> Humans = new List<Player>();
         public readonly List<Player> Players = new List<Player>();
         public readonly List<PBBuffPosition> Buffs = new List<PBBuffPosition>();
+        /// <summary>The ids of the traps hiders placed: only a seeker picks one up.</summary>
+        public readonly HashSet<string> Placed = new HashSet<string>();
 
         public void Send(int id, object message)
         {

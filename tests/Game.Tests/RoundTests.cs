@@ -383,7 +383,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void AHiderWithATrap_SetsItWhereItStands_AndTheTrapButtonGoes() => GameTest.Run(Trapping);
+    public void AHiderWithATrap_SetsItWhereItStands_AndTheTrapButtonGoes_AndTheTrapStays() => GameTest.Run(Trapping);
 
     private static void Trapping()
     {
@@ -399,8 +399,11 @@ public class RoundTests
         int traps = ctrl.BuffsObject.Count;
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Trap");
         Assert.True(EngineLoop.RunUntil(() => !ctrl.ETCControl.Button_Trap.activeSelf && ctrl.BuffsObject.Count == traps + 1, 3));
-        Vector3 set = ctrl.BuffsObject[User.Local.Buffers.Keys.Last()].transform.position;
-        Assert.True(Vector3.Distance(set, ctrl.player.transform.position) < 0.1f);
+        GameObject set = ctrl.BuffsObject[User.Local.Buffers.Keys.Last()];
+        Assert.True(Vector3.Distance(set.transform.position, ctrl.player.transform.position) < 0.1f);
+        // It stays for the seekers: its hider, standing on it, doesn't pick it back up.
+        EngineLoop.RunFor(1);
+        Assert.True(set != null && !ctrl.ETCControl.Button_Trap.activeSelf);
     }
 
     [Fact]
