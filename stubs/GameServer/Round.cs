@@ -506,12 +506,13 @@ namespace GameServerStandIn
             return objects[random.Next(objects.Count)];
         }
 
-        /// <summary>The three objects of a forced change, from the map's objects.</summary>
+        /// <summary>The three objects of a forced change, from the map's objects: different ones as far as the map has them.</summary>
         private S2CForcedChange Choices(Round round)
         {
             var choices = new S2CForcedChange();
+            var objects = Tables.Column("Objects", "map").Where(kv => kv.Value == round.MapId.ToString()).Select(kv => kv.Key).OrderBy(_ => random.Next()).ToList();
             for (int i = 0; i < 3; i++)
-                choices.cosplayId.Add(RandomObject(round.MapId, 0));
+                choices.cosplayId.Add(i < objects.Count ? objects[i] : RandomObject(round.MapId, 0));
             return choices;
         }
 

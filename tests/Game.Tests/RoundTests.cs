@@ -271,16 +271,21 @@ public class RoundTests
     }
 
     [Fact]
-    public void TheForcedChange_OffersThreeObjects_ARerollForGold_AndTheChosenOneDisguisesTheHider() => GameTest.Run(ForcedChange);
+    public void TheForcedChange_OffersAllTheMapsObjectsUpToThree_ARerollForGold_AndTheChosenOneDisguisesTheHider() => GameTest.Run(ForcedChange);
 
     private static void ForcedChange()
     {
         GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding, 1, 5);
         ctrl.realityPlayerObj.transform.position += new Vector3(40, 0, 40);   // hidden far from the seekers
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ChangePanel.activeSelf, 10));
+        // Different objects, as many as the map has (up to three), each time.
+        int different = System.Math.Min(3, Tables.Column("Objects", "map").Count(kv => kv.Value == ctrl.currMapID.ToString()));
+        System.Func<int> offered = () => new[] { 0, 1, 2 }.Select(i => GameTest.Label("UI Root/ChangePanel/" + i + "/name")).Distinct().Count();
+        Assert.Equal(different, offered());
         int gold = User.Local.PbCurrency.gold, reroll = GameSettings.DMMPropertyCfg.GetData(12).value;
         EngineLoop.Command("tap UI Root/ChangePanel/submit");
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold - reroll).ToString(), 5));
+        Assert.Equal(different, offered());
 
         string choice = GameTest.Label("UI Root/ChangePanel/1/name");
         EngineLoop.Command("tap UI Root/ChangePanel/1");
