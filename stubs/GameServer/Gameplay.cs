@@ -195,13 +195,14 @@ namespace GameServerStandIn
         }
 
         /// <summary>3017: a buff picked up -> 3024 to the room, and what the server keeps of it: coin gold,
-        /// heal hp, shield, a trap to place (3069), a bomb (3069), the hint (3020), the scan's arrow (3034).</summary>
+        /// heal hp, shield, a trap to place (3069), a bomb (3069), the hint (3020), the scan's arrow (3034).
+        /// A placed trap is for seekers: a hider's pick-up of it is refused.</summary>
         private void PickUp(Player player, Round round, byte[] body)
         {
             var request = Read<C2SPickBuff>(body);
             var buff = round.Buffs.FirstOrDefault(b => b.id == request.buffId);
             var picker = round.Find(request.userId);
-            if (buff == null || picker == null)
+            if (buff == null || picker == null || (round.Placed.Contains(buff.id) && !picker.Is(Seeker)))
                 return;
             round.Buffs.Remove(buff);
             round.Send((int)ProtocolEnum.S2C_PICK_ACTION, request);
@@ -258,6 +259,7 @@ namespace GameServerStandIn
             player.Traps--;
             var buff = NewBuff(round, request.buffId, request.position);
             round.Buffs.Add(buff);
+            round.Placed.Add(buff.id);
             round.Send((int)ProtocolEnum.S2C_REFRESH_BUFF, new S2CRefreshBuff { buffPosition = buff });
             PropChange(player, 0);
         }
@@ -386,11 +388,12 @@ namespace GameServerStandIn
         }
 
         /// <summary>3055: leaves the room -> 3040 to the others; its AIs pass to another human (3039); the
-        /// room closes with its last human. Leaving a round under way costs the Property table's gold (row 24).</summary>
+        /// room closes with its last human. Leaving a quick match's round under way costs the Property table's gold
+        /// (row 24); a custom room (one with a code) takes no fee.</summary>
         private void Leave(Player player, Round round, byte[] body)
         {
             var currency = player.User.Profile.pbCurrency;
-            if (player.Pb != null && (round.Phase == Phase.Hiding || round.Phase == Phase.Searching))
+            if (player.Pb != null && round.Room.Code == null && (round.Phase == Phase.Hiding || round.Phase == Phase.Searching))
                 currency.gold = Math.Max(0, currency.gold - Tables.Int("Property", 24, "value"));
             inGame.Remove(player.Link);
             round.Humans.Remove(player);

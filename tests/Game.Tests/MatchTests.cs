@@ -26,13 +26,12 @@ public class MatchTests
         Assert.True(UIMgr.GetInstance().GamePanel.activeSelf);
         Assert.True(GameObject.Find("Maps/" + GameSettings.DMMMapCfg.GetData(GameCtrlManager.Instance.currMapID).name) != null);
         Assert.Equal(1, GameCtrlManager.Instance.playerRoleType);
+        GameCtrlManager.Instance.realityPlayerObj.transform.position += new Vector3(40, 0, 40);   // hidden far from the seekers
 
-        // The hiders outlive the seekers' phase and win; the balance shows the gold of the hider's round
-        // (none when the AI seekers caught it first, its balance then coming at its death).
-        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().OverPanel.activeSelf, 10));
+        // The hiders outlive the seekers' phase and win: the result shows, and a survivor gets no death balance.
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/messageGameOver") == "03016", 10));
         Assert.True(EngineLoop.RunUntil(() => User.Local.PbCurrency.gold > Server.StartGold, 5));
-        Assert.False(GL.whichWin);
-        Assert.Equal("X" + (GameCtrlManager.Instance.playerIsDeath ? 0 : Server.WinGold + Server.FirstWinGold), GameTest.Label("UI Root/OverPanel/hider/money"));
+        Assert.False(UIMgr.GetInstance().OverPanel.activeSelf);
 
         EngineLoop.Command("tap UI Root/GamePanel/control");
         EngineLoop.Command("tap UI Root/ControlPanel/exit");
@@ -105,6 +104,29 @@ public class MatchTests
 
         EngineLoop.Command("tap UI Root/GamePanel/ResultList/back");
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 15));
+    }
+
+    [Fact]
+    public void LeavingACustomRoomMidRound_TakesNoFee() => GameTest.Run(LeavingACustomRoom);
+
+    private static void LeavingACustomRoom()
+    {
+        Server.WaitSeconds = 1; Server.HideSeconds = 30;
+        GameTest.Server.CreateRoom("5555", true);
+        UserState user = GameTest.ReturningUser("Tester");
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/customGame");
+        EngineLoop.Command("type UI Root/RoomPanel/JoinRoom/room/password 5555");
+        EngineLoop.Command("tap UI Root/RoomPanel/JoinRoom/joinRoom");
+        Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameHiding, 10));
+
+        // The custom room leaves at once, with no fee shown and none taken.
+        EngineLoop.Command("tap UI Root/GamePanel/control");
+        EngineLoop.Command("tap UI Root/ControlPanel/exit");
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && !UIMgr.GetInstance().GamePanel.activeSelf, 10));
+        Assert.DoesNotContain(GameTest.Server.Rooms.Values, r => r.Members.Contains(user));
+        Assert.Equal(Server.StartGold, user.Profile.pbCurrency.gold);
+        Assert.Equal(Server.StartGold.ToString(), GameTest.Label("UI Root/MainPanel/money/moneyNum"));
     }
 
     [Fact]

@@ -294,16 +294,21 @@ public class RoundTests
     }
 
     [Fact]
-    public void TheForcedChange_OffersThreeObjects_ARerollForGold_AndTheChosenOneDisguisesTheHider() => GameTest.Run(ForcedChange);
+    public void TheForcedChange_OffersAllTheMapsObjectsUpToThree_ARerollForGold_AndTheChosenOneDisguisesTheHider() => GameTest.Run(ForcedChange);
 
     private static void ForcedChange()
     {
         GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameHiding, 1, 5);
         ctrl.realityPlayerObj.transform.position += new Vector3(40, 0, 40);   // hidden far from the seekers
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().ChangePanel.activeSelf, 10));
+        // Different objects, as many as the map has (up to three), each time.
+        int different = System.Math.Min(3, Tables.Column("Objects", "map").Count(kv => kv.Value == ctrl.currMapID.ToString()));
+        System.Func<int> offered = () => new[] { 0, 1, 2 }.Select(i => GameTest.Label("UI Root/ChangePanel/" + i + "/name")).Distinct().Count();
+        Assert.Equal(different, offered());
         int gold = User.Local.PbCurrency.gold, reroll = GameSettings.DMMPropertyCfg.GetData(12).value;
         EngineLoop.Command("tap UI Root/ChangePanel/submit");
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold - reroll).ToString(), 5));
+        Assert.Equal(different, offered());
 
         string choice = GameTest.Label("UI Root/ChangePanel/1/name");
         EngineLoop.Command("tap UI Root/ChangePanel/1");
@@ -386,13 +391,15 @@ public class RoundTests
     }
 
     [Fact]
-    public void ACaughtHider_HoldsThePlayerList_AndTheRankingsPutTheSeekerWhoCaughtItFirst() => GameTest.Run(Caught);
+    public void ACaughtHider_SeesItsCatcherNamed_HoldsThePlayerList_AndTheRankingsPutTheSeekerWhoCaughtItFirst() => GameTest.Run(Caught);
 
     private static void Caught()
     {
         GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1, 30);
         // Caught by walking up to a seeker (the AI seekers hunt what moves).
         Assert.True(WalkTo(ctrl, ctrl.SearchTeamMates[0].transform, () => ctrl.playerIsDeath, 20));
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().OverPanel.activeSelf && User.Local.RankSeekUsers.Exists(u => u.killNum > 0
+            && GameTest.Label("UI Root/OverPanel/hider/name").Contains("[81b525]" + u.userInfo.nickName + "[-]")), 3));
         EngineLoop.Command("press UI Root/GamePanel/playinfo");
         Assert.True(UIMgr.GetInstance().InfoPanel.activeSelf);
         EngineLoop.Command("release UI Root/GamePanel/playinfo");
@@ -404,7 +411,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void AHiderWithATrap_SetsItWhereItStands_AndTheTrapButtonGoes() => GameTest.Run(Trapping);
+    public void AHiderWithATrap_SetsItWhereItStands_AndTheTrapButtonGoes_AndTheTrapStays() => GameTest.Run(Trapping);
 
     private static void Trapping()
     {
@@ -420,8 +427,11 @@ public class RoundTests
         int traps = ctrl.BuffsObject.Count;
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Trap");
         Assert.True(EngineLoop.RunUntil(() => !ctrl.ETCControl.Button_Trap.activeSelf && ctrl.BuffsObject.Count == traps + 1, 3));
-        Vector3 set = ctrl.BuffsObject[User.Local.Buffers.Keys.Last()].transform.position;
-        Assert.True(Vector3.Distance(set, ctrl.player.transform.position) < 0.1f);
+        GameObject set = ctrl.BuffsObject[User.Local.Buffers.Keys.Last()];
+        Assert.True(Vector3.Distance(set.transform.position, ctrl.player.transform.position) < 0.1f);
+        // It stays for the seekers: its hider, standing on it, doesn't pick it back up.
+        EngineLoop.RunFor(1);
+        Assert.True(set != null && !ctrl.ETCControl.Button_Trap.activeSelf);
     }
 
     [Fact]
