@@ -242,25 +242,28 @@ namespace GameServerStandIn
                 player.Link.Send((int)ProtocolEnum.S2C_USER_PROP_CHANGE, new S2CUserPropChange { userId = player.Key, bombNum = bombs, trapNum = player.Traps });
         }
 
-        /// <summary>3066: a hider places a trap it holds -> 3067 the new buff to the room, 3069 its traps left.</summary>
+        /// <summary>3066: a hider places a trap it holds (a prop used) -> 3067 the new buff to the room, 3069 its traps left.</summary>
         private void CastBuff(Player player, Round round, byte[] body)
         {
             var request = Read<C2SCastBuff>(body);
             if (player.Traps <= 0 || !player.Alive)
                 return;
             player.Traps--;
+            Progress(player.User, PropTask);
             var buff = NewBuff(round, request.buffId, request.position);
             round.Buffs.Add(buff);
             round.Send((int)ProtocolEnum.S2C_REFRESH_BUFF, new S2CRefreshBuff { buffPosition = buff });
             PropChange(player, 0);
         }
 
-        /// <summary>3044: a bomb thrown -> 3045 to the room (each client throws it).</summary>
+        /// <summary>3044: a bomb thrown (the player's own: a prop used) -> 3045 to the room (each client throws it).</summary>
         private void BombStart(Player player, Round round, byte[] body)
         {
             var request = Read<C2SBombStartAction>(body);
             if (string.IsNullOrEmpty(request.userId))
                 request.userId = player.Key;
+            if (request.userId == player.Key)
+                Progress(player.User, PropTask);
             round.Send((int)ProtocolEnum.S2C_Bomb_Start, request);
         }
 

@@ -226,7 +226,9 @@ namespace GameServerStandIn
             link.Send((int)ProtocolEnum.S2C_ActivityList, activities);
             link.Send((int)ProtocolEnum.S2C_UserBox_Update, BoxState(user));
             var ads = new PBAllowPlayAdvertisement();
-            ads.id.Add(1001);
+            // After the Ads Remove pack the list is empty.
+            if (!user.Profile.shieldAdvertisement)
+                ads.id.Add(1001);
             link.Send((int)ProtocolEnum.S2C_ALLOW_PLAY_ADVERTISEMENT, ads);
             link.Send((int)ProtocolEnum.S2C_Friend_Update, FriendLists(user));
             link.Send((int)ProtocolEnum.S2C_MatchPattern_Seconds, new S2CMatchPatternSeconds { iceSecond = FrozenClosedSeconds });

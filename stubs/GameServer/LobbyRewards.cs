@@ -21,6 +21,11 @@ namespace GameServerStandIn
         /// <summary>Gold for a rewarded ad on the main menu (what UIAdvertisement shows).</summary>
         public const int AdGold = 10;
         private const int SignTask = 7;
+        /// <summary>Daily task types counted in rounds: a round played, a hiders' win, a catch, a prop used.</summary>
+        private const int PlayTask = 1, HiderWinTask = 2, CatchTask = 3, PropTask = 5;
+        /// <summary>The chest a round's winner gets in a free slot, and the Christmas socks a round earns
+        /// while the activity runs (the first exchange's Point).</summary>
+        public const int RoundBox = 19002, RoundSocks = 10;
 
         private void RegisterRewards(Register on)
         {
@@ -111,28 +116,33 @@ namespace GameServerStandIn
             return DateTime.Today.AddDays(((int)DayOfWeek.Monday - (int)DateTime.Today.DayOfWeek + 6) % 7 + 1);
         }
 
-        /// <summary>The week ends on Monday 00:00: each user's ranks of the week are kept for its reward
-        /// (state 1 when in the first 100 with a score), and the scores start again.</summary>
+        /// <summary>The week ends on Monday 00:00.</summary>
         private void RollWeek()
         {
             if (rankWeekEnd == NextMonday())
                 return;
             if (rankWeekEnd != default(DateTime))
-            {
-                var byWins = Users.Values.OrderByDescending(Wins).ToList();
-                var byKills = Users.Values.OrderByDescending(Kills).ToList();
-                foreach (var user in Users.Values)
-                {
-                    var board = user.Profile.userLeaderboard;
-                    user.LastVictoryRank = byWins.IndexOf(user) + 1;
-                    user.LastKillRank = byKills.IndexOf(user) + 1;
-                    board.victoryState = Wins(user) > 0 && user.LastVictoryRank <= 100 ? 1 : 0;
-                    board.killState = Kills(user) > 0 && user.LastKillRank <= 100 ? 1 : 0;
-                    board.victoryTimes = 0;
-                    board.killNum = 0;
-                }
-            }
+                EndWeek();
             rankWeekEnd = NextMonday();
+        }
+
+        /// <summary>The week ends (on Monday, or at once on the line "week end"): each user's ranks of the
+        /// week are kept for its reward (state 1 when in the first 100 with a score, read at login), and
+        /// the scores start again.</summary>
+        public void EndWeek()
+        {
+            var byWins = Users.Values.OrderByDescending(Wins).ToList();
+            var byKills = Users.Values.OrderByDescending(Kills).ToList();
+            foreach (var user in Users.Values)
+            {
+                var board = user.Profile.userLeaderboard;
+                user.LastVictoryRank = byWins.IndexOf(user) + 1;
+                user.LastKillRank = byKills.IndexOf(user) + 1;
+                board.victoryState = Wins(user) > 0 && user.LastVictoryRank <= 100 ? 1 : 0;
+                board.killState = Kills(user) > 0 && user.LastKillRank <= 100 ? 1 : 0;
+                board.victoryTimes = 0;
+                board.killNum = 0;
+            }
         }
 
         /// <summary>Every user ranked by wins and by kills (first 100), the user's own entries, the ranks of
@@ -200,6 +210,42 @@ namespace GameServerStandIn
             }
             if (user.Lobby != null)
                 user.Lobby.Send((int)ProtocolEnum.S2C_ACTIVE_CHANGE, active);
+        }
+
+        /// <summary>What a round's end counts for its humans besides gold: a round played and, while the
+        /// Christmas activity runs, RoundSocks; for a winner the week's win, a hiders' win and RoundBox in its
+        /// first free chest slot (1085 on the gameplay link). The client closes its lobby link in a room: the
+        /// rest, the chests' list (1079) too, reaches it with its login after the room.</summary>
+        private void RoundDone(Round round, bool seekWin)
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            foreach (var p in round.Players.Where(p => p.User != null))
+            {
+                var user = p.User;
+                Progress(user, PlayTask);
+                if (string.CompareOrdinal(today, user.Christmas.startDate) >= 0 && string.CompareOrdinal(today, user.Christmas.endDate) <= 0)
+                    user.Christmas.activityValue += RoundSocks;
+                if (!p.Is(seekWin ? Seeker : Hider))
+                    continue;
+                user.Profile.userLeaderboard.victoryTimes++;
+                if (!seekWin)
+                    Progress(user, HiderWinTask);
+                int slot = user.Boxes.boxIds.IndexOf(0);
+                if (slot < 0)
+                    continue;
+                user.Boxes.boxIds[slot] = RoundBox;
+                if (p.Link != null)
+                    p.Link.Send((int)ProtocolEnum.S2C_GameBox_Show, new S2CUserBoxShow { boxId = RoundBox });
+            }
+        }
+
+        /// <summary>A human seeker's catch counts into the week's kills and the catching task.</summary>
+        private void Caught(Player seeker)
+        {
+            if (seeker.User == null)
+                return;
+            seeker.User.Profile.userLeaderboard.killNum++;
+            Progress(seeker.User, CatchTask);
         }
 
         /// <summary>An activeness chest once its ActiveBoxCfg Point is reached, once a day. A refused one gets

@@ -171,7 +171,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>A ShopCfg2 gift pack for its diamonds, once: its items, the bought ids (1073), then 1076.
-        /// Pack 5 doubles the gold won, pack 8 removes the ads (both read at login). A refused pack gets no
+        /// Pack 5 doubles the gold won in rounds, pack 8 removes the ads from the next login. A refused pack gets no
         /// 1076 (the client shows 1076 as bought).</summary>
         private void BuyGift(Link link, UserState user, byte[] body)
         {

@@ -332,6 +332,7 @@ namespace GameServerStandIn
                 if (seeker.Streak > 1 && seeker.Link != null)
                     seeker.Link.Send((int)ProtocolEnum.S2C_Continue_Kill, new S2CContinueKill { continueKill = seeker.Streak });
                 Reward(seeker, KillGold, KillExp);
+                Caught(seeker);
             }
             if (!bomb)
                 round.Send((int)ProtocolEnum.S2C_HIDE_BEFIND, new S2CUserDeath
@@ -410,6 +411,7 @@ namespace GameServerStandIn
             }
             Rankings(round);
             round.Send((int)ProtocolEnum.S2C_TEAM_WIN, new S2CTeamWin { isSeekWin = seekWin });
+            RoundDone(round, seekWin);
             var winners = round.Players.Where(p => p.Is(seekWin ? Seeker : Hider)).OrderByDescending(p => seekWin ? p.Pb.killNum : p.Pb.second).ToList();
             foreach (var p in round.Players.Where(p => p.Link != null))
             {
@@ -452,10 +454,12 @@ namespace GameServerStandIn
                 inGame.Remove(human.Link);
         }
 
-        /// <summary>Gold (up to the day's cap, 3105 past it) and exp to a human (3013 with the level-up the Lv
-        /// table gives); AIs earn nothing.</summary>
+        /// <summary>Gold (times the user's goldMultiple, 2 after the Double Coins pack; up to the day's cap, 3105
+        /// past it) and exp to a human (3013 with the level-up the Lv table gives); AIs earn nothing.</summary>
         private void Reward(Player player, int gold, int exp)
         {
+            if (player.User != null)
+                gold *= player.User.Profile.goldMultiple;
             if (player.User != null && player.User.RoundGoldToday + gold > DailyRoundGold)
             {
                 gold = Math.Max(0, DailyRoundGold - player.User.RoundGoldToday);

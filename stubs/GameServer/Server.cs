@@ -116,11 +116,15 @@ namespace GameServerStandIn
                 server.LatestVersionCode = int.Parse(args[latest + 1]);
             server.Start();
             Console.WriteLine("GameServer: lobby on 127.0.0.1:" + LobbyPort + ", matchmaking on " + server.MatchPort + ", gameplay on " + server.GamePort);
-            // Lines on stdin: "pings off" / "pings on" (the gameplay link looks lost while off).
+            // Lines on stdin: "pings off" / "pings on" (the gameplay link looks lost while off), "week end"
+            // (the rank lists' week ends now).
             string line;
             while ((line = Console.In.ReadLine()) != null)
                 if (line == "pings off" || line == "pings on")
                     server.AnswerPings = line == "pings on";
+                else if (line == "week end")
+                    lock (server.Sync)
+                        server.EndWeek();
             Thread.Sleep(Timeout.Infinite);
         }
     }

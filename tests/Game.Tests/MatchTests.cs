@@ -1,3 +1,4 @@
+using System.Linq;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -62,6 +63,34 @@ public class MatchTests
         EngineLoop.Command("tap UI Root/ControlPanel/ConfirmExitPanel/confirm");
         Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf
             && GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + Server.WinGold + Server.FirstWinGold).ToString(), 15));
+    }
+
+    [Fact]
+    public void AWonRound_CountsIntoTheWeeksWinsAndTheRoundTasks_DropsAChest_AndEarnsChristmasSocks() => GameTest.Run(WonRoundCounts);
+
+    private static void WonRoundCounts()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 3; Server.ResultSeconds = 30;
+        UserState user = GameTest.ReturningUser("Tester");
+        user.Christmas.startDate = "2000-01-01";   // the activity runs, whatever the day
+        user.Christmas.endDate = "2999-12-31";
+        GameTest.StartToMainMenu();
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().uiEffect.transform.Cast<Transform>().Any(t => t.name == "HuoDeBaoXiang_1(Clone)"), 20));
+        EngineLoop.Command("tap UI Root/GamePanel/control");
+        EngineLoop.Command("tap UI Root/ControlPanel/exit");
+        EngineLoop.Command("tap UI Root/ControlPanel/ConfirmExitPanel/confirm");
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf && GL.boxAwardList[1] == Server.RoundBox, 15));
+
+        EngineLoop.Command("tap UI Root/MainPanel/activity");
+        EngineLoop.RunFor(0.2f);
+        Assert.Equal("1/3", GameTest.Label("UI Root/ActivityPanel/infoScroll/0/progress"));
+        Assert.Equal("1/1", GameTest.Label("UI Root/ActivityPanel/infoScroll/1/progress"));
+        EngineLoop.Command("tap UI Root/MainPanel/ActivitiesBtn");
+        EngineLoop.RunFor(0.2f);
+        Assert.Equal(Server.RoundSocks.ToString(), GameTest.Label("UI Root/ActivitiesPanel/Content/ChristmasPanel/Introduction/SocksIcon/Label"));
+        EngineLoop.Command("tap UI Root/MainPanel/RankList");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/RankListPanel/bg/SV/UIWrap Content/jushu/selfrank/Grade") == "1 Win", 5));
     }
 
     [Fact]

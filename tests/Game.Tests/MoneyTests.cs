@@ -52,6 +52,31 @@ public class MoneyTests
         Assert.Equal(new[] { 5 }, user.Profile.chargeIds);
     }
 
+    [Fact]
+    public void AfterAdsRemove_TheLoginOffersNoAds_AndAfterDoubleCoins_ARoundPaysDoubleGold() => GameTest.Run(PacksWork);
+
+    private static void PacksWork()
+    {
+        Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 3; Server.ResultSeconds = 30;
+        UserState user = GameTest.ReturningUser("Tester");
+        user.Profile.chargeIds.Add(8);   // Ads Remove, bought before this start
+        user.Profile.shieldAdvertisement = true;
+        GameTest.StartToMainMenu();
+        Assert.True(EngineLoop.RunUntil(() => User.Local.NumAD != null, 5));
+        Assert.DoesNotContain(1001, User.Local.NumAD);
+
+        EngineLoop.Command("tap UI Root/MainPanel/Diamond");
+        EngineLoop.Frame();
+        EngineLoop.Command("tap " + Charge + "secondTabs/selectGift");
+        EngineLoop.Frame();
+        EngineLoop.Command("tap " + Charge + "scrollGift/1/5");
+        Assert.True(EngineLoop.RunUntil(() => User.Local.haveBuyChargeIds.Contains(5), 5));
+        int gold = User.Local.PbCurrency.gold;
+        EngineLoop.Command("tap UI Root/ShopPanel/exit");
+        EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/GamePanel/money/moneyNum") == (gold + 2 * (Server.WinGold + Server.FirstWinGold)).ToString(), 20));
+    }
+
     /// <summary>Hears each paycode the host's pay SDK answers the MMSDK object with, as MMSDK does.</summary>
     private class PayAnswer : MonoBehaviour
     {

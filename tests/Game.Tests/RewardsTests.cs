@@ -72,7 +72,7 @@ public class RewardsTests
     }
 
     [Fact]
-    public void RankList_ShowsTheWinners_AndLastWeeksRankRewardPopsUp() => GameTest.Run(RankList);
+    public void RankList_ShowsTheWinners_AndAfterTheWeeksEndLastWeeksRankRewardPopsUp() => GameTest.Run(RankList);
 
     private static void RankList()
     {
@@ -80,8 +80,9 @@ public class RewardsTests
         alice.Profile.nickname = "Alice";
         alice.Profile.userLeaderboard.victoryTimes = 5;
         UserState user = SignedUser();
-        user.LastVictoryRank = 2;
-        user.Profile.userLeaderboard.victoryState = 1;
+        user.Profile.userLeaderboard.victoryTimes = 3;
+        GameTest.Server.EndWeek();   // what the server's line "week end" does
+        alice.Profile.userLeaderboard.victoryTimes = 1;
         GameTest.StartToMainMenu();
 
         EngineLoop.Command("tap UI Root/MainPanel/RankList");

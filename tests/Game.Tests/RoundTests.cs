@@ -137,6 +137,28 @@ public class RoundTests
     }
 
     [Fact]
+    public void ASeekersCatch_CountsIntoTheWeeksKillsAndTheCatchTask_AndItsBombIntoThePropsTask() => GameTest.Run(CatchCounts);
+
+    private static void CatchCounts()
+    {
+        GameCtrlManager ctrl = Seeking();
+        EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Bomb");
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Bomb(Clone)") != null, 5));
+        GameObject.Find("Bomb(Clone)").transform.position += new Vector3(0, 0, 100);   // it lands far from the hiders
+        CharacterBase near = HiderOnTheHitLine(ctrl, 3);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        Assert.True(EngineLoop.RunUntil(() => !ctrl.AllTeamMates.ContainsKey(near.AIData.id), 5));
+
+        EngineLoop.Command("tap UI Root/GamePanel/control");
+        EngineLoop.Command("tap UI Root/ControlPanel/exit");
+        EngineLoop.Command("tap UI Root/ControlPanel/ConfirmExitPanel/confirm");
+        Assert.True(EngineLoop.RunUntil(() => UIMgr.GetInstance().MainPanel.activeSelf
+            && GL.userActiveTask[2].progress == 1 && GL.userActiveTask[4].progress == 1, 15));
+        EngineLoop.Command("tap UI Root/MainPanel/RankList");
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/RankListPanel/bg/SV/UIWrap Content/cishu/selfrank/Grade") == "1 Kill", 5));
+    }
+
+    [Fact]
     public void ABomb_KillsTheHidersWithinSixUnitsInSight_WhereItLands() => GameTest.Run(Bombing);
 
     private static void Bombing()
