@@ -107,8 +107,8 @@ public static class Program
             panel.AddComponent(GamePanels[i]);
         }
         uiRoot.transform.Find("MainPanel").gameObject.SetActive(true);
-        uiRoot.transform.Find("LoadingPanel").gameObject.SetActive(true);
         GameObject loadingPanel = uiRoot.transform.Find("LoadingPanel").gameObject;
+        loadingPanel.SetActive(true);
         loadingPanel.AddComponent<UIPanel>();
         TweenAlpha fade = loadingPanel.AddComponent<TweenAlpha>();
         fade.to = 0f;

@@ -500,7 +500,7 @@ namespace GameServerStandIn
         /// when given and it owns any, other than the given one when it can.</summary>
         private int RandomObject(int mapId, int except, UserState owner = null)
         {
-            var objects = Tables.Column("Objects", "map").Where(kv => kv.Value == mapId.ToString()).Select(kv => kv.Key).ToList();
+            var objects = MapObjects(mapId);
             if (owner != null && objects.Any(owner.Profile.userStorage.shapeList.Contains))
                 objects = objects.Where(owner.Profile.userStorage.shapeList.Contains).ToList();
             if (objects.Count == 0)
@@ -510,11 +510,17 @@ namespace GameServerStandIn
             return objects[random.Next(objects.Count)];
         }
 
+        /// <summary>The Objects table's rows of a map.</summary>
+        private static List<int> MapObjects(int mapId)
+        {
+            return Tables.Column("Objects", "map").Where(kv => kv.Value == mapId.ToString()).Select(kv => kv.Key).ToList();
+        }
+
         /// <summary>The three objects of a forced change, from the map's objects: different ones as far as the map has them.</summary>
         private S2CForcedChange Choices(Round round)
         {
             var choices = new S2CForcedChange();
-            var objects = Tables.Column("Objects", "map").Where(kv => kv.Value == round.MapId.ToString()).Select(kv => kv.Key).OrderBy(_ => random.Next()).ToList();
+            var objects = MapObjects(round.MapId).OrderBy(_ => random.Next()).ToList();
             for (int i = 0; i < 3; i++)
                 choices.cosplayId.Add(i < objects.Count ? objects[i] : RandomObject(round.MapId, 0));
             return choices;
