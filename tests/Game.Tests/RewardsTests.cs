@@ -117,7 +117,8 @@ public class RewardsTests
         Assert.True(Active("UI Root/ActivityPanel/button/0/effect"));
         EngineLoop.Command("tap UI Root/ActivityPanel/button/0/lock");
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + 100).ToString(), 5));
-        Assert.Equal("unlock", GameObject.Find("UI Root/ActivityPanel/button/0/lock").GetComponent<UISprite>().spriteName);
+        // The gold (1004) comes before the chest's reply (1072), which may land a frame later.
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("UI Root/ActivityPanel/button/0/lock").GetComponent<UISprite>().spriteName == "unlock", 5));
         Assert.False(Active("UI Root/MainPanel/activity/red"));
 
         EngineLoop.Command("tap UI Root/ActivityPanel/infoScroll/6/go");
