@@ -174,7 +174,8 @@ public static class Program
             model.AddComponent<Animator>();
             model.AddComponent<SkinnedMeshRenderer>();
             model.AddComponent<BoxCollider>();
-            model.AddComponent<AnimatorControl>();
+            // The skin's root is placed under the character: its script reads the Agent from there.
+            model.transform.parent.gameObject.AddComponent<AnimatorControl>();
         }
         ctrl.BuffPrefabs = prefabs.Find("Buffs");
         foreach (RowDataBase row in GameSettings.DMMBuffCfg.datas.Values)
@@ -239,6 +240,8 @@ public static class Program
         UIPopupList matchType = uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType").gameObject.AddComponent<UIPopupList>();
         matchType.items.AddRange(new[] { "8 vs 8", "5 vs 10", "4 vs 12" });
         EventDelegate.Add(matchType.onChange, () => uiRoot.transform.Find("RoomPanel").GetComponent<UIRoom>().ChangeMatchType(UIPopupList.current.value));
+        UILabel campLabel = uiRoot.transform.Find("RoomPanel/CreateRoom/RoomSelect/Camp/CampLabel").GetComponent<UILabel>();
+        EventDelegate.Add(matchType.onChange, () => campLabel.text = UIPopupList.current.value);
     }
 
     /// <summary>

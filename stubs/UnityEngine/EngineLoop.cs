@@ -285,7 +285,10 @@ namespace UnityEngine
                     if (!Object.IsNull(v as Object)) continue;
                     if (ct != null && ct != typeof(Transform) && filling.Contains(ct)) continue;
                     Transform child = c.transform.children.FirstOrDefault(t => t.name == f.Name) ?? NewSceneChild(c.transform, f.Name);
-                    object value = isGo ? (object)child.gameObject : ct == typeof(Transform) ? child : (object)(child.gameObject.FindComponent(ft) ?? child.gameObject.AddComponent(ct));
+                    Component made = null;
+                    object value = isGo ? (object)child.gameObject : ct == typeof(Transform) ? child : (object)(child.gameObject.FindComponent(ft) ?? (made = child.gameObject.AddComponent(ct)));
+                    // A blank collider made for a field takes no part in the physics world: only the scene's own ones do.
+                    if (made is Collider col) col.placeholder = true;
                     f.SetValue(c, value);
                 }
             }

@@ -11,6 +11,7 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public bool enabled { get; set; } = true;
+        internal bool placeholder;
         internal abstract Vector3 LocalCenter { get; }
         internal abstract float LocalRadius { get; }
         internal Vector3 WorldCenter { get { return transform.TransformPoint(LocalCenter); } }
@@ -97,7 +98,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in EngineLoop.LiveObjects())
                 foreach (Component c in go.components)
-                    if (c is Collider col && col.enabled) yield return col;
+                    if (c is Collider col && col.enabled && !col.placeholder) yield return col;
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers); }

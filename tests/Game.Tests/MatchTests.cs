@@ -188,7 +188,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void ACustomRoomMadeAs4Vs12_IsPlayedWithFourSeekersAndTwelveHiders() => GameTest.Run(CustomSides);
+    public void ACustomRoomMadeAs4Vs12_ShowsItsCamps_AndIsPlayedWithFourSeekersAndTwelveHiders() => GameTest.Run(CustomSides);
 
     private static void CustomSides()
     {
@@ -201,6 +201,7 @@ public class MatchTests
         Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/RoomPanel/CreateRoom/RoomSelect/roomPassword/password") == "4321", 5));
 
         EngineLoop.Command("choose UI Root/RoomPanel/CreateRoom/RoomSelect/Camp/matchType/matchType 4 vs 12");
+        Assert.Equal("4 vs 12", GameTest.Label("UI Root/RoomPanel/CreateRoom/RoomSelect/Camp/CampLabel"));
         EngineLoop.Command("tap UI Root/RoomPanel/CreateRoom/FriendList/creatRoom");
         Assert.True(EngineLoop.RunUntil(() => GameCtrlManager.gameState == GameCtrlManager.GameState.GameHiding, 10));
         Assert.Equal("4", GameTest.Label("UI Root/GamePanel/top/seekNum"));

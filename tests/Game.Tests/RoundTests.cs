@@ -160,6 +160,40 @@ public class RoundTests
     }
 
     [Fact]
+    public void ASeekersHit_AcrossTheWorldsOrigin_ReachesTheHider() => GameTest.Run(HittingAcrossTheOrigin);
+
+    private static void HittingAcrossTheOrigin()
+    {
+        GameCtrlManager ctrl = Seeking();
+        // The seeker stands so that the hit's line passes the world's origin a unit and a half out, before the hider.
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        ctrl.player.transform.position -= ray.origin + ray.direction.normalized * 1.5f;
+        CharacterBase near = HiderOnTheHitLine(ctrl, 3);
+        EngineLoop.Command("tap UI Root/GamePanel/attack");
+        Assert.True(EngineLoop.RunUntil(() => !ctrl.AllTeamMates.ContainsKey(near.AIData.id), 5));
+    }
+
+    [Fact]
+    public void ASeekersSkin_Walks_WhenTheStickMovesIt_OrItsAgentWalksAnAi() => GameTest.Run(SkinsWalking);
+
+    private static void SkinsWalking()
+    {
+        GameCtrlManager ctrl = Seeking();
+        Animator own = ctrl.realityPlayerObj.GetComponentInChildren<AnimatorControl>().animator;
+        EngineLoop.Command("stick 0 1");
+        EngineLoop.RunFor(0.2f);
+        EngineLoop.Command("stick 0 0");
+        Assert.Equal(1, own.GetInteger("MoveState"));
+        // An AI seeker of the user's walks to its targets: its skin goes back to the walk at once.
+        Agent walker = null;
+        Assert.True(EngineLoop.RunUntil(() => (walker = ctrl.SearchTeamMates.Select(s => s.GetComponent<Agent>()).FirstOrDefault(a => a != null && !a.isReach && a.target != null)) != null, 5));
+        Animator ai = walker.GetComponentInChildren<AnimatorControl>().animator;
+        ai.SetInteger("MoveState", 0);
+        EngineLoop.RunFor(0.05f);
+        Assert.Equal(1, ai.GetInteger("MoveState"));
+    }
+
+    [Fact]
     public void ASeekersCatch_CountsIntoTheWeeksKillsAndTheCatchTask_AndItsBombIntoThePropsTask() => GameTest.Run(CatchCounts);
 
     private static void CatchCounts()
