@@ -80,11 +80,25 @@ namespace GameServerStandIn
 
         private readonly Dictionary<string, Round> rounds = new Dictionary<string, Round>();
         private readonly Dictionary<string, bool> lastSeeker = new Dictionary<string, bool>();
-        private Timer ticker;
+        private Thread ticker;
+        private ManualResetEvent stopTicker;
 
+        /// <summary>Ticks every 200 ms on a thread of its own rather than a Timer: a test's app domain is
+        /// unloaded right after Stop, and a Timer changed then can meet the unload mid-sort.</summary>
         private void StartTicker()
         {
-            ticker = new Timer(_ => { lock (Sync) Tick(); }, null, 200, 200);
+            var stop = stopTicker = new ManualResetEvent(false);
+            ticker = new Thread(() => { while (!stop.WaitOne(200)) lock (Sync) Tick(); }) { IsBackground = true, Name = "GameServer ticker" };
+            ticker.Start();
+        }
+
+        private void StopTicker()
+        {
+            if (ticker == null)
+                return;
+            stopTicker.Set();
+            ticker.Join();
+            ticker = null;
         }
 
         private void Tick()

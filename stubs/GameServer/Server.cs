@@ -88,8 +88,7 @@ namespace GameServerStandIn
 
         public void Stop()
         {
-            if (ticker != null)
-                ticker.Dispose();
+            StopTicker();
             foreach (var listener in listeners)
                 listener.Stop();
             listeners.Clear();

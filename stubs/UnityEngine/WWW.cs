@@ -35,7 +35,9 @@ namespace UnityEngine
             try
             {
                 var request = (HttpWebRequest)WebRequest.Create(urlValue);
-                request.Timeout = 15000;
+                // No timeouts and no idle-connection timer, as Unity's WWW has none: a System.Threading.Timer
+                // left in the game's domain may fire as a test unloads it.
+                request.Timeout = request.ReadWriteTimeout = request.ServicePoint.MaxIdleTime = Timeout.Infinite;
                 using (var response = (HttpWebResponse)request.GetResponse())
                 using (var ms = new MemoryStream())
                 {

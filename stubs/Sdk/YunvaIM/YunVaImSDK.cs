@@ -130,9 +130,13 @@ namespace YunvaIM
             try
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filePath)));
-                using (WebClient client = new WebClient())
+                // Without timeouts, as WWW: no System.Threading.Timer stays in the game's domain.
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(fileUrl);
+                request.Timeout = request.ReadWriteTimeout = request.ServicePoint.MaxIdleTime = Timeout.Infinite;
+                using (WebResponse response = request.GetResponse())
+                using (FileStream file = File.Create(filePath))
                 {
-                    client.DownloadFile(fileUrl, filePath);
+                    response.GetResponseStream().CopyTo(file);
                 }
             }
             catch (Exception e)
