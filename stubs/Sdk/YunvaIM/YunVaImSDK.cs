@@ -65,6 +65,8 @@ namespace YunvaIM
                 {
                     byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
                     context.Response.StatusCode = File.Exists(file) ? 200 : 404;
+                    // Each connection closes after its answer: an idle one keeps a timer in the game's domain.
+                    context.Response.KeepAlive = false;
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
                 }
