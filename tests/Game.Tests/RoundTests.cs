@@ -20,10 +20,12 @@ public class RoundTests
         return GameCtrlManager.Instance;
     }
 
-    /// <summary>The same, played through a short first round, into the seekers' phase of the second, where the user seeks.</summary>
-    private static GameCtrlManager Seeking()
+    /// <summary>The same, played through a short first round, into the seekers' phase of the second, where the user seeks.
+    /// The buffs are all of one kind, by default a hiders' kind that does nothing: a trap where the seeker starts would stun it.</summary>
+    private static GameCtrlManager Seeking(int buffs = 140006)
     {
         Server.MatchSeconds = 1; Server.WaitSeconds = 1; Server.HideSeconds = 1; Server.SearchSeconds = 1; Server.ResultSeconds = 1;
+        Server.OnlyBuff = buffs;
         GameTest.ReturningUser("Tester");
         GameTest.StartToMainMenu();
         EngineLoop.Command("tap UI Root/MainPanel/classicalGame");
@@ -184,9 +186,12 @@ public class RoundTests
         EngineLoop.RunFor(0.2f);
         EngineLoop.Command("stick 0 0");
         Assert.Equal(1, own.GetInteger("MoveState"));
-        // An AI seeker of the user's walks to its targets: its skin goes back to the walk at once.
-        Agent walker = null;
-        Assert.True(EngineLoop.RunUntil(() => (walker = ctrl.SearchTeamMates.Select(s => s.GetComponent<Agent>()).FirstOrDefault(a => a != null && !a.isReach && a.target != null)) != null, 5));
+        // An AI seeker of the user's walks to a target 10 units off: its skin goes back to the walk at once. Its own searches
+        // mostly pick a map point, which the scene would hold and the engine stand-in doesn't, so when it walks by itself is chance.
+        CharacterBase walker = ctrl.SearchTeamMates.Select(s => s.GetComponent<CharacterBase>()).First(c => c.GetComponent<Agent>() != null);
+        GameObject target = new GameObject("target");
+        target.transform.position = walker.transform.position + new Vector3(10, 0, 0);
+        walker.SetAITarget(target.transform);
         Animator ai = walker.GetComponentInChildren<AnimatorControl>().animator;
         ai.SetInteger("MoveState", 0);
         EngineLoop.RunFor(0.05f);
@@ -313,6 +318,9 @@ public class RoundTests
     {
         Server.OnlyBuff = 140011;
         GameCtrlManager ctrl = Round(GameCtrlManager.GameState.GameSearch, 1);
+        // The AI seekers pass to another client, which leaves them standing: a hit, which the shield takes, would end it early.
+        foreach (GameObject seeker in ctrl.SearchTeamMates)
+            EventMg.AIOwnerChangeMSG(0, new S2CAiOwnerChange { aiId = seeker.GetComponent<CharacterBase>().AIData.id, newOwnerId = "other" });
         GameObject buff = null;
         foreach (GameObject b in ctrl.BuffsObject.Values)
             buff = b;
@@ -495,8 +503,7 @@ public class RoundTests
 
     private static void Hint()
     {
-        Server.OnlyBuff = 140001;
-        GameCtrlManager ctrl = Seeking();
+        GameCtrlManager ctrl = Seeking(140001);
         GameObject hint = null;
         foreach (GameObject b in ctrl.BuffsObject.Values)
             hint = b;
