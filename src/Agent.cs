@@ -15,6 +15,13 @@ public class Agent : MonoBehaviour
 
     public Agent()
     {
+    }
+
+    // Also called by the setters below, as AddComponent on an inactive object defers Awake.
+    void Awake()
+    {
+        if (_agent != null)
+            return;
         _agent = gameObject.AddComponent<UnityEngine.NavMeshAgent>();//添加到达目标导航组件
         _agent.baseOffset = 0;
         _agent.speed = 3f;
@@ -30,11 +37,13 @@ public class Agent : MonoBehaviour
 
     public void AvoidancePriority(int avoidancePriority)
     {
+        Awake();
         _agent.avoidancePriority = avoidancePriority;
     }
 
     public void SetMoveSpeed(float speed)
     {
+        Awake();
         _agent.speed = speed;
     }
 
