@@ -170,7 +170,7 @@ public class BundleManager : MonoBehaviour
         AssetBundle bundle;
         bundleList.TryGetValue(bundleKey, out bundle);
         if (bundle == null) return null;
-        returnObj = bundle.LoadAllAssets() as T[];
+        returnObj = Array.ConvertAll(bundle.LoadAllAssets(), o => o as T);
         return returnObj;
     }
 
