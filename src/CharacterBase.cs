@@ -158,6 +158,8 @@ public class CharacterBase : MonoBehaviour
     {
         //----------------------------EventMgr---------------------------------
         RemoveMSGEvent();
+        GameCtrlManager.GameStartHideEvent.RemoveListener(GameStartHide);
+        GameCtrlManager.GameStartSearchEvent.RemoveListener(GameStartSearch);
 		StopAllCoroutines();
 		if(moveTargetPos){
 			Destroy(moveTargetPos.gameObject);
@@ -408,7 +410,8 @@ public class CharacterBase : MonoBehaviour
     public void SetAITarget(Transform _target)
     {
         AiTarget = _target;
-        agent.MoveToTarget(_target);
+        if (agent != null)
+            agent.MoveToTarget(_target);
     }
     //获取AI当前的目的地
     public Transform GetAITarget()
@@ -455,6 +458,7 @@ public class CharacterBase : MonoBehaviour
 			if (data.role.cosPlayId != AIData.role.cosPlayId)
 			{
 				ChangeModel(data.role.cosPlayId);
+				AIData.role.cosPlayId = data.role.cosPlayId;
 			}
 		}else{
 			Debug.LogError("不是一个人物id => "+data.id+" : "+AIData.id);
@@ -658,7 +662,7 @@ public class CharacterBase : MonoBehaviour
                         Invoke("StopMoveAni", 0.5f);
                     }
                 }
-                return;
+                continue;
             }
             else if (isInitiative && AIData.ai.aiType == 2)
             {

@@ -13,6 +13,7 @@ namespace UnityEngine.Events
     {
         [NonSerialized] List<Delegate> listeners;
         internal void Add(Delegate d) { (listeners ?? (listeners = new List<Delegate>())).Add(d); }
+        internal void Remove(Delegate d) { if (listeners != null) listeners.Remove(d); }
         // Listeners added while invoking take effect on the next Invoke, as in Unity; a listener on a
         // destroyed Object is not called.
         internal Delegate[] Snapshot()
@@ -32,6 +33,7 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { foreach (Delegate d in Snapshot()) ((UnityAction<T0>)d)(arg0); }
     }
 
