@@ -24,6 +24,11 @@ public class DoorControl : MonoBehaviour
         GameCtrlManager.GameStartHideEvent.AddListener(CloseDoors);
         GameCtrlManager.GameStartSearchEvent.AddListener(OpenDoors);
 	}
+    void OnDestroy()
+    {
+        GameCtrlManager.GameStartHideEvent.RemoveListener(CloseDoors);
+        GameCtrlManager.GameStartSearchEvent.RemoveListener(OpenDoors);
+    }
     public void OpenDoors(object sender)
     {
         isOpening = true;
