@@ -19,11 +19,11 @@ public class EffectHelper : MonoBehaviour
 		Renderer[] componentsInChildren = base.transform.GetComponentsInChildren<Renderer>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			if (componentsInChildren != null)
+			if (componentsInChildren[i] != null && componentsInChildren[i].sharedMaterial != null)
 			{
-				// sharedMaterial changes the queue for every object using that material. The loops
-				// below use material, which works on an instance.
-				componentsInChildren[i].sharedMaterial.renderQueue = renderOrder;
+				// material works on an instance, so other objects using the same material keep
+				// their queue. The loops below use material as well.
+				componentsInChildren[i].material.renderQueue = renderOrder;
 			}
 		}
 		ParticleRenderer[] componentsInChildren2 = base.transform.GetComponentsInChildren<ParticleRenderer>();
