@@ -1691,15 +1691,15 @@ public class GameCtrlManager : MonoBehaviour
                             else
                             {
                                 // An AI seeker (aiType 2) caught in a trap has its navigation
-                                // paused for 3 s. vertigoSeek holds only the latest one, so two
-                                // traps close together restart just that one.
+                                // paused for 3 s. Each trapped seeker is restarted after its own
+                                // 3 s.
                                 if (AllTeamMates[GL.buffInfo.userId].GetComponent<CharacterPlayer>().AIData.ai.aiType == 2 && AllTeamMates[GL.buffInfo.userId].GetComponent<NavMeshAgent>() != null)
                                 {
                                     AllTeamMates[GL.buffInfo.userId].GetComponent<NavMeshAgent>().enabled = false;
                                 }
                                 vertigoSeek = AllTeamMates[GL.buffInfo.userId].gameObject;
                                 UIMgr.GetInstance().uiEffect.CloneXuanYun(AllTeamMates[GL.buffInfo.userId].transform.Find("NamePanel(Clone)"), Vector3.zero, 3f);
-                                Invoke("EndTrapBuffEffect", 3f);
+                                StartCoroutine(EndTrapAfter(AllTeamMates[GL.buffInfo.userId].gameObject, 3f));
                             }
                             break;
                         case 140007://减速
@@ -1834,15 +1834,20 @@ public class GameCtrlManager : MonoBehaviour
         isScan = false;
     }
     /// <summary>
-    /// Reads AllTeamMates by the current GL.buffInfo, which a newer pickup may have changed since
-    /// the trap started.
+    /// Restarts navigation of the AI seeker held in vertigoSeek.
     /// </summary>
     public void EndTrapBuffEffect()
     {
-        if (hideObject != null && AllTeamMates[GL.buffInfo.userId].GetComponent<CharacterPlayer>().AIData.ai.aiType == 2 && vertigoSeek.GetComponent<NavMeshAgent>() != null)
+        if (hideObject != null && vertigoSeek.GetComponent<CharacterPlayer>().AIData.ai.aiType == 2 && vertigoSeek.GetComponent<NavMeshAgent>() != null)
         {
             vertigoSeek.GetComponent<NavMeshAgent>().enabled = true;
         }
+    }
+    private IEnumerator EndTrapAfter(GameObject seek, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        vertigoSeek = seek;
+        EndTrapBuffEffect();
     }
     /// <summary>
     /// After 5 s, turns the user's renderer back on with the default look, then clears transparency
