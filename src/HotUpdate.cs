@@ -3,6 +3,7 @@ using System.Xml;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 [DisallowMultipleComponent]
 public class HotUpdate : MonoBehaviour
 {
@@ -40,6 +41,7 @@ public class HotUpdate : MonoBehaviour
         FinishUpdateInfo.Clear();
         m_LocalBigVersion = 0;
         m_ServerBigVersion = 0;
+        m_temserver_versionfile = null;
         //1.初始化本地版本文件
         yield return StartCoroutine(HotUpdateTools.ClientWWWLoad(HotUpdateCfg.BigVersionFileName, LoadClientBigVersionCallBack));
         //2.请求更新配置文件
@@ -58,6 +60,12 @@ public class HotUpdate : MonoBehaviour
     }
     void VersionLoadOver()
     {
+        if (m_temserver_versionfile == null)
+        {
+            if (m_UpdateCallBack != null)
+                m_UpdateCallBack();
+            return;
+        }
         CheckXml();
         if (!AnaUpdateInfo())
         {
@@ -71,7 +79,7 @@ public class HotUpdate : MonoBehaviour
     {
         if (bundle != null && bundle.size != 0)
         {
-            m_LocalBigVersion = float.Parse(bundle.text);
+            m_LocalBigVersion = float.Parse(bundle.text, CultureInfo.InvariantCulture);
             bundle.Dispose();
         }
     }
@@ -82,7 +90,7 @@ public class HotUpdate : MonoBehaviour
         {
             m_BigVersionByte = new byte[bundle.bytes.Length];
             System.Array.Copy(bundle.bytes, m_BigVersionByte, bundle.bytes.Length);
-            m_ServerBigVersion = float.Parse(bundle.text);
+            m_ServerBigVersion = float.Parse(bundle.text, CultureInfo.InvariantCulture);
             bundle.Dispose();
         }
     }
@@ -190,7 +198,7 @@ public class HotUpdate : MonoBehaviour
             ABInfo data = new ABInfo();
             data.name = node.GetAttribute("Name");
             data.path = kindoffileName + data.name;
-            data.version = float.Parse(node.GetAttribute("Version"));
+            data.version = float.Parse(node.GetAttribute("Version"), CultureInfo.InvariantCulture);
             data.size = int.Parse(node.GetAttribute("Size"));
             dir.Add(data.name, data);
         }
@@ -214,6 +222,13 @@ public class HotUpdate : MonoBehaviour
 
     private void FinishUpdateOne(ABInfo data, WWW w)
     {
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            Debug.Log(LOG_FLAG + "Update failed:" + data.name + " " + w.error);
+            if (m_UpdateCallBack != null)
+                m_UpdateCallBack();
+            return;
+        }
         //这个先存下来，可能会有id顺序的问题很他们
         HotUpdateTools.ReplaceLocalRes(data.path, w.bytes);
         //进行实际赋值

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -52,12 +53,48 @@ public class BootTests
     private static void HotUpdates()
     {
         const string sign = "id\tDay\tType\tReward\tSpareReward\tFirstReward\tCycleReward\n1\t1\t15001\t50\t0\t15001_999\t15001_50\n";
-        var files = new System.Collections.Generic.Dictionary<string, string>
+        ServingResources(new Dictionary<string, string>
         {
             { "/info.txt", "2" },
-            { "/Assets.xml", "<Assets><Bytes><File Name=\"Sign.bytes\" Version=\"2\" Size=\"" + sign.Length + "\"/></Bytes></Assets>" },
+            { "/Assets.xml", SignList(sign.Length) },
             { "/Bytes/Sign.bytes", sign },
-        };
+        }, () =>
+        {
+            Assert.Equal(sign, File.ReadAllText(Path.Combine(Application.persistentDataPath, "Bytes/Sign.bytes")));
+            Assert.Equal("15001_999", GameSettings.DMMSignCfg.GetData(1).firstReward);
+        });
+    }
+
+    [Fact]
+    public void AVersionListThatFailsToDownload_LeavesTheNewerVersionUnsaved_SoTheNextStartChecksAgain() => GameTest.Run(VersionListFails);
+
+    private static void VersionListFails()
+    {
+        ServingResources(new Dictionary<string, string> { { "/info.txt", "2" } }, () =>
+            Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "info.txt"))));
+    }
+
+    [Fact]
+    public void AFileThatFailsToDownload_IsNotWrittenIntoTheDataFolder_AndTheNewerVersionStaysUnsaved() => GameTest.Run(FileFails);
+
+    private static void FileFails()
+    {
+        ServingResources(new Dictionary<string, string> { { "/info.txt", "2" }, { "/Assets.xml", SignList(10) } }, () =>
+        {
+            Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "Bytes/Sign.bytes")));
+            Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "info.txt")));
+        });
+    }
+
+    private static string SignList(int size)
+    {
+        return "<Assets><Bytes><File Name=\"Sign.bytes\" Version=\"2\" Size=\"" + size + "\"/></Bytes></Assets>";
+    }
+
+    // Starts the game against a resource server that serves these files and answers 404 for any
+    // other, and checks the data folder once the tables have loaded.
+    private static void ServingResources(Dictionary<string, string> files, System.Action check)
+    {
         var listener = new HttpListener();
         int port = 18000 + System.Environment.TickCount % 1000;
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -80,9 +117,7 @@ public class BootTests
             Program.Start();
             HotUpdateCfg.ServerABBase = "http://127.0.0.1:" + port + "/";
             Assert.True(EngineLoop.RunUntil(() => GameSettings.CloudDataLoaded, 20));
-
-            Assert.Equal(sign, File.ReadAllText(Path.Combine(Application.persistentDataPath, "Bytes/Sign.bytes")));
-            Assert.Equal("15001_999", GameSettings.DMMSignCfg.GetData(1).firstReward);
+            check();
         }
         finally
         {
