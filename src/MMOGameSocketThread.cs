@@ -21,6 +21,15 @@ public class MMOGameSocketThread<T> : MMOGameSocket<T> where T : MMOGameSocketTh
 
     public override void BeginConnectServer(string IP, int Port)
     {
+        if (_t != null && _t != Thread.CurrentThread)
+        {
+            breakProcess();
+            if (!_t.Join(5000))
+            {
+                _t.Abort();
+            }
+            _t = null;
+        }
         _isbreak = false;
         if (_event == null)
         {
