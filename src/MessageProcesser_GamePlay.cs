@@ -146,6 +146,10 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
         //如果连接失败重新返回
         if (!isConnected)
         {
+            if (callback != null)
+            {
+                callback(false);
+            }
             yield break;
         }
 
@@ -165,6 +169,11 @@ public partial class MessageProcesser_GamePlay : MessageProcesserBase<MessagePro
         }
 
         Debug.Log("MessageProcesser_GamePlay--------------isPlayerSpawnInGame");
+
+        if (callback != null)
+        {
+            callback(true);
+        }
     }
     #endregion
 }
