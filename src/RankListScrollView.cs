@@ -266,8 +266,8 @@ public class RankListScrollView : MonoBehaviour
         UIEventListener.Get(victoryHelp).onClick = OpenHelp;
         UIEventListener.Get(killHelp).onClick = OpenHelp;
         UIEventListener.Get(closeReward).onClick = CloseReward;
-        // Static delegate. It outlives this component, and each Awake adds ShowList and SelfList
-        // again, so every live subscriber runs on each invocation.
+        // Static delegate. It outlives this component, so OnDestroy removes ShowList and SelfList
+        // again.
         requrest += ShowList;
         requrest += SelfList;
 
@@ -279,6 +279,12 @@ public class RankListScrollView : MonoBehaviour
         // Both run every frame. The slide animation and the reward queue have no other driver.
         UpdatePic();
         RewardPanel();
+    }
+
+    void OnDestroy()
+    {
+        requrest -= ShowList;
+        requrest -= SelfList;
     }
 
     /// <summary>
