@@ -35,14 +35,13 @@ public class ScaleParticles : MonoBehaviour
         var systems = gameObject.GetComponentsInChildren<ParticleSystem>();
         foreach (var system in systems)
         {
-            // The factor is localScale.magnitude, not ScaleSize. With ScaleSize 1 it is sqrt(3),
-            // about 1.73.
-            system.startSize = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+            // The factor is ScaleSize, the uniform scale applied to the transform above.
+            system.startSize = initialSizes[i++] * ScaleSize;
             var render = system.GetComponent<ParticleSystemRenderer>();
             if (render)
             {
-                render.lengthScale = initialSizes[i++] * gameObject.transform.localScale.magnitude;
-                render.velocityScale = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+                render.lengthScale = initialSizes[i++] * ScaleSize;
+                render.velocityScale = initialSizes[i++] * ScaleSize;
             }
         }
 
