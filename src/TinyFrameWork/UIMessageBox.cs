@@ -65,6 +65,8 @@ namespace TinyFrameWork
         {
             IsLock = true;
             NGUITools.SetActive(gameObject, false);
+            if (onComplete != null)
+                onComplete();
         }
 
         public virtual void SetCenterBtnCallBack(UIEventListener.VoidDelegate callBack)
