@@ -713,7 +713,8 @@ public class TutorialManager : MonoBehaviour
                 ListenerTutorial(null, new EventTutorial(currStepNum, 15, 0.6f));
                 break;
             case 18:
-                ListenerTutorial(null, new EventTutorial(currStepNum, 19, 0.6f));
+                if (!isStartCoroutine)
+                    ListenerTutorial(null, new EventTutorial(currStepNum, 19, 0.6f));
                 break;
             case 19:
                 ListenerTutorial(null, new EventTutorial(currStepNum, 20, 0.6f));

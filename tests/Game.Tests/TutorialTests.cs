@@ -58,6 +58,9 @@ public class TutorialTests : EngineTest
         EngineLoop.Command("tap EasyTouchControlsCanvas/Button_Lock");
         Confirms("popup_Bottom", "01022");
         Confirms("popup_Bottom", "01024");
+        // The AI wanders for 13 s before step 19 begins.
+        EngineLoop.RunFor(12f);
+        Assert.Equal(18, TutorialManager.StepNum);
         Confirms("popup_Bottom", "01026");
         Confirms("popup_Bottom", "01027");
 
