@@ -38,6 +38,10 @@ public class UIAdvertisement:MonoBehaviour {
     {
         User.Local.ADChanged -= CountAD;
     }
+    private void OnDestroy()
+    {
+        Destroy();
+    }
     public void Close(GameObject go)
     {
          
