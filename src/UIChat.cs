@@ -121,9 +121,15 @@ public class UIChat : MonoBehaviour
 
     void Start()
     {
-        // Handlers are added here, and this class never removes them.
+        // Handlers are added here and removed in OnDestroy.
         User.Local.ChatMessageChanged += ShowChatMessage;
         User.Local.ActionChatVoice += UpdateChatVoice;
+    }
+
+    void OnDestroy()
+    {
+        User.Local.ChatMessageChanged -= ShowChatMessage;
+        User.Local.ActionChatVoice -= UpdateChatVoice;
     }
 
     void Update()
