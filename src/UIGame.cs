@@ -378,6 +378,10 @@ public class UIGame : MonoBehaviour
     private int LastCommunicationTime;
     private int LastSendHeartbeatTime;
     private int lastNum;
+    private void OnDestroy()
+    {
+        Destroy();
+    }
     private void Destroy()
     {
         User.Local.TimeChanged -= ShowTimeLeft;
@@ -388,8 +392,12 @@ public class UIGame : MonoBehaviour
         User.Local.MessageChanged -= ShowMessage;
         User.Local.HiderChanged -= ShowHiderNum;
         User.Local.SeekerChanged -= ShowSeekerNum;
+        User.Local.ActionPing -= OnPingSuccess;
         User.Local.RankHideChanged -= RefreshRankHide;
+        User.Local.RankSeekChanged -= RefreshRankSeek;
         User.Local.ChangeLanguage -= ChangeHiderNumLanguage;
+        User.Local.RefreshCoin -= RefreshCoin;
+        User.Local.PlayBoom -= BoomAudio;
         MessageManager.Instance.Action_MSG_C2S_Login -= ShowUI;
         MonoSingleton<MessageProcesser_GamePlay>.Instance.ActionOnDisableConnect -= GamePlayDisableConnect;
     }
