@@ -318,8 +318,8 @@ public class UIMain : MonoBehaviour
     }
 
     /// <summary>
-    /// The name is Destroy, not OnDestroy, so Unity does not call it on its own. The ADClickChanged
-    /// and gift refresh subscriptions are not removed here.
+    /// The name is Destroy, not OnDestroy, so Unity does not call it on its own; OnDestroy calls it.
+    /// The gift refresh subscriptions are not removed here.
     /// </summary>
     void Destroy()
     {
@@ -330,8 +330,14 @@ public class UIMain : MonoBehaviour
         User.Local.IceGameState -= this.ShowIceGameState;
         User.Local.ChangeLanguage -= SwitchButton;
         User.Local.ActivityChanged -= ShowRedTip;
+        User.Local.ADClickChanged -= TurnADButtonColor;
 
         User.Local.ChangeLanguage -= ChangeLanguage;
+    }
+
+    private void OnDestroy()
+    {
+        Destroy();
     }
     //此方法需要在连服务器获取个人信息之后再调用
     public bool IsShowRed()
