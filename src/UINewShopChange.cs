@@ -251,11 +251,11 @@ public class UINewShopChange : MonoBehaviour {
     }
 
     public void ShowTickets() {
-            if (User.Local.PbCurrency != null) {
-                // Only the label is guarded; the branch below still reads PbCurrency when it is
-                // null.
-                ticketNum.text = string.Empty + User.Local.PbCurrency.PartsCoupon;
+            if (User.Local.PbCurrency == null) {
+                // Nothing to show until the currency data has loaded.
+                return;
             }
+            ticketNum.text = string.Empty + User.Local.PbCurrency.PartsCoupon;
             // With tickets the button shows "give", otherwise "buy" for gold.
             if (User.Local.PbCurrency.PartsCoupon > 0) {
                 select.transform.Find("give").gameObject.SetActive(true);
