@@ -36,6 +36,11 @@ public class UIOver : MonoBehaviour
 		User.Local.GameOverChanged += CloseOver;
 	}
 
+	void OnDestroy ()
+	{
+		User.Local.GameOverChanged -= CloseOver;
+	}
+
 	void Update ()
 	{
 	
