@@ -123,7 +123,7 @@ public class UISet : MonoBehaviour
 
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         MessageManager.Instance.Action_MSG_C2S_Login -= ShowUI;
     }
