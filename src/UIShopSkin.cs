@@ -298,7 +298,7 @@ public class UIShopSkin : MonoBehaviour {
         }
         // Slot 1 holding 0 means it has not been bought, so the toggle goes back to slot 0 and no
         // choice is sent.
-        if (User.Local.UserCharacter.characterList[1] == 0)
+        if (User.Local.UserCharacter.characterList.Count < 2 || User.Local.UserCharacter.characterList[1] == 0)
         {
             tog1.value = true;
             Helper.ToastShow("请先购买角色！", false);
