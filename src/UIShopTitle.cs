@@ -14,6 +14,8 @@ public class UIShopTitle : MonoBehaviour
     private GameObject button;
     private List<GameObject> titleCards = new List<GameObject>();
     private List<GameObject> hadTitleCards = new List<GameObject>();
+    private Dictionary<GameObject, int> cardTimeLeft = new Dictionary<GameObject, int>();
+    private List<int> titleCardIndex = new List<int>();
     private List<GameObject> BarrageCards = new List<GameObject>(); 
     private GameObject changeName;
     private GameObject changeColor;
@@ -42,7 +44,7 @@ public class UIShopTitle : MonoBehaviour
         UIEventListener.Get(changeName).onClick = ChangeName;
         UIEventListener.Get(changeColor).onClick = ChangeColor;
         UIEventListener.Get(black).onClick = ClosePopWin;
-        // ColorChanged is subscribed here but is never removed in OnDestroy, unlike ChangeTitle
+        // ColorChanged is subscribed here and removed in OnDestroy, like ChangeTitle
         // and ChangeLanguage.
         User.Local.ColorChanged += ShowColor;
 
@@ -63,6 +65,7 @@ public class UIShopTitle : MonoBehaviour
     {
         User.Local.ChangeTitle -= FreshTitleCard;
         User.Local.ChangeLanguage -= ChangeName;
+        User.Local.ColorChanged -= ShowColor;
     }
 
     void Update()
@@ -116,9 +119,10 @@ public class UIShopTitle : MonoBehaviour
                 {
                     if (GL.titleDic[i].id == GL.userTitles[j].id)
                     {
-                        // timeLeft is a single shared field, so the last owned title wins. Every
-                        // card in hadTitleCards then shows this same countdown.
+                        // timeLeft is a single shared field, so the last owned title wins. Each
+                        // card keeps its own countdown in cardTimeLeft.
                         timeLeft = GL.userTitles[j].second;
+                        cardTimeLeft[card] = GL.userTitles[j].second;
                         card.transform.Find("button/dontHave").gameObject.SetActive(false);
                         card.transform.Find("button/have").gameObject.SetActive(true);
                         if (GL.titleDic[i].time != 0)
@@ -145,6 +149,7 @@ public class UIShopTitle : MonoBehaviour
                 card.SetActive(true);
                 card.transform.localScale = Vector3.one;
                 titleCards.Add(card);
+                titleCardIndex.Add(i);
             }
         }
         BarrageCards.Clear();
@@ -152,7 +157,7 @@ public class UIShopTitle : MonoBehaviour
         {
 			// Barrage cards are not cloned here; they are found under cardParent by name, and
 			// their ids count up from 170001 with no gaps. BarrageCards is indexed by id - 170001,
-			// so every config entry needs a matching child, or the indices shift.
+			// so a config entry without a matching child gets a null slot to keep the indices aligned.
 			if (cardParent.FindChild((170001 + i).ToString()))
 			{
 				BarrageCards.Add(cardParent.FindChild((170001 + i).ToString()).gameObject);
@@ -171,6 +176,10 @@ public class UIShopTitle : MonoBehaviour
                 {
 					BarrageCards[i].transform.FindChild("title").GetComponent<UILabel>().text = GameSettings.DMMBarrageCfg.GetData(170001 + i).englishName;
                 }
+            }
+            else
+            {
+                BarrageCards.Add(null);
             }
         }
         for (int i = 0; i < User.Local.UserBarrage.barrages.Count; i++)
@@ -218,12 +227,11 @@ public class UIShopTitle : MonoBehaviour
                 if (titleCards[i].name.Equals(GL.userTitles[j].id.ToString()))
                 {
                     timeLeft = GL.userTitles[j].second;
+                    cardTimeLeft[titleCards[i]] = GL.userTitles[j].second;
                     titleCards[i].transform.Find("button/dontHave").gameObject.SetActive(false);
                     titleCards[i].transform.Find("button/have").gameObject.SetActive(true);
-                    // GL.titleDic[i] is indexed by card position, which assumes no title was
-                    // skipped in InitCard. If one was skipped, the time flag comes from a
-                    // different title.
-                    if (GL.titleDic[i].time != 0)
+                    // The time flag comes from the GL.titleDic entry the card was built from.
+                    if (GL.titleDic[titleCardIndex[i]].time != 0)
                     {
                         titleCards[i].transform.Find("time").gameObject.SetActive(true);
                     }
@@ -270,12 +278,12 @@ public class UIShopTitle : MonoBehaviour
         {
             if (GL.Language == 1)
             {
-                // Same index pairing as FreshTitleCard: card i is labelled from GL.titleDic[i].
-                titleCards[i].transform.Find("title").GetComponent<UILabel>().text = GL.titleDic[i].name;
+                // Card i is labelled from the GL.titleDic entry it was built from in InitCard.
+                titleCards[i].transform.Find("title").GetComponent<UILabel>().text = GL.titleDic[titleCardIndex[i]].name;
             }
             else
             {
-                titleCards[i].transform.Find("title").GetComponent<UILabel>().text = GL.titleDic[i].englishName;
+                titleCards[i].transform.Find("title").GetComponent<UILabel>().text = GL.titleDic[titleCardIndex[i]].englishName;
             }
             // Every propTitle child is hidden first, so only the prefab for the current language
             // shows after a switch.
@@ -286,7 +294,7 @@ public class UIShopTitle : MonoBehaviour
                 {
                     titleCards[i].transform.Find("propTitle").GetChild(j).gameObject.SetActive(false);
                 }
-                titleCards[i].transform.Find("propTitle/" + GL.titleDic[i].prefabName).gameObject.SetActive(true);
+                titleCards[i].transform.Find("propTitle/" + GL.titleDic[titleCardIndex[i]].prefabName).gameObject.SetActive(true);
             }
             else
             {
@@ -295,13 +303,17 @@ public class UIShopTitle : MonoBehaviour
                 {
                     titleCards[i].transform.Find("propTitle").GetChild(j).gameObject.SetActive(false);
                 }
-                titleCards[i].transform.Find("propTitle/" + GL.titleDic[i].englishPrefabName).gameObject.SetActive(true);
+                titleCards[i].transform.Find("propTitle/" + GL.titleDic[titleCardIndex[i]].englishPrefabName).gameObject.SetActive(true);
             }
         }
         // Language 1 uses the Chinese names and language 2 the English ones. Any other value
         // leaves the barrage titles unchanged.
         for (int i = 0; i < GameSettings.DMMBarrageCfg.datas.Count; i++)
         {
+            if (BarrageCards[i] == null)
+            {
+                continue;
+            }
             if (GL.Language == 1)
             {
 				BarrageCards[i].transform.FindChild("title").GetComponent<UILabel>().text = GameSettings.DMMBarrageCfg.GetData(170001 + i).name;
@@ -319,9 +331,8 @@ public class UIShopTitle : MonoBehaviour
     public void TimeLeft(List<GameObject> hadTitle)
     {
         time += Time.deltaTime;
-        // ts is built before the decrement, so the value shown lags timeLeft by one second. For
-        // example, timeLeft 3725 shows 01:02:05. Only the Hours field is shown, so any whole days
-        // are dropped from the display.
+        // ts is built before the decrement, so the value shown lags the countdown by one second. For
+        // example, 3725 seconds left shows 01:02:05. Whole days are counted into the hour field.
         ts = new TimeSpan(0, 0, timeLeft);
         if (time >= 1)
         {
@@ -331,15 +342,21 @@ public class UIShopTitle : MonoBehaviour
             timeLeft -= 1;
             for (int i = 0; i < hadTitle.Count; i++)
             {
+                int left;
+                if (cardTimeLeft.TryGetValue(hadTitle[i], out left))
+                {
+                    ts = new TimeSpan(0, 0, left);
+                    cardTimeLeft[hadTitle[i]] = left - 1;
+                }
                 // Values under 10 get a leading zero so each field keeps two digits, e.g. 7
                 // becomes "07".
-                if (ts.Hours < 10)
+                if ((int)ts.TotalHours < 10)
                 {
-                    hadTitle[i].transform.Find("time/hour").GetComponent<UILabel>().text = "0" + ts.Hours.ToString();
+                    hadTitle[i].transform.Find("time/hour").GetComponent<UILabel>().text = "0" + ((int)ts.TotalHours).ToString();
                 }
                 else
                 {
-                    hadTitle[i].transform.Find("time/hour").GetComponent<UILabel>().text = ts.Hours.ToString();
+                    hadTitle[i].transform.Find("time/hour").GetComponent<UILabel>().text = ((int)ts.TotalHours).ToString();
                 }
                 if (ts.Minutes < 10)
                 {

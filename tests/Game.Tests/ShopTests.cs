@@ -99,8 +99,14 @@ public class ShopTests
 
     private static void WearsTitle()
     {
-        GameTest.ReturningUser("Tester").Profile.userTitle.titles.Add(new PBTitle { id = 160001 });
+        var titles = GameTest.ReturningUser("Tester").Profile.userTitle.titles;
+        titles.Add(new PBTitle { id = 160001 });
+        // Two timed titles: each card counts down its own time, whole days counted into the hours.
+        titles.Add(new PBTitle { id = 160005, second = 604000 });
+        titles.Add(new PBTitle { id = 160006, second = 3725 });
         OpenTab("title");
+        Assert.True(Shows(Shop + "titlePanel/scroll/Grid/160005/time/hour", "167"));
+        Assert.True(Shows(Shop + "titlePanel/scroll/Grid/160006/time/hour", "01"));
         Tap("titlePanel/scroll/Grid/160002/button/dontHave");
         Assert.True(Toasts("The prop can be get in Ranking List."));
         Tap("titlePanel/scroll/Grid/160001/button/have");
