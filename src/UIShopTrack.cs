@@ -36,10 +36,16 @@ public class UIShopTrack : MonoBehaviour {
 
     private void Start()
     {
-        // Handlers are added here and never removed in this class.
+        // Handlers are added here and removed in OnDestroy.
         User.Local.ChangeTrack += RefreshState;
         User.Local.ChangeLanguage += ChangeName;
         Init(GL.trackDic);
+    }
+
+    private void OnDestroy()
+    {
+        User.Local.ChangeTrack -= RefreshState;
+        User.Local.ChangeLanguage -= ChangeName;
     }
 
     private void Update()
