@@ -68,6 +68,10 @@ public class UISignIn : MonoBehaviour {
         User.Local.ActionUpdateChangeCharacter -= ShowWinSkin;
         User.Local.SignChanged -= SignSuccess;
     }
+    private void OnDestroy()
+    {
+        Destroy();
+    }
     private void Awake()
     {
         isSignIn = User.Local.IsConfirm;
