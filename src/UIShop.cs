@@ -64,10 +64,14 @@ public class UIShop : MonoBehaviour
 	}
 	void Start()
 	{
-		// Both subscriptions are added in Start and never removed here, so the handlers outlive
-		// this object if it is destroyed.
+		// Both subscriptions are added in Start and removed in OnDestroy.
 		MessageManager.Instance.Action_MSG_C2S_Login += ShowMoneyShop;
 		User.Local.Changed += ShowMoneyShop;
+	}
+	void OnDestroy()
+	{
+		MessageManager.Instance.Action_MSG_C2S_Login -= ShowMoneyShop;
+		User.Local.Changed -= ShowMoneyShop;
 	}
 
 	/// <summary>
