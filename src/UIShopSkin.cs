@@ -63,6 +63,11 @@ public class UIShopSkin : MonoBehaviour {
         wechatText = transform.parent.Find("PopWinSkin/text").gameObject;
     }
 
+    void OnDestroy()
+    {
+        User.Local.ModelChanged -= ShowUI;
+    }
+
     void Start()
     {
         InitModel();
