@@ -218,6 +218,11 @@ public class UIRoom : MonoBehaviour
         User.Local.ChangeLanguage += OnChangeLanguage;
     }
 
+    private void OnDestroy()
+    {
+        User.Local.ChangeLanguage -= OnChangeLanguage;
+    }
+
     private void OnEnable()
     {
         // Rebuild the friend list each time the screen is shown. The screen always opens on the
