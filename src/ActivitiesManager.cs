@@ -173,12 +173,18 @@ public class ActivitiesManager : MonoBehaviour
         UIEventListener.Get(christmasBtn3).onClick = ClickChristmasExchangeBtn;
 
         // Applied once now, then subscribed so later language changes rename the rewards too.
-        // Neither subscription is removed in the shown code.
+        // Both subscriptions are removed in OnDestroy.
         OnChristmasChangeLanguage();
         User.Local.ChangeLanguage += OnChristmasChangeLanguage;
 
         OnChristmasDataChange();
         User.Local.ActivityChangedEvent += OnChristmasDataChange;
+    }
+
+    void OnDestroy()
+    {
+        User.Local.ChangeLanguage -= OnChristmasChangeLanguage;
+        User.Local.ActivityChangedEvent -= OnChristmasDataChange;
     }
 
     /// <summary>
