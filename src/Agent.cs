@@ -13,10 +13,6 @@ public class Agent : MonoBehaviour
 
     private int avoidancePriority;
 
-    public Agent()
-    {
-    }
-
     // Also called by the setters below, as AddComponent on an inactive object defers Awake.
     void Awake()
     {
