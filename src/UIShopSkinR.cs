@@ -746,8 +746,9 @@ public class UIShopSkinR : MonoBehaviour
     public int SortSkinCfg(SkinCfgRowData a1, SkinCfgRowData a2)
     {
         // The cost string is "type_amount" (a coin and coupon cost is sorted by its first part), so
-        // a1Str[0] is the currency type and a1Str[1] the amount. Types are compared first, which groups every skin of one currency before any
-        // skin of the other. Only after that does the amount decide the order.
+        // a1Str[0] is the currency type and a1Str[1] the amount. Types are compared first, which
+        // groups every skin of one currency before any skin of the other. Only after that does the
+        // amount decide the order.
         string[] a1Str = a1.gold.Split(';')[0].Split('_');
         string[] a2Str = a2.gold.Split(';')[0].Split('_');
 

@@ -28,7 +28,6 @@ public class UIShopTitle : MonoBehaviour
     private int usedID;
 
     private float time;
-    public int timeLeft;
     private TimeSpan ts;
     void Awake()
     {
@@ -119,9 +118,7 @@ public class UIShopTitle : MonoBehaviour
                 {
                     if (GL.titleDic[i].id == GL.userTitles[j].id)
                     {
-                        // timeLeft is a single shared field, so the last owned title wins. Each
-                        // card keeps its own countdown in cardTimeLeft.
-                        timeLeft = GL.userTitles[j].second;
+                        // Each card keeps its own countdown in cardTimeLeft.
                         cardTimeLeft[card] = GL.userTitles[j].second;
                         card.transform.Find("button/dontHave").gameObject.SetActive(false);
                         card.transform.Find("button/have").gameObject.SetActive(true);
@@ -226,7 +223,6 @@ public class UIShopTitle : MonoBehaviour
             {
                 if (titleCards[i].name.Equals(GL.userTitles[j].id.ToString()))
                 {
-                    timeLeft = GL.userTitles[j].second;
                     cardTimeLeft[titleCards[i]] = GL.userTitles[j].second;
                     titleCards[i].transform.Find("button/dontHave").gameObject.SetActive(false);
                     titleCards[i].transform.Find("button/have").gameObject.SetActive(true);
@@ -325,29 +321,24 @@ public class UIShopTitle : MonoBehaviour
         }
     }
     /// <summary>
-    /// Runs every frame. Elapsed time builds up in `time`, and timeLeft drops by one each time a
-    /// full second has passed.
+    /// Runs every frame. Elapsed time builds up in `time`, and each card's time left drops by one
+    /// each time a full second has passed.
     /// </summary>
     public void TimeLeft(List<GameObject> hadTitle)
     {
         time += Time.deltaTime;
-        // ts is built before the decrement, so the value shown lags the countdown by one second. For
-        // example, 3725 seconds left shows 01:02:05. Whole days are counted into the hour field.
-        ts = new TimeSpan(0, 0, timeLeft);
         if (time >= 1)
         {
             // Resetting to 0 rather than subtracting 1 throws away any overshoot past the second,
             // so the countdown drifts slightly slow.
             time = 0;
-            timeLeft -= 1;
             for (int i = 0; i < hadTitle.Count; i++)
             {
-                int left;
-                if (cardTimeLeft.TryGetValue(hadTitle[i], out left))
-                {
-                    ts = new TimeSpan(0, 0, left);
-                    cardTimeLeft[hadTitle[i]] = left - 1;
-                }
+                // ts is built before the decrement, so the value shown lags the countdown by one
+                // second. For example, 3725 seconds left shows 01:02:05. Whole days are counted
+                // into the hour field.
+                ts = new TimeSpan(0, 0, cardTimeLeft[hadTitle[i]]);
+                cardTimeLeft[hadTitle[i]] -= 1;
                 // Values under 10 get a leading zero so each field keeps two digits, e.g. 7
                 // becomes "07".
                 if ((int)ts.TotalHours < 10)
