@@ -228,6 +228,7 @@ public class YumiAdvertisement : MonoBehaviour, YumiUnityAdUtils.InterstitialAdC
         if (data.Equals("true"))
         {
             UIMain.isInit = true;
+            canClick = true;
             // The button shows while fewer than MainNumber videos were watched today. With
             // MainNumber 3, counts 0, 1 and 2 show it.
             if (User.Local.CountMainOpenAD <= MainNumber - 1)
@@ -261,7 +262,7 @@ public class YumiAdvertisement : MonoBehaviour, YumiUnityAdUtils.InterstitialAdC
         {
             UIMain.isInit = false;
             UIMain.isShowAD = false;
-            canClick = true;
+            canClick = false;
             if (User.Local.CountMainOpenAD > MainNumber - 1)
             {
                 transform.Find("ShopPanel/chargePanel/scroll").GetComponent<UIGrid>().Reposition();

@@ -222,6 +222,27 @@ public class RewardsTests
     }
 
     [Fact]
+    public void TheShopsFreeAd_PlaysOnlyAReadyVideo() => GameTest.Run(ShopFreeAd);
+
+    private static void ShopFreeAd()
+    {
+        AdReady(0);
+        EngineLoop.Command("tap UI Root/MainPanel/Diamond");
+        EngineLoop.Frame();
+        EngineLoop.Command("tap UI Root/ShopPanel/chargePanel/secondTabs/selectCoins");
+        EngineLoop.Frame();
+        const string free = "tap UI Root/ShopPanel/chargePanel/scroll/00/select";
+        EngineLoop.Command(free);
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + Server.AdGold).ToString(), 10));
+        EngineLoop.Frame();
+        EngineLoop.Command(free);
+        Assert.Equal("视频广告正在准备中", Toast());
+        Assert.True(EngineLoop.RunUntil(() => UIMain.isInit, 20));
+        EngineLoop.Command(free);
+        Assert.True(EngineLoop.RunUntil(() => GameTest.Label("UI Root/MainPanel/money/moneyNum") == (Server.StartGold + 2 * Server.AdGold).ToString(), 10));
+    }
+
+    [Fact]
     public void Notice_ShowsTheServersPages_TurnedByTheArrows() => GameTest.Run(Notice);
 
     private static void Notice()
