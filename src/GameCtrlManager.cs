@@ -1579,8 +1579,8 @@ public class GameCtrlManager : MonoBehaviour
                     GameObject buff = Instantiate(BuffPrefabs.FindChild(row.prefabname).gameObject);
                     buff.transform.position = CommonMethod.ConvertPontToPos(GL.buffPos.position)[0];
                     buff.GetComponentInChildren<Renderer>().material.SetColor("_Color", Color.white);
-                    // Every refreshed pickup is hidden from seekers, not just traps.
-                    if (playerRoleType == 2)
+                    // As in the full list, only traps are hidden from seekers.
+                    if (row.id == 140012 && playerRoleType == 2)
                     {
                         buff.GetComponentInChildren<Renderer>().enabled = false;
                     }
